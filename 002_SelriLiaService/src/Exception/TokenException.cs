@@ -1,0 +1,13 @@
+using System;
+
+namespace SelriLia.Service.Exception
+{
+    [Serializable]
+    public class TokenException:ApplicationException
+    {
+        public TokenException()
+        { 
+        
+        }
+    }
+}

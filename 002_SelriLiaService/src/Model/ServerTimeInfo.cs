@@ -1,0 +1,9 @@
+using Newtonsoft.Json.Linq;
+
+namespace SelriLia.Service.Model
+{
+    public class ServerTimeInfo
+    {
+        public long serverTime = 0;
+    }
+}

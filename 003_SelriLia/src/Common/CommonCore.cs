@@ -1,0 +1,149 @@
+using System.Drawing.Imaging;
+using System.IO;
+using System.Web.UI;
+using ZXing;
+using ZXing.Common;
+using Button = System.Windows.Controls.Button;
+using Image = System.Windows.Controls.Image;
+using HttpUtility = System.Web.HttpUtility;
+using System;
+using System.Collections.Generic;
+using System.Management;
+using System.Management.Instrumentation;
+using System.Net.NetworkInformation;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+using SelriLia.Module;
+using CommonTools;
+using System.Drawing;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using SelriLia.src.CloudBus;
+using SelriLia.src.Common.rabbitmq;
+using SelriLia.src.LoginUI;
+using SelriLia.src.VideoUI;
+using SelriLia.src.ZMSelriLia.src.ZMRoom;
+using CefSharp;
+using CefSharp.Wpf;
+using SelriLia.src.plugin.NIM;
+using SelriLia.src.cymera;
+using SelriLia.src.zxing;
+using GalaSoft.MvvmLight.Messaging;
+using log4net;
+using Newtonsoft.Json;
+using NlsClient.data;
+
+namespace SelriLia.src.Common
+{
+    class CommonCore
+    {
+        private static volatile CommonCore _instance;
+        private static readonly object _lockHelper = new object();
+
+        private CommonCore()
+        {
+        }
+
+        /// <summary>
+        /// Returns the physical address of the first interface that is neither named "lo" nor of
+        /// loopback type, as uppercase hex with no separators. Returns an empty string when no such
+        /// interface exists or enumeration throws.
+        /// </summary>
+        public static string getLocalMacAddr()
+        {
+            string MacAddress = string.Empty;
+            List<string> error = new List<string>();
+            try
+            {
+                foreach (NetworkInterface networkInterface in NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (networkInterface.Name.ToLower() != "lo" && networkInterface.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                    {
+                        MacAddress = networkInterface.GetPhysicalAddress().ToString();
+                        // Stops at the first match, so the result depends on the order the system
+                        // lists adapters, and a disabled or virtual adapter can win.
+                        break;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                // Exceptions are collected but never returned, so callers only see an empty
+                // string.
+                error.Add(e.ToString());
+            }
+            return MacAddress;
+        }
+
+        /// <summary>
+        /// Encodes the url as a 256x256 QR code with no quiet zone and level M error correction.
+        /// The width and height arguments are not used.
+        /// </summary>
+        public static System.Windows.Media.Imaging.BitmapImage CreateUrlQRCodeImage(string url, double width, double height)
+        {
+            var content = url;
+            BarcodeWriter barCodeWriter = new BarcodeWriter();
+            barCodeWriter.Format = BarcodeFormat.QR_CODE;
+            var options = new ZXing.Common.EncodingOptions { Height = 256, Width = 256 };
+            options.Margin = 0;
+            options.PureBarcode = false;
+            options.Hints.Add(EncodeHintType.ERROR_CORRECTION, ZXing.QrCode.Internal.ErrorCorrectionLevel.M);
+            barCodeWriter.Options = options;
+            // The matrix is encoded once here and then rendered to a bitmap, so the options must
+            // be set before this call.
+            BitMatrix bitMatrix = barCodeWriter.Encode(content);
+            barCodeWriter.Options = options;
+            Bitmap bitmap = barCodeWriter.Write(bitMatrix);
+            MemoryStream ms = new MemoryStream();
+            bitmap.Save(ms, ImageFormat.Bmp);
+            // The loaded logo is never drawn; the block below draws the QR image onto itself.
+            BitmapImage bmp = CommonCore.getLocalBitmap(@"resource/img/logo/My.png");
+            Bitmap image = new Bitmap(ms);
+            try
+            {
+                System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image);
+                // Centres an 8x8 rectangle; with a 256-pixel image the corner is at (124,124). The
+                // integer division runs before the float cast.
+                System.Drawing.RectangleF rect = new System.Drawing.RectangleF((float)((image.Width - 8) / 2), (float)((image.Height - 8) / 2), 8, 8);
+                g.DrawImage(image, rect);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("draw image : " + e.StackTrace);
+            }
+            // Writes a file relative to the working directory on every call; an unwritable folder
+            // makes this throw.
+            image.Save("resource/img/logo/ZMAPP.png", ImageFormat.Bmp);
+            return ConvertBitmap.BitmapConvert(image);
+        }
+
+        public static BitmapImage getLocalBitmap(string url)
+        {
+            return new BitmapImage(new Uri(url, UriKind.RelativeOrAbsolute));
+        }
+
+        public static void UploadLogInfo()
+        {
+        }
+        /// <summary>
+        /// Lists bare file names in the dump folder built from the configured log path.
+        /// Directory.GetFiles throws if the folder is missing.
+        /// </summary>
+        public static List<string> getLogNames()
+        {
+            string path = SystemConfig.getInstance().getKeyContent("log.write.path") + Advance.TYPE_DUMP;
+            List<string> error = new List<string>();
+            string[] files = Directory.GetFiles(path);
+            List<String> list1 = new List<string>();
+            foreach (string file in files)
+            {
+                list1.Add(System.IO.Path.GetFileName(file));
+            }
+            error = list1;
+            return error;
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using SelriLia;
+using System.Windows.Interop;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Vlc.DotNet.Wpf;
+using System.Windows;
+using SelriLia;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using SelriLia.HeartBeat;
+using SelriLia.ZUtils;
+using Vlc.DotNet.Wpf;
+using log4net;
+using SelriLia;
+
+namespace SelriLia.HeartBeat
+{
+    /// <summary>
+    /// 检查网络连通
+    /// </summary>
+    public class HeartBeatArgs
+    {
+        /// <summary>
+        /// Which heartbeat outcome this event reports.
+        /// </summary>
+        public HeartBeatEvent eventType;
+    }
+    internal class HeartBeatManager
+    {
+        /// <summary>
+        /// Signature of the callback stored in qt, with no arguments, for reporting an expired or
+        /// invalid session token.
+        /// </summary>
+        public delegate void TokeninvalidEventHandler();
+
+        public event HeartBeatEventHandler Event;
+
+        public delegate void HeartBeatEventHandler(HeartBeatArgs e);
+
+	    //判断网络链接
+        [DllImport("winInet.dll")]
+        private static extern bool InternetGetConnectedState(ref int dwFlag, int dwReserved);
+
+        /// <summary>
+        /// Flag bits that InternetGetConnectedState sets in dwFlag; test them with a bitwise AND,
+        /// since several bits can be set at once.
+        /// </summary>
+        private const int INTERNET_CONNECTION_MODEM = 0x1;
+        private const int INTERNET_CONNECTION_LAN = 0x2;
+
+        //内部变量
+        private int heartBeatLostCount = 0;
+
+        public bool heartBeatPolling = false;
+
+        //实例
+        static volatile HeartBeatManager _instance = null;
+        //锁
+        static readonly object _lockHelper = new object();
+
+        //轮询线程
+        System.Threading.Thread threadPolling = null;
+
+        private System.Windows.Threading.DispatcherTimer Timer;
+        private string heartBeatData;
+
+        /// <summary>
+        /// 接收心跳检测结果
+        /// </summary>
+        private HeartBeatEventHandler qs;
+        private TokeninvalidEventHandler qt;
+
+        /// <summary>
+        /// Always returns true without using url, so any caller treating the result as reachability
+        /// sees every address as reachable.
+        /// </summary>
+        private bool MyPing(string url)
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelriLia.JsonParam
+{
+    /// <summary>
+    /// Has no fields, so Newtonsoft.Json writes it as an empty object.
+    /// </summary>
+    class JsonMediationParamObjects
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Windows.Threading;
+
+namespace SelriLia.JsonParser
+{
+    /// <summary>
+    /// Base for guide replies; isSuccess and code are kept as strings.
+    /// </summary>
+    public abstract class JsonGudieParser
+    {
+        public String isSuccess;
+        public String code;
+        public String info;
+
+        /// <summary>
+        /// Each subclass supplies its own parsing of the reply string.
+        /// </summary>
+        public abstract Boolean ParseObject(String strJson);
+    }
+
+    class JsonGuideParserObject : JsonGudieParser
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows.Threading;
+
+namespace SelriLia.JsonParser
+{
+    //请求
+    class JsonMediationParserObjects
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace SelriLia.JsonParser
+{
+    public class JsonPausemeetingObject : JsonParserObject
+    {
+        /// <summary>
+        /// Returns false for text that cannot be deserialized, that yields no object, or whose
+        /// reply has Success false; any exception is swallowed.
+        /// </summary>
+        override public bool ParseObject(string strJson)
+        {
+            try
+            {
+                JsonPausemeetingObject jsonReqPausemeetingObject = Newtonsoft.Json.JsonConvert.DeserializeObject<JsonPausemeetingObject>(strJson);
+                // Only the success flag of the parsed copy is read; the fields of this instance
+                // stay unchanged.
+                if (jsonReqPausemeetingObject.Success == false) return false;
+            }
+            catch (System.Exception)
+            {
+                return false;
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace SelriLia.Meeting
+{
+    /// <summary>
+    /// State of a meeting. OutOfData is pinned to 5, keeping its value fixed.
+    /// </summary>
+    public enum MeetingState
+    {
+        Idle,
+        Start,
+        Pause,
+        Stop,
+        End,
+        OutOfData = 5
+    }
+}

@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.ComponentModel;
+using SelriLia.Meeting;
+using log4net;
+
+using System.Windows.Markup;
+namespace SelriLia.MeetingList
+{
+    public partial class MeetingListPage : Window, INotifyPropertyChanged
+    {
+
+        public delegate void InitListMonitor(bool success);
+        public event InitListMonitor listMonitor;
+
+        public delegate void EnterMeeting(string meetingId);
+        public event EnterMeeting EnterMeetingEvent;
+
+        public delegate void MeetingListPageClose();
+        public event MeetingListPageClose CloseEvent;
+
+        ToolTip tip = new ToolTip();
+        private System.Windows.Threading.DispatcherTimer disTimer;
+
+        #region 属性
+        MeetingListManager _mtgListManager = null;
+        public String UserName
+        {
+            get { return _userName; }
+        }
+        string _userName = null;
+
+        public string SearchText
+        {
+            get { return _searchText; }
+            set { _searchText = value; NotifyPropertyChanged("SearchText"); }
+        }
+        private string _searchText = null;
+
+        public bool SearchGridVisible
+        {
+            get { return _searchGridVisible; }
+            set { _searchGridVisible = value; NotifyPropertyChanged("SearchGridVisible"); }
+        }
+        private bool _searchGridVisible = false;
+
+        public bool HintVisible
+        {
+            get { return _hintVisible; }
+          
+        }
+        private bool _hintVisible = true;
+
+        public bool MeetingListBoxVisible
+        {
+            get { return _meetingListBoxVisible; }
+            set {  _meetingListBoxVisible = value; NotifyPropertyChanged("MeetingListBoxVisible"); }
+        }
+        private bool _meetingListBoxVisible = false;
+
+        public bool SonMeetingListVisible
+        {
+            get { return _sonMeetingListVisible; }
+            set { _sonMeetingListVisible = value; NotifyPropertyChanged("SonMeetingListVisible"); }
+        }
+        private bool _sonMeetingListVisible = false;
+
+        public bool SonMeetingListHintVisible
+        {
+            get { return _sonMeetingListHintVisible; }
+            set { _sonMeetingListHintVisible = value; NotifyPropertyChanged("SonMeetingListHintVisible"); }
+        }
+        private bool _sonMeetingListHintVisible = false;
+
+        public bool BunchButtonVisible
+        {
+            get { return _bunchButtonVisible; }
+            set { _bunchButtonVisible = value; NotifyPropertyChanged("BunchButtonVisible"); }
+        }
+        private bool _bunchButtonVisible = false;
+
+        public string TotalSonMeetingNumber
+        {
+            get { return _totalSonMeetingNumber; }
+        }
+        /// <summary>
+        /// Kept as text for direct display after the case count label; it has no setter and raises
+        /// no change notice.
+        /// </summary>
+        private string _totalSonMeetingNumber = "0";
+
+        List<MeetingListItem> _allMeetingList = null;
+
+        /// <summary>
+        /// Read-only reference: the XAML binds to this one instance, so it is changed in place
+        /// rather than replaced.
+        /// </summary>
+        public ObservableCollection<MeetingListItem> MeetingList
+        {
+            get { return _meetingList; }
+        }
+
+        private ObservableCollection<MeetingListItem> _meetingList = new ObservableCollection<MeetingListItem>();
+
+        public ObservableCollection<SonMeetingItem> SonMeetingList
+        {
+            get { return _sonMeetingList; }
+            set { _sonMeetingList = value; }
+        }
+        private ObservableCollection<SonMeetingItem> _sonMeetingList = new ObservableCollection<SonMeetingItem>();
+        private PropertyChangedEventHandler propertyChanged;
+        /// <summary>
+        /// Explicit add/remove over a private delegate; NotifyPropertyChanged is expected to raise
+        /// it with the property name.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add { propertyChanged += value; }
+            remove { propertyChanged -= value; }
+        }
+        #endregion 属性
+
+        private void InitEventHandler()
+        {
+            RefreshMeetings(null);
+        }
+        #region 会议监听与刷新
+        public void OnListMonitor(bool success)
+        {
+            InitList();
+        }
+        private void UpdateEnterMeetingListInfo(List<MeetingInfo> listMtgInfo)
+        {
+        }
+
+        private void LoadMeetingListInfo()
+        {
+            MeetingListManager mtgListManager = MeetingListManager.GetInstance();
+            bool res = mtgListManager.InitMeetingListInfo();
+            // The manager call runs on the calling thread; only LabelTip and listMonitor are
+            // touched inside the dispatcher callback, because WPF controls may only be changed on
+            // the UI thread that owns them.
+            this.Dispatcher.BeginInvoke((Action)delegate
+            {
+                if (res)
+                {
+                    LabelTip.Visibility = Visibility.Hidden;
+                    // listMonitor is invoked with no null check, so a handler must be attached
+                    // before loading finishes or this throws inside the dispatcher callback.
+                    listMonitor(true);
+                    return;
+                }
+                SetHint("开庭列表加载失败");
+            });
+        }
+
+        private void ReloadMeetingList()
+        {
+            // Clearing first keeps rows from being added twice, since ShowMeetingList only
+            // appends.
+            this.MeetingList.Clear();
+            ShowMeetingList();
+        }
+        #endregion
+        #region 会议列表相关
+        public void ShowMeetingList()
+        {
+            //控制界面显示和隐藏
+            if (_allMeetingList == null || _allMeetingList.Count == 0)
+            {
+                SetHint("暂无可参加会议");
+                return;
+            }
+
+            // Order matters: SetHint below forces MeetingListBoxVisible to false, so this line
+            // runs too early to keep the box visible.
+            MeetingListBoxVisible = true;
+            // The field is written directly, so no PropertyChanged is raised for HintVisible and
+            // bindings to it do not refresh.
+            _hintVisible = false;
+            SetHint(null);
+            foreach (var RowData in _allMeetingList)
+            {
+                this.MeetingList.Add(RowData);
+            }
+        }
+
+        private void SetCaptionInfo()
+        {
+        }
+
+        #endregion
+
+        #region 预定会议相关
+
+        private void OnSearchCommand()
+        {
+        }
+        private void SonMeetingListClose(object sender, RoutedEventArgs e)
+        {
+            SonMeetingListVisible = false;
+        }
+
+
+
+        private void OnBunchButtonClicked(object sender, RoutedEventArgs e)
+        {
+
+            // On success nothing happens here; a false result shows a single-button notice that no
+            // session can be entered.
+            if (MeetingListManager.GetInstance().BunchScheduleMeeting())
+            {
+
+            }
+            else
+            {
+                ToastWindow toast = ToastWindow.GetInstance();
+
+                toast.HintTitle = "提示";
+                toast.HintContent = "没有可进入会议";
+                toast.OkString = "确定";
+                // Hides the cancel button so the notice offers only the confirm choice.
+                toast.CancelVisiable = Visibility.Hidden;
+
+                toast.Show();
+
+            }
+
+        }
+
+        private void OnTextPreviewKeyDown(object sender, KeyEventArgs e)
+        {
+        }
+
+        private void OnSearchTextPasting(object sender, DataObjectPastingEventArgs e)
+        {
+            e.DataObject.GetDataPresent(typeof(string));
+        }
+        #endregion
+
+        private void OnBtnMinClicked(object sender, RoutedEventArgs e)
+        {
+            WindowState = WindowState.Minimized;
+        }
+
+        private void OnTitleBarMouseMove(object sender, MouseEventArgs e)
+        {
+            // DragMove is only valid while the left button is down, so moves without a press are
+            // ignored.
+            if (e.LeftButton == MouseButtonState.Pressed)
+            {
+                this.DragMove();
+            }
+        }
+
+        public void SetHint(string hint)
+        {
+            if (hint == null)
+            {
+                LabelTip.Content = string.Empty;
+                LabelTip.Visibility = Visibility.Collapsed;
+            }
+            else
+            {
+                LabelTip.Content = hint;
+                LabelTip.Visibility = Visibility.Visible;
+            }
+            // Every call, including a null hint, shows the search grid and hides the list box, so
+            // ShowMeetingList must set MeetingListBoxVisible back to true after calling this.
+            this.SearchGridVisible = true;
+            this.MeetingListBoxVisible = false;
+        }
+
+        private void OnBtnEnterMtgClicked(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void OnBtnCloseClicked(object sender, RoutedEventArgs e)
+        {
+            // Subscribers are told before the window closes, while it still exists.
+            if (this.CloseEvent != null)
+            {
+                this.CloseEvent();
+            }
+
+            this.Close();
+        }
+
+        private void HideTooltip_MouseLeave(object sender, MouseEventArgs e)
+        {
+            LogUtil.LogMessage(AppUtil.LogLevel.ERROR, "MeetingListPage.HideTooltip_MouseLeave", "Return");
+
+        }
+
+        /// <summary>
+        /// Measures the rendered width of str with the given font at the current UI culture; the
+        /// brush only satisfies the FormattedText constructor and has no effect on the width.
+        /// </summary>
+        private double GetTextDisplayWidth(string str, FontFamily fontFamily, FontStyle fontStyle,
+                               FontWeight fontWeight, FontStretch fontStretch, double FontSize)
+        {
+            FormattedText fText = new FormattedText(
+                     str,
+                     System.Globalization.CultureInfo.CurrentUICulture,
+                     FlowDirection.LeftToRight,
+                     new Typeface(fontFamily, fontStyle, fontWeight, fontStretch),
+                     FontSize,
+                     Brushes.Red);
+            // Trailing spaces are counted, so "ab  " measures wider than "ab".
+            return fText.WidthIncludingTrailingWhitespace;
+        }
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            SetCaptionInfo();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace SelriLia.MessageBus
+{
+    class MessageListener
+    {
+        /// <summary>
+        /// Compared against the MessageListenerType constants.
+        /// </summary>
+        public int listenterType;
+
+        public MessageBus.MessageHandler handler;
+    }
+}

@@ -1,0 +1,63 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Timers;
+using SelriLia.Platform.Nemo;
+
+namespace SelriLia.NetworkInfo
+{
+    /// <summary>
+    /// NetworkDetectionInfoWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class NetworkDetectionInfoWindow : Window
+    {
+        List<NetworkDetectionInfo> listDetectInfo;
+        Timer timerDectectionInfo;
+
+        private void OnBtnCloseClicked(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+
+        /// <summary>
+        /// Event handlers are hooked before the timer starts, so no tick arrives before they are in
+        /// place.
+        /// </summary>
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
+        {
+            InitEventHandler();
+            NemoSdkManager sdkManager = NemoSdkManager.GetInstance();
+            StartDetectionInfoTimer();
+        }
+
+        /// <summary>
+        /// Stops the timer so no more ticks fire once the window is gone.
+        /// </summary>
+        private void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            StopDetectionInfoTimer();
+        }
+
+        /// <summary>
+        /// DragMove throws unless the left button is down, so the press check must stay.
+        /// </summary>
+        private void OnTitleBarMouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.LeftButton == MouseButtonState.Pressed)
+            {
+                this.DragMove();
+            }
+        }
+
+        /// <summary>
+        /// Reads the current network detection readings from the shared SDK instance.
+        /// </summary>
+        private NemoSdkManager.NemoNetworkInfo GetDetectionNetworkInfo()
+        {
+            NemoSdkManager sdkManager = NemoSdkManager.GetInstance();
+            return sdkManager.GetNetworkDetectionInfo();
+        }
+    }
+}

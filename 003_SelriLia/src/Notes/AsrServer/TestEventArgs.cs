@@ -1,0 +1,23 @@
+using System;
+using System.Net.Sockets;
+
+
+namespace SelriLia.Notes.AsrServer
+{
+    /// <summary>
+    /// Carries one text value to textEventHandler subscribers.
+    /// </summary>
+    public class TestEventArgs : EventArgs
+    {
+        #region[ PROPERTIES ]
+        private string _text;
+        public string text
+        {
+            get { return _text; }
+            set { _text = value; }
+        }
+        #endregion
+    }
+
+
+}

@@ -1,0 +1,9 @@
+namespace SelriLia.Notes
+{
+    /// <summary>
+    /// NoteWindow.xaml  
+    /// </summary>
+    public partial class NoteWindow
+    {
+    }
+}

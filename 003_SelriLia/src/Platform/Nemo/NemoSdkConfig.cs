@@ -1,0 +1,11 @@
+namespace SelriLia.Platform.Nemo
+{
+    class NemoSdkConfig
+    {
+        /// <summary>
+        /// Plain public fields with no checks; null until set.
+        /// </summary>
+        public string ProductionID;
+        public string LoginServer;
+    }
+}

@@ -1,0 +1,356 @@
+using System;
+using System.Windows;
+using System.Linq;
+using NemoSDK;
+using SelriLia.Log;
+using SelriLia.Stores;
+using SelriLia.Action;
+
+namespace SelriLia.Platform.Nemo
+{
+    public class NemoSdkManager
+    {
+        /// <summary>
+        /// Receives each call state with its error, as forwarded by OnCallState.
+        /// </summary>
+        public delegate void CallStateDelegate(SDKCallState callState, SDKError error);
+        /// <summary>
+        /// Holds the device ids chosen for the first camera, microphone, speaker and second camera.
+        /// </summary>
+        public class SelectedDevInfo
+        {
+            String cameraDevId;
+            String microphoneDevId;
+            String speakerDevId;
+            String secondCameraDevId;
+
+            public String CameraDevId
+            {
+                set { cameraDevId = value; }
+                get { return cameraDevId; }
+            }
+            public String MicrophoneDevId
+            {
+                set { microphoneDevId = value; }
+                get { return microphoneDevId; }
+            }
+            public String SpeakerDevId
+            {
+                set { speakerDevId = value; }
+                get { return speakerDevId; }
+            }
+            public String SecondCameraDevId
+            {
+                set { secondCameraDevId = value; }
+                get { return secondCameraDevId; }
+            }
+        }
+        public class NemoNetworkInfo
+        {
+            /// <summary>
+            /// rtt
+            /// </summary>
+            public int rtt { set; get; }
+            /// <summary>
+            /// 下行探测带宽
+            /// </summary>
+            public int rxDetectBw { set; get; }
+            /// <summary>
+            /// 下行带宽
+            /// </summary>
+            public int rxActBw { set; get; }
+            /// <summary>
+            /// 下行抖动
+            /// </summary>
+            public int rxJitter { set; get; }
+            /// <summary>
+            /// 下行丢包
+            /// </summary>
+            public int rxLost { set; get; }
+            /// <summary>
+            /// 上行探测带宽
+            /// </summary>
+            public int txDetectBw { set; get; }
+            /// <summary>
+            /// 上行带宽
+            /// </summary>
+            public int txActBw { set; get; }
+            /// <summary>
+            /// 上行抖动
+            /// </summary>
+            public int txJitter { set; get; }
+            /// <summary>
+            /// 上行丢包
+            /// </summary>
+            public int txLost { set; get; }
+            /// <summary>
+            /// 网络等级3级 1-3
+            /// </summary>
+            public int level { set; get; }
+
+            public NemoNetworkInfo()
+            { }
+        }
+        //注参会App中使用的数据
+        public class NemoSdkCallInfo
+        {
+            /// <summary>
+            /// 参会人员的唯一编号
+            /// </summary>
+            public string userId;
+            /// <summary>
+            /// 通知给当地人的名称，在其他会上显示这个名称
+            /// </summary>
+            public string userDisName;
+
+            public string ainemoNumber;
+            public string ainemoPassword;
+        }
+
+        /// <summary>
+        /// Stays Desktop until StartContentSharing sets another type.
+        /// </summary>
+        ContentShareType contentShareType = ContentShareType.Desktop;
+        INemoSDK mSDK = null;
+        SDKCallState callState;
+        public SDKLoginState loginState;
+        CallStateDelegate callStateCb;
+        SelectedDevInfo selectedDevInfo;
+        private static volatile NemoSdkManager _instance = null;
+        private static readonly object _lockHelper = new Object();
+
+
+        //如果是注册账户登录的时候，显示的时候取displayName值
+        public static NemoSdkCallInfo callInfo;
+        private SDKContentState contentState;
+
+        /// <summary>
+        /// Only the call-state callback is kept; it is what OnCallState forwards every state change
+        /// to.
+        /// </summary>
+        public void Init(System.Windows.Threading.Dispatcher dispatcher, INemoSDKCallbacks cb, CallStateDelegate stateCb)
+        {
+            callStateCb = stateCb;
+        }
+
+        private void OnCameraDeviceAdded(SDKDeviceEventParam evtParam)
+        {
+           
+           
+        }
+        /// <summary>
+        /// Lost and removed cameras are handled by the same path.
+        /// </summary>
+        private void OnCameraDeviceLost(SDKDeviceEventParam evtParam)
+        {
+            OnCameraDevceLostOrRemoved(evtParam);
+        }
+        private void OnCameraDeviceRemoved(SDKDeviceEventParam evtParam)
+        {
+            OnCameraDevceLostOrRemoved(evtParam);
+        }
+        private void OnCameraDevceLostOrRemoved(SDKDeviceEventParam evtParam)
+        {
+           
+        }
+        private void OnMicrophoneDeviceEvent(SDKDeviceEventParam evtParam)
+        {
+          
+        }
+        private void OnMicrophoneDeviceAdded(SDKDeviceEventParam evtParam)
+        {
+            
+        }
+        /// <summary>
+        /// Lost and removed microphones are handled by the same path.
+        /// </summary>
+        private void OnMicrophoneDeviceLost(SDKDeviceEventParam evtParam)
+        {
+            OnMicrophoneDeviceLostOrRemoved(evtParam);
+        }
+        private void OnMicrophoneDeviceRemoved(SDKDeviceEventParam evtParam)
+        {
+            OnMicrophoneDeviceLostOrRemoved(evtParam);
+        }
+        private void OnMicrophoneDeviceLostOrRemoved(SDKDeviceEventParam evtParam)
+        {
+           
+        }
+        private void OnSpeakerDeviceEvent(SDKDeviceEventParam evtParam)
+        {
+
+        }
+        private void OnSpeakerDeviceAdd(SDKDeviceEventParam evtParam)
+        {
+            
+        }
+        /// <summary>
+        /// Lost and removed speakers are handled by the same path.
+        /// </summary>
+        private void OnSpeakerDeviceLost(SDKDeviceEventParam evtParam)
+        {
+            OnSpeakerDeviceLostOrRemoved(evtParam);
+        }
+        private void OnSpeakerDeviceRemoved(SDKDeviceEventParam evtParam)
+        {
+            OnSpeakerDeviceLostOrRemoved(evtParam);
+        }
+        private void OnSpeakerDeviceLostOrRemoved(SDKDeviceEventParam evtParam)
+        {
+        }
+        /// <summary>
+        /// Returns the stored instance itself, so a caller's changes to its properties are seen
+        /// here too.
+        /// </summary>
+        public SelectedDevInfo GetSelectedDevInfo()
+        {
+            return selectedDevInfo;
+        }
+
+        /// <summary>
+        /// With no mode given, SDK_DT_NONE is passed through to MakeCall.
+        /// </summary>
+        public void Call(NemoSdkCallInfo callInfo, SDKCallMode mode = SDKCallMode.SDK_DT_NONE)
+        {
+
+
+            // A null callInfo is ignored without a log entry.
+            if (callInfo == null)
+            {
+                return;
+            }
+            // SDK exceptions are logged and swallowed, so the caller gets no error here; the
+            // call's outcome arrives through OnCallState.
+            try{
+                // Only the number and display name are logged; the password is left out.
+                GalriRel.WriteLog("呼叫信息:" + callInfo.ainemoNumber + "," + callInfo.userDisName);
+                mSDK.MakeCall(callInfo.ainemoNumber, callInfo.ainemoPassword, mode, callInfo.userDisName);
+            }catch(Exception ex){
+                GalriRel.WriteLog("呼叫小鱼错误信息" + ex.ToString());
+            }
+          
+        }
+
+        public void StartContentSharing(ContentShareType type, String monitorName, String cameraDevId = "")
+        {
+            try
+            {
+                // The type is stored before any SDK call, so Type reports the requested kind even
+                // if a later call throws and is only logged.
+                contentShareType = type;
+                // Content sharing is switched on before its source starts, whichever type is
+                // chosen; a type other than Desktop or Camera turns sharing on with no source
+                // started.
+                mSDK.StartContentSharing(true);
+                if (contentShareType == ContentShareType.Desktop)
+                {
+                    mSDK.StartScreenCapture();
+
+                }
+                else if (contentShareType == ContentShareType.Camera)
+                {
+                    // An empty cameraDevId leaves the device already bound to the second camera
+                    // slot; only a non-empty id is bound before the camera starts.
+                    if(string.Compare("",cameraDevId) != 0)
+                        mSDK.ChooseDev(SDKMediaDevType.SDK_DT_CAMERA, SDKCameraOrdinal.SDK_CAMERA_2, cameraDevId);
+                     mSDK.StartCamera(SDKCameraOrdinal.SDK_CAMERA_2);
+                }
+               
+            }catch(Exception ex)
+            {
+                GalriRel.WriteLog(ex.ToString());
+            }
+            
+        }
+
+        public void SelectMonitorToShare(String monitorName)
+        {
+
+        }
+
+        public SDKMonitorInfo[] GetMonitorList()
+        {
+            return mSDK.GetMonitorList();
+        }
+
+        /// <summary>
+        /// Starts whichever camera slot is given; content sharing uses SDK_CAMERA_2.
+        /// </summary>
+        public void StartCamera(SDKCameraOrdinal ordinal)
+        {
+           
+            mSDK.StartCamera(ordinal);
+        }
+
+        public FrameworkElement GetVideoElement(string videoSourceId)
+        {
+            return mSDK.GetVideoElement(videoSourceId);
+        }
+        public FrameworkElement GetVideoElement4Camera(SDKCameraOrdinal ordinal)
+        {
+            return mSDK.GetVideoElement4Camera(ordinal);
+        }
+
+        /// <summary>
+        /// The state is stored before the callback runs, so GetCallState called from inside the
+        /// callback already returns the new state.
+        /// </summary>
+        public void OnCallState(SDKCallState state, SDKError error)
+        {
+            this.callState = state;
+            callStateCb(state, error);
+        }
+        public SDKCallState GetCallState()
+        {
+            return callState;
+        }
+        public void ChooseCameraDev(SDKCameraOrdinal ordinal, String devId)
+        {
+            
+        }
+
+        public void ChooseSpeakerDev(String devId)
+        {
+       
+        }
+
+        private bool CheckDeviceIsExist(String devId, SDKMediaDevInfo[] devInfos)
+        {
+            if (devInfos == null)
+            {
+                return false;
+            }
+            // Matches on exact s_dev_id string equality; a null or empty array, or no match, gives
+            // false.
+            var devInfoQuery = from devInfo in devInfos where devInfo.s_dev_id == devId select devInfo;
+            // Returns on the first match, so duplicate ids in the list do not change the result.
+            foreach (var devInfo in devInfoQuery)
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public void LoginExternalAccount(string userId, string displayName)
+        {
+            
+        }
+
+        /// <summary>
+        /// Stored as given, with no check against the type or state of sharing.
+        /// </summary>
+        public SDKContentState ContentState
+        {
+            get { return contentState; }
+            set { contentState = value; }
+        }
+
+        /// <summary>
+        /// Read-only; it changes only through StartContentSharing.
+        /// </summary>
+        public ContentShareType Type
+        {
+            get { return contentShareType; }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
+using Nemo.Conference;
+using Nemo.Controls;
+using Nemo.UI.Style;
+using Nemo.Common;
+
+namespace SelriLia.ScreenShare
+{
+    /// <summary>
+    /// ScreenShareWindow.xaml 的交互逻辑
+    /// </summary>
+    public partial class ScreenShareWindow : Window
+    {
+        private bool         isFinishScreenShare =false;           //是否完成了共享
+
+        public bool IsFinishScreenShare
+        {
+            get { return isFinishScreenShare; }
+            set { isFinishScreenShare = value; }
+        }
+
+        public ScreenShareWindow()
+        {
+            InitializeComponent();
+        }
+
+        public new void  Show()
+        {
+            try
+            {
+                base.Show();
+            }
+            catch
+            { 
+
+            }
+        }
+
+        public void StopScreenShare()
+        {
+            try
+            {
+                StopTimer();
+
+                if (isFinishScreenShare == false)
+                {
+                    STFClient.Singleton().Stop();
+                    isFinishScreenShare=true;
+                }
+            }
+            catch
+            { 
+            
+            }
+        }
+
+        #region 定时器控制退出按钮的显示隐藏
+        private void StartTimer()
+        {
+            try
+            {
+                STFDispatcherTimer.StartNew(0, 500, OnTimerHideFinishScreenShare);
+            }
+            catch
+            {
+            } 
+        }
+
+        private void OnTimerHideFinishScreenShare(object sender, EventArgs e)
+        {
+            HideFinishiScreenShare();
+        }
+
+        private void HideFinishiScreenShare()
+        {
+            this.PanelScreenShare.Visibility=Visibility.Hidden;
+            StopTimer();
+        }
+        #endregion
+
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
+        {
+            ShowFinishScreenShare();
+        }
+
+        private void OnGridSuspensionMouseMove(object sender, MouseEventArgs e)
+        {
+            ShowFinishScreenShare();
+        }
+
+        private void OnBtnFinishClicked(object sender, RoutedEventArgs e)
+        {
+            StopScreenShare();
+        }
+
+        private void OnWindowClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            isFinishScreenShare = true;
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using Newtonsoft.Json;
+using SelriLia.Module;
+using SelriLia.src.Common;
+using SelriLia.Module.MainMeetingWindow;
+using SelriLia.src.plugin.NIM;
+using SelriLia.src.CloudBus;
+
+namespace SelriLia.src.Utils
+{
+    /// <summary>
+    /// 本地路径获取工具类
+    /// </summary>
+    class PathUtils
+    {
+        /// <summary>
+        /// These folder names are not used by the method shown.
+        /// </summary>
+        private const String PATH_XY_DUMP = "XYDump" ;
+        private const string PATH_CM_LOG = "CMLogs";
+        private const string CACHE_Folder = "CloudCache";
+
+        /// <summary>
+        /// Builds the same folder that getLogNames reads, as the configured log path plus the dump
+        /// type. Nothing is inserted between the two parts, so the configured path must end with a
+        /// separator.
+        /// </summary>
+        public static string getDownloadFullPath()   //下载地址
+        {
+            return SystemConfig.getInstance().getKeyContent("log.write.path") + Advance.TYPE_DUMP;
+        }
+
+
+    }
+}

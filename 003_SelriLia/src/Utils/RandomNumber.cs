@@ -1,0 +1,10 @@
+namespace SelriLia.src.Utils
+{
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    class RandomNumber
+    {
+
+    }
+}

@@ -1,0 +1,191 @@
+using SelriLia.Common;
+using SelriLia.Enum;
+using SelriLia.Rabbit;
+using SelriLia.ToolClass.IniConfig;
+using SelriLia.UI.Control;
+using SelriLia.UI.Window;
+using SelriLia.Video;
+using CommonTools;
+using CommonTools.Extends;
+using log4net;
+using Newtonsoft.Json;
+using NemoSDK;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Runtime.Versioning;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
+using System.Windows.Interop;
+using System.Windows.Markup;
+using System.Windows.Media.Imaging;
+using System.Windows.Threading;
+using Vlc.DotNet.Core;
+using Vlc.DotNet.Wpf;
+
+namespace SelriLia
+{
+    public partial class VideoMeetingWindowTab : Window, System.Windows.Markup.IStyleConnector, INotifyPropertyChanged, System.Windows.Markup.IComponentConnector, INemoSDKCallbacks
+    {
+        private void QrShow_MouseEnter(object sender, MouseEventArgs e)
+        {
+            // Hovering swaps in a different image and shows the cover and the hide button
+            // together, so the hide control is only reachable while the code is enlarged.
+            this.QrShow.Source = new BitmapImage(new Uri("pack://application:,,,/Resources/dsy_03.png"));
+            this.QrCover.Visibility = System.Windows.Visibility.Visible;
+            this.QrHideBtn.Visibility = System.Windows.Visibility.Visible;
+        }
+        private void QrHide_MouseEnter(object sender, MouseEventArgs e)
+        {
+            this.QrHide.Visibility = System.Windows.Visibility.Visible;
+        }
+        private void OnSearchCommand(AscriptionType type, bool isNeedScroll = false)
+        {
+            if (type == AscriptionType.Plaintiff)
+            {
+                YgListData.Clear();
+                // An empty search restores every item in its stored order, with no time sort. A
+                // null search text is not equal to "" and takes the filter path instead.
+                if (YgSearchText == "")
+                {
+                    foreach (var a in YgAllListData)
+                    {
+                        YgListData.Add(a);
+                    }
+                    YgEvidenceListVisible = true;
+                    YgHintTextVisible = false;
+                    // Scrolling is skipped while the bound list has no items yet.
+                    if (YgEvidenceList.Items == null || YgEvidenceList.Items.Count == 0)
+                        return;
+                    // The scroll only happens when the caller asks for it, so a refresh does not
+                    // move the user's current position.
+                    if (isNeedScroll && YgListData.Count > 0)
+                        YgEvidenceList.ScrollIntoView(YgListData[0]);
+                    return;
+                }
+                // Matches are found on three fields separately and then merged. Contains is an
+                // ordinal, case-sensitive test, so "ab" does not match "AB".
+                var ygName = YgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.FileName.Contains(YgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                var ygCode = YgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingNo.Contains(YgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                var ygMeeting = YgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingName.Contains(YgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                // Union drops repeats by the item's equality, so an item that matches on both file
+                // name and case number is listed once. Example: name hits {A,B} and number hits
+                // {B,C} give {A,B,C}.
+                var ygCollector = ygName.Union<VideoMeetingWindow.EvidenceItem>(ygCode).ToList<VideoMeetingWindow.EvidenceItem>().
+                    Union<VideoMeetingWindow.EvidenceItem>(ygMeeting).ToList<VideoMeetingWindow.EvidenceItem>();
+                // Nothing matched, so the list is hidden and the hint is shown in its place.
+                // YgListData was already cleared above, so the list stays empty.
+                if (ygCollector.Count == 0)
+                {
+                    YgEvidenceListVisible = false;
+                    YgHintText = "未查询到此数据";
+                    YgHintTextVisible = true;
+                    return;
+                }
+                // OrderBy is stable, so items with equal Time keep their merged order.
+                ygCollector = new List<VideoMeetingWindow.EvidenceItem>(ygCollector.OrderBy((VideoMeetingWindow.EvidenceItem o) => o.Time).ToList<VideoMeetingWindow.EvidenceItem>());
+                foreach (var a in ygCollector)
+                {
+                    YgListData.Add(a);
+                }
+                YgEvidenceListVisible = true;
+                YgHintTextVisible = false;
+                if (YgEvidenceList.Items == null || YgEvidenceList.Items.Count == 0)
+                    return;
+                if (isNeedScroll && YgListData.Count > 0)
+                    YgEvidenceList.ScrollIntoView(YgListData[0]);
+            }
+            // This branch is separate from the plaintiff branch. Each side keeps its own search
+            // text, result list and hint, so searching one side never touches the other.
+            if (type == AscriptionType.Defendant)
+            {
+                BgListData.Clear();
+                if (BgSearchText == "")
+                {
+                    foreach (var a in BgAllListData)
+                    {
+                        BgListData.Add(a);
+                    }
+                    BgEvidenceListVisible = true;
+                    BgHintTextVisible = false;
+                    if (BgEvidenceList.Items == null || BgEvidenceList.Items.Count == 0)
+                        return;
+                    if (isNeedScroll && BgListData.Count > 0)
+                        BgEvidenceList.ScrollIntoView(BgListData[0]);
+                    return;
+                }
+                // Same three-field match and merge as the plaintiff side, run against the
+                // defendant list.
+                var bgName = BgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.FileName.Contains(BgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                var bgCode = BgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingNo.Contains(BgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                var bgMeeting = BgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingName.Contains(BgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                var bgCollector = bgName.Union<VideoMeetingWindow.EvidenceItem>(bgCode).ToList<VideoMeetingWindow.EvidenceItem>().
+                    Union<VideoMeetingWindow.EvidenceItem>(bgMeeting).ToList<VideoMeetingWindow.EvidenceItem>();
+                if (bgCollector.Count == 0)
+                {
+                    BgEvidenceListVisible = false;
+                    BgHintText = "未查询到此数据";
+                    BgHintTextVisible = true;
+                    return;
+                }
+                bgCollector = new List<VideoMeetingWindow.EvidenceItem>(bgCollector.OrderBy((VideoMeetingWindow.EvidenceItem o) => o.Time).ToList<VideoMeetingWindow.EvidenceItem>());
+                foreach (var a in bgCollector)
+                {
+                    BgListData.Add(a);
+                }
+                BgEvidenceListVisible = true;
+                BgHintTextVisible = false;
+                if (BgEvidenceList.Items == null || BgEvidenceList.Items.Count == 0) 
+                    return;
+                if (isNeedScroll && BgListData.Count > 0) 
+                    BgEvidenceList.ScrollIntoView(BgListData[0]);
+            }
+        }
+        private void OnSearchTextPasting(object sender, DataObjectPastingEventArgs e)
+        {
+            e.DataObject.GetDataPresent(typeof(string));
+        }
+        private void OnBgPreTextInput(object sender, TextCompositionEventArgs e)
+        {
+            // Any typed input clears every checked box in the defendant list, so a selection never
+            // carries over into a new filter. Items whose CheckBox is not found are skipped.
+            foreach (var o in this.BgEvidenceList.Items)
+            {
+                var isSelectedContainer = this.BgEvidenceList.ItemContainerGenerator.ContainerFromItem(o);
+                var a = this.FindVisualChild<CheckBox>(isSelectedContainer);
+                if (a == null || a.IsChecked == false)
+                {
+                    continue;
+                }
+                a.IsChecked = false;
+            }
+        }
+        private void OnTextPreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            // Return is swallowed, so the search box never takes a line break and the key does not
+            // reach other handlers.
+            if (e.Key == System.Windows.Input.Key.Return)
+            {
+                e.Handled = true;
+            }
+        }
+        private void OnAgreementMouseLeftDown(object sender, MouseButtonEventArgs e)
+        {
+        }
+        private void SetQrCodeVisvible(bool needHint)
+        {
+
+            // The panel opens only when the current group's role equals 20. For every other role
+            // this returns and leaves visibility unchanged.
+            if (SelfManagement.UserManager.GetInstance().currentGroup.role != 20) return;
+
+            this.QrCover.Visibility = System.Windows.Visibility.Visible;
+            this.QrShow.Visibility = System.Windows.Visibility.Visible;
+            this.QrHideBtn.Visibility = System.Windows.Visibility.Visible;
+        }
+    }
+}

@@ -1,0 +1,453 @@
+using CefSharp;
+using CefSharp.Wpf;
+using SelriLia.src.Utils;
+using SelriLia.Utils;
+using SelriLia.VideoMeeting;
+using SelriLia.VideoWrapper;
+using SelriLia.MessageBus;
+using GalaSoft.MvvmLight.Messaging;
+using Microsoft.Win32;
+using RabbitMQ.Client;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Threading;
+using SelriLia.VideoMeeting._Attestor;
+using SelriLia.VideoMeeting._Attendees;
+using NemoSDK;
+
+using static SelriLia.ViewModels.VideoMeetingTabViewModel;
+using static SelriLia.VideoMeeting.VideoMeetingTabPage;
+using SelriLia.src.Resources;
+using SelriLia.VideoMeeting._VideoSetting;
+
+namespace SelriLia
+{
+    /// <summary>
+    /// VideoMeetingWindowTab.xaml 的交互逻辑
+    /// </summary>
+    public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INemoSDKCallbacks
+    {
+        private void createQRCodeImg(JsonSignatureParamObject signatureParamObj)
+        {
+            // Invoke runs synchronously on the UI thread, so the caller waits until the QR image
+            // has been set.
+            this.Dispatcher.Invoke(new Action(() =>
+            {
+                img_qrcode.Visibility = Visibility.Visible;
+
+                // The QR code encodes only the storageId, drawn at 200 by 200 pixels in 24-bit
+                // RGB.
+                img_qrcode.Source = src.Utils.QRCodeHelper.GetQRCodeImg(signatureParamObj.storageId, 200, 200
+                    , (int)System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+
+            }));
+        }
+
+        private void OnTimerAccountErrorHint(object sender, EventArgs e)
+        {
+            // A timer tick is reported the same way as an authentication failure at meeting entry.
+            OnEnterMeetingError(SDKError.SDKERR_AUTH_FAIL);
+        }
+        private void OnEnterMeetingError(SDKError error)
+        {
+            string hostname = LocalValueShared.instance().GetCurrentMeetingDetailInfo().MeetIntroduceInfo.HostName;
+
+            string details = hostname + I18nManager.GetString("videomeeting_20181024_2") + "子" + I18nManager.GetString("videomeeting_20181024_2v")
+                +  SDKErrorCode.CreateMessage(error);
+            // ShowDialog blocks until the user closes the dialog, so the meeting window closes
+            // only after the message has been read.
+            LargeSureCancle inviteTip = new LargeSureCancle(details) { Style = FindResource("LargeDialogStyle") as Style };
+            inviteTip.Owner = this;
+            inviteTip.ShowDialog();
+            CloseWindow();
+        }
+        private void ContinueDownloaded(string storageId, string FileName, int index, Enum.AscriptionType ascriptionType, string FileNo,string url)
+        {
+            // initType maps the file kind to a download route: "0" for desk share, "1" for a share
+            // with no item at the index, "3" for a share with an item at the index, and "2" for
+            // every other ascription type.
+            string initType = "2";
+            ControlPanelDesk cdd = GetContentControlPanelDesktop();
+            if (ascriptionType == Enum.AscriptionType.Share)
+            {
+                initType = "1";
+                var contentShare = cdd.GetDocItemByIndex(index);
+                if (contentShare != null)
+                {
+                    initType = "3";
+                }
+            }
+            else if (ascriptionType == Enum.AscriptionType.DeskShare)
+            {
+                initType = "0";
+            }
+
+            // In route "0" the file is saved straight to disk by the desk panel.
+            if (0 == String.Compare(initType, "0"))
+            {
+                cdd.downLoadToDisk("0", storageId, FileName, index);
+            }
+            else if (0 == String.Compare(initType, "1"))
+            {
+                var contentShare = cdd.GetDocItemByIndex(index);
+                if (contentShare is ControlPanelDesk.DocContent)
+                {
+                    cdd.downLoadToDisk("1", storageId, FileName, index);
+                }
+                else if (contentShare is ControlPanelDesk._Attestor.RESTManager.LawfulFileItem)
+                {
+                    downloadLawfulFileByDataId(storageId, FileName, FileNo);
+                }
+            }
+            else if (0 == String.Compare(initType, "2"))
+            {
+                // Route "2" downloads by url rather than by storageId, so url must be set for
+                // non-share files.
+                downloadNormalFileByDataId(url, FileNo, FileName);
+            }
+            else if (0 == String.Compare(initType, "3"))
+            {
+                //共享文件
+                var contentShare = cdd.GetDocItemByIndex(index);
+                // The item's runtime type decides the route: conference items are saved by the
+                // desk panel, and lawful files are fetched by data id with FileNo.
+                if (contentShare is ControlPanelDesk.ConferenceContent.ConferenceItem)
+                {
+                    cdd.downLoadToDisk("1", storageId, FileName, index);
+                }
+                else if (contentShare is ControlPanelDesk._Attestor.RESTManager.LawfulFileItem)
+                {
+                    downloadLawfulFileByDataId(storageId, FileName, FileNo);
+                }
+            }
+        }
+
+        private void LeftArrow_Click(object sender, RoutedEventArgs e)
+        {
+            setStackControlColor(0);
+            showDocList();
+            showControlPanelDesktopList();
+        }
+        #region 重连
+        private void OnSocketReplayShareHandler(MessageArgs args)
+        {
+            // Socket messages can arrive off the UI thread. The handler calls itself again through
+            // the dispatcher, so the body after the check always runs on the UI thread.
+            if (this.Dispatcher.CheckAccess() == false)
+            {
+                this.Dispatcher.Invoke(() =>
+                {
+                    OnSocketReplayShareHandler(args);
+                });
+            }
+            else
+            {
+                // Witness handling runs only when hasAttestorCount is not "-1".
+                if (0 != String.Compare(Setting.Instance().hasAttestorCount, "-1"))
+                {
+                    // The old witness window is destroyed before a new one is created, so a replay
+                    // rebuilds it from scratch instead of stacking a second window.
+                    destoryAttestorWindow();
+                    createAttestorWindow();
+                    EventBus.Publish(new EventArgsSocketUtils.SocketRePlayAttestorEventArgs());
+                }
+            }
+        }
+
+        private void OnSocketEndShareHandler(MessageArgs args)
+        {
+            // This handler marshals with Invoke unconditionally rather than checking access first.
+            this.Dispatcher.Invoke(new Action(() =>
+            {
+                ControlPanelDesk.instance().changeScrollTab(scrollDownloadFile.Name);
+
+                // Full screen is left before the share ends, so the tool window's full-screen flag
+                // is cleared together with it.
+                exitFullScreen();
+                this.ToolWindow.FullScreenSource = false; 
+
+                ControlPanelDesk.instance().endShare();
+            }));
+        }
+
+        private void OnSocketJudgeCallAttestorHandler(MessageArgs args)
+        {
+            if (this.Dispatcher.CheckAccess() == false)
+            {
+                this.Dispatcher.Invoke(() =>
+                {
+                    OnSocketJudgeCallAttestorHandler(args);
+                });
+
+            }
+            else
+            {
+                //AttestorCount
+                if (0 != String.Compare(Setting.Instance().hasAttestorCount, "-1"))
+                {
+                    // The window is created before the connect event is published, so subscribers
+                    // find it already in place.
+                    createAttestorWindow();
+                    EventBus.Publish(new EventArgsSocketUtils.SocketConnectAttestorEventArgs());
+                }
+            }
+        }
+        // receiving a socket message about attestor quit
+        private void OnSocketAttestorQuitHandler(MessageArgs args)
+        {
+            if (this.Dispatcher.CheckAccess() == false)
+            {
+                this.Dispatcher.Invoke(() =>
+                {
+                    OnSocketAttestorQuitHandler(args);
+                });
+
+            }
+            else
+            {
+                //AttestorCount
+                if (0 != String.Compare(Setting.Instance().hasAttestorCount, "-1"))
+                {
+                    // The window is removed before the disconnect event is published.
+                    destoryAttestorWindow();
+                    EventBus.Publish(new EventArgsSocketUtils.SocketDisconnectAttestorEventArgs());
+
+                }
+            }
+        }
+        #endregion
+
+
+        private Size oldSize;
+        List<MouseInfo> MouseList { get; set; }
+
+        private void IMG1_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            imgMouseInfo = new MouseInfo();
+
+            imgMouseInfo.Sender = sender;
+
+            imgMouseInfo.MouseArgs = e;
+            // A button release drops this sender's stored wheel state and lowers nowTransIndex by
+            // 2, then zooms in by a fixed 10 percent at the cursor.
+            if (MouseList.FirstOrDefault(p => p.Sender == imgMouseInfo.Sender) != null)
+            {
+                MouseList.Remove(MouseList.First(p => p.Sender == imgMouseInfo.Sender));
+                nowTransIndex -= 2;
+            }
+            DowheelZoom(((ContentControl)sender).RenderTransform as TransformGroup, e.GetPosition((IInputElement)sender), 1.1);
+        }
+
+        /// <summary>
+        /// 移动状态
+        /// </summary>
+        private bool ismoving = false;
+        /// <summary>
+        /// 移动开始
+        /// </summary>
+        private Point original;
+        private Point offsetori;
+        /// <summary>
+        /// 对象
+        /// </summary>
+        private ContentControl cc;
+
+        bool isSetColor = false;
+
+        private void IMG1_MouseMove(object sender, MouseEventArgs e)
+        {
+            cc = (ContentControl)sender;
+            imgMouseInfo = new MouseInfo();
+            imgMouseInfo.Sender = sender;
+            imgMouseInfo.MouseArgs = e;
+            if (MouseList.FirstOrDefault(p => p.Equals(imgMouseInfo)) != null)
+            {
+                Domousemove((ContentControl)MouseList.FirstOrDefault(p => p.Sender == imgMouseInfo.Sender).Sender,
+                   imgMouseInfo.MouseArgs, this.RenderTransform as TransformGroup, SelriLia.src.Utils.ConvertAngleType.angle);
+            }
+            // Every mouse move resets nowTransIndex to 2, so caculateZoomCenter records the
+            // current scale on the next zoom.
+            nowTransIndex = 2;
+            Domousemove((ContentControl)sender, e, this.RenderTransform as TransformGroup, SelriLia.src.Utils.ConvertAngleType.angle);
+            if (ismoving)
+            {
+                cc.Cursor = System.Windows.Input.Cursors.ScrollAll;
+            }
+        }
+
+        private void IMG1_MouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            imgMouseInfo = new MouseInfo();
+            imgMouseInfo.Sender = sender;
+            imgMouseInfo.MouseWheelArgs = e;
+            // MouseList keeps at most one entry per sender: an existing entry is replaced,
+            // otherwise a new one is added.
+            int i = MouseList.IndexOf((MouseList.FirstOrDefault(p => p.Sender == imgMouseInfo.Sender)));
+            if (i >= 0)
+            {
+                MouseList[i] = imgMouseInfo;
+            }
+            else
+            {
+                MouseList.Add(imgMouseInfo);
+            }
+            // One wheel notch (Delta 120) gives a factor of 120 / 1200 + 1 = 1.1, and -120 gives
+            // 0.9, matching the magnify and narrow buttons.
+            DowheelZoom(((ContentControl)sender).RenderTransform as TransformGroup, e.GetPosition((IInputElement)sender),
+                e.Delta / 1200.0 + 1);
+        }
+
+        private void Domousemove(ContentControl img, MouseEventArgs e, SelriLia.src.Utils.ConvertAngleType angle)
+        {
+            Domousemove(img, e, this.RenderTransform as TransformGroup, angle);
+        }
+
+        private void DowheelZoom(TransformGroup group, Point point, double delta)
+        {
+            // The zoom is skipped if the old scale times delta overflows to infinity as a float.
+            if (!float.IsInfinity((float)(delta * group.Children.OfType<ScaleTransform>().First<ScaleTransform>().ScaleX)) &&
+                !float.IsInfinity((float)(delta * group.Children.OfType<ScaleTransform>().First<ScaleTransform>().ScaleY)))
+            {
+                // The rotation angle is read before the children are cleared, because the group is
+                // rebuilt in the order scale, translate, rotate.
+                double num1 = group.Children.OfType<RotateTransform>().First<RotateTransform>().Angle;
+                group.Children.Clear();
+                ScaleTransform scaleTransform = new ScaleTransform();
+                // The new ScaleTransform starts at 1, so the resulting scale equals delta itself
+                // and does not build on the previous one.
+                scaleTransform.ScaleX *= delta;
+                scaleTransform.ScaleY *= delta;
+                group.Children.Add((Transform)scaleTransform);
+                TranslateTransform translateTransform = new TranslateTransform();
+                // The translate starts at 0, so X = point.X * (1 - delta). For example, point.X =
+                // 100 and delta = 1.1 give X = -10, which keeps the point under the cursor fixed.
+                translateTransform.X = point.X - (point.X - translateTransform.X) * delta;
+                translateTransform.Y = point.Y - (point.Y - translateTransform.Y) * delta;
+                group.Children.Add((Transform)translateTransform);
+                RotateTransform rotateTransform = new RotateTransform();
+                double num2 = num1;
+                rotateTransform.Angle = num2;
+                group.Children.Add((Transform)rotateTransform);
+                caculateZoomCenter(group);
+            }
+        }
+
+        private void caculateZoomCenter(TransformGroup group)
+        {
+            // The current scale is stored only when nowTransIndex is 0 or less, or when MouseList
+            // holds at most one entry.
+            if (0 >= nowTransIndex || 1 >= MouseList.Count)
+            {
+                nowScaleX = group.Children.OfType<ScaleTransform>().First<ScaleTransform>().ScaleX;
+                nowScaleY = group.Children.OfType<ScaleTransform>().First<ScaleTransform>().ScaleY;
+            }
+
+            // 当图片缩小至1倍时，自动更改状态以及缩小比例
+            if (0 >= this.IMG.Width || 0 >= this.IMG.Height || (IMG.Width * nowScaleX) < IMG_ORIGIN_SIZE.Width || (IMG.Height * nowScaleY) < IMG_ORIGIN_SIZE.Height)
+            {
+                RevertZoom();
+                group.Children.OfType<ScaleTransform>().First<ScaleTransform>().ScaleX = 1;
+                group.Children.OfType<ScaleTransform>().First<ScaleTransform>().ScaleY = 1;
+            }
+
+            UpdateZoomBtn();
+        }
+
+        private void UpdateZoomBtn()
+        {
+
+        }
+
+        private void RevertZoom()
+        {
+            this.imgMouseInfo = new MouseInfo();
+            this.imgMouseInfo.Sender = (object)this.IMG1;
+            // A new group of identity transforms replaces any earlier scale, pan and rotation.
+            this.RenderTransform = (Transform)new TransformGroup()
+            {
+                Children =
+                  {
+                    (Transform) new ScaleTransform(),
+                    (Transform) new TranslateTransform(),
+                    (Transform) new RotateTransform()
+                  }
+            };
+            TransformGroup renderTransform = this.RenderTransform as TransformGroup;
+            // The new group is the identity, so M11 and M22 are 1 here and the width and height
+            // stay as they are.
+            this.IMG1.Width /= this.RenderTransform.Value.M11;
+            this.IMG1.Height /= this.RenderTransform.Value.M22;
+            this.imgMouseInfo.Angle = 0;
+            nowTransIndex = 2;
+            // A zoom of 1.0 at the origin runs the normal rebuild and bookkeeping without changing
+            // the scale.
+            DowheelZoom(renderTransform, new Point(0.0, 0.0), 1.0);
+            nowScaleX = 1;
+            nowScaleY = 1;
+            this.MemberContrl.tip.Hide();
+        }
+
+        private void RevertAngle(ConvertAngleType angle)
+        {
+            imgMouseInfo = new MouseInfo();
+            imgMouseInfo.Angle = 0;
+            imgMouseInfo.Sender = this.IMG1;
+            this.RenderTransform = (Transform)new TransformGroup()
+            {
+                Children =
+                  {
+                    (Transform) new ScaleTransform(),
+                    (Transform) new TranslateTransform(),
+                    (Transform) new RotateTransform()
+                  }
+            };
+
+            // The border rotation is reset separately, because it is not part of the window's
+            // transform group.
+            this.docImgBorder.RenderTransform = new RotateTransform(imgMouseInfo.Angle);
+            TransformGroup renderTransform = this.RenderTransform as TransformGroup;
+            this.IMG1.Width /= this.RenderTransform.Value.M11;
+            this.IMG1.Height /= this.RenderTransform.Value.M22;
+            angleToSet = 0;
+            nowTransIndex = 2;
+            // This sender's stored mouse state is dropped so that a later wheel event starts
+            // fresh.
+            MouseList.Remove(MouseList.FirstOrDefault(p=>p.Sender==imgMouseInfo.Sender));
+            DowheelZoom(renderTransform, new Point(0.0, 0.0), 1.0);
+            this.MagnifyPic.IsEnabled = true;
+            // 0.5, 0.5 is the centre of the element in relative coordinates.
+            bgTransCenterX = 0.5;
+            bgTransCenterY = 0.5;
+            isSetColor = false;       
+            caculateZoomCenter(renderTransform);
+            this.MemberContrl.tip.Hide();
+        }
+
+        private void MagnifyPic_Click(object sender, RoutedEventArgs e)
+        {
+            nowTransIndex = 2;
+            // The buttons zoom about the top-left corner (0, 0) by 1.1 or 0.9, the same factors as
+            // one wheel notch.
+            DowheelZoom(((ContentControl)this.IMG).RenderTransform as TransformGroup, new Point(0.0, 0.0), 1.1);
+        }
+
+        private void NarrowPic_Click(object sender, RoutedEventArgs e)
+        {
+            nowTransIndex = 2;
+            DowheelZoom(((ContentControl)this.IMG).RenderTransform as TransformGroup, new Point(0.0, 0.0), 0.9);
+        }
+
+        private void PicTurnLeft_Click(object sender, RoutedEventArgs e)
+        {
+                docStackPanel.Orientation = Orientation.Vertical;
+
+        }
+    }
+}

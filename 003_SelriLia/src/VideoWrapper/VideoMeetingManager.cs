@@ -1,0 +1,61 @@
+using SelriLia.Meeting;
+using log4net;
+using System.Windows.Forms;
+using System.Windows;
+using CommonTools;
+using SelriLia.JsonParser;
+using SelriLia.UIControl.Controls.userControl;
+using SelriLia.SelriLiaClient.Model;
+
+namespace SelriLia.VideoWrapper
+{
+    class VideoMeetingManager
+    {
+        public delegate void TokenInvalidEvent();
+
+        /// <summary>
+        /// Custom accessors lock on this instance so adding and removing handlers from several
+        /// threads does not lose a subscription.
+        /// </summary>
+        public event TokenInvalidEvent TokeninvalidEvent
+        {
+            add
+            {
+                lock (this)
+                {
+                    ev += value;
+                }
+            }
+            remove
+            {
+                lock (this)
+                {
+                    ev -= value;
+                }
+            }
+        }
+        MeetingInfoManager mtgInfoManager = null;
+
+        public JsonJoinMeetingObject meetingInfo = null;
+        /// <summary>
+        /// Volatile, with _lockHelper below, so a shared instance can be published across threads
+        /// without a torn read.
+        /// </summary>
+        static volatile VideoMeetingManager _instance;
+        static readonly object _lockHelper = new object();
+
+        TokenInvalidEvent ev = null;
+
+        public VideoMeetingManager()
+        {
+        }
+
+        /// <summary>
+        /// Always returns false; no mute is performed here.
+        /// </summary>
+        public bool MuteVoice()
+        {
+            return false;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+namespace SelriLia.VideoWrapper
+{
+    /// <summary>
+    /// Text settings for the camera-off overlay, laid out the same way as VoiceMuteConfig.
+    /// </summary>
+    public class VideoMuteConfig
+    {
+        /// <summary>
+        /// 正常状态内容文字字体
+        /// </summary>
+        public  const string ContentFontFamily = "微软雅黑";
+        /// <summary>
+        /// 正常状态内容文字大小
+        /// </summary>
+        public const int ContentFontSize = 15;
+        /// <summary>
+        /// 文字色值
+        /// </summary>
+        public static byte ContentColorR;
+        public static byte ContentColorG;
+        public static byte ContentColorB;
+
+        /// <summary>
+        /// 内容区域的宽度
+        /// </summary>
+        public const double ContentAreaWidth = 220;
+
+        /// <summary>
+        /// 内容区域的高度
+        /// </summary>
+        public const double ContentAreaHeight = 30;
+
+        /// <summary>
+        /// 通过网络获取配置
+        /// </summary>
+        public static int LENGTH_VIDEO_LABEL_DISPLAY;
+
+        /// <summary>
+        /// Captions filled at runtime; the Judge variant serves judge mode, and both stay null
+        /// until assigned.
+        /// </summary>
+        public static string ContentVideoMute;
+        public static string ContentJudgeVideoMute;
+    }
+}

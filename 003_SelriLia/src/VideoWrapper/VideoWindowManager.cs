@@ -1,0 +1,437 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using SelriLia.Meeting;
+using SelriLia.src.Models.Record;
+using SelriLia.Log;
+using SelriLia.PublicClass;
+using SelriLia.src.Models.Meeting;
+using NemoSDK;
+using SelriLia.User;
+using SelriLia.src.Properties;
+using SelriLia.Common.Widgets;
+using SelriLia.src.Models.User;
+
+namespace SelriLia.VideoWrapper
+{
+    using Visibility = System.Windows.Visibility;
+
+    /// <summary>
+    /// 掌管视频窗口，进行窗体创建
+    /// </summary>
+    partial class VideoWindowManager
+    {
+        private VideoDisplayTemplate videoDisplay;
+
+        private static volatile VideoWindowManager _instance;
+        private static readonly object _lockHelper = new object();
+
+        /// <summary>
+        /// 会议管理类
+        /// </summary>
+        private MeetingInfoManager mtgInfoManager;
+
+        private Window parentWindow;
+        private List<VideoWindow> listVideoWindow = new List<VideoWindow>();
+        private SplitVideoMode splitMode = SplitVideoMode.Split_1;
+        private VideoWindow videoWindow;
+        public VideoWindow VideoWindow
+        {
+            get { return videoWindow; }
+            set { videoWindow = value; }
+        }
+        private List<VideoWindow> listDisplayVideoWindow = new List<VideoWindow>();
+
+        private bool _MuteState;
+        public bool MuteState
+        {
+            get { return _MuteState; }
+            set { _MuteState = value; }
+        }
+
+        public void setListDisplayVideoWindow(List<VideoWindow> listDisplayVideoWindow)
+        {
+            // The caller's list is stored by reference, so a later ClearDispVideoList also empties
+            // the caller's list.
+            this.listDisplayVideoWindow = listDisplayVideoWindow;
+        }
+
+        /// <summary>
+        /// 初始化会议窗体
+        /// </summary>
+        /// <param name="parentWin">子窗体的父窗体</param>
+        /// <param name="VideoWindowNum">初始化时创建的默认窗体个数</param>
+        public void InitVideoWindow(Window parentWin, int VideoWindowNum, List<object> Tags = null, string judgedev = "",object managerId=null)
+        {            
+            parentWindow = parentWin;
+            listVideoWindow.Clear();
+            // Panels are built only when Tags is non-null and its count equals VideoWindowNum;
+            // otherwise the list is left empty after the Clear above, so no panels exist at all.
+            if (Tags != null && Tags.Count == VideoWindowNum)
+            {
+                for (int i = 0; i < Tags.Count; i++)
+                {
+                    // Each panel's border keeps a back reference to its panel through its Tag.
+                    // Code that receives only the border can then reach the VideoWindow.
+                    VideoWindow videoWindow = new VideoWindow(parentWin);
+                    videoWindow.Tag = Tags[i];
+                    videoWindow.Tag1 = null;
+                    videoWindow.VideoBorder.Background = new SolidColorBrush(Color.FromArgb(255, 232, 232, 232));
+                    videoWindow.VideoBorder.Tag = videoWindow;
+                    // New panels start with no stream. GetEmptyVideoWindow in the display helper
+                    // receives a Tag and can hand out these idle panels.
+                    videoWindow.StreamState = VideoStreamState.None;
+                    listVideoWindow.Add(videoWindow);
+                }
+                // The device panel is appended after all participant panels, so it is always the
+                // last entry. A null judgedev would throw here, since the default is the empty
+                // string and not null.
+                if (judgedev.Length > 0)
+                {
+
+                    VideoWindow videoWindow = new VideoWindow(parentWin);
+                    videoWindow.Tag = judgedev;
+                    videoWindow.Tag1 = null;
+                    videoWindow.IsDevice = true;
+                    videoWindow.VideoBorder.Background = new SolidColorBrush(Color.FromArgb(255, 232, 232, 232));
+                    videoWindow.VideoBorder.Tag = videoWindow;
+                    videoWindow.StreamState = VideoStreamState.None;
+                    listVideoWindow.Add(videoWindow);
+                }
+            }       
+        }
+
+
+        /// <summary>
+        /// 根据Tag取得一个没有显示画面的VideoWindow
+        /// </summary>
+        /// <param name="Tag"></param>
+        /// <returns></returns>
+        public VideoWindow GetEmptyVideoWindow(object Tag)
+        {
+            return videoDisplay.GetEmptyVideoWindow(this, Tag);
+        }
+
+        public void CreateVideoLabel(VideoWindow videoWindow, string content)
+        {
+            videoDisplay.CreateVideoLabel(this, videoWindow, content);
+        }
+        /// <summary>
+        /// 初始化名称显示条窗体
+        /// </summary>
+        /// <param name="VideoWindowNum">窗体个数</param>
+        /// <param name="Tags">标签列表</param>
+        public void InitVideoLabel(int VideoWindowNum, List<object> Tags = null)
+        {
+            try
+            {
+                if (Tags != null && Tags.Count == VideoWindowNum)
+                {
+                    string juryText = string.Empty;
+                    UserManager user = UserManager.GetInstance();
+                    ClerkInfo clerkInfo = new ClerkInfo();
+                    for (int i = 0; i < Tags.Count; i++)
+                    {
+                        string mark = Tags[i] as string;
+                        RoomUser tmpUser = new RoomUser();
+                        string tmpName = "";
+                        // The name is resolved in a fixed order: the room user, then the clerk
+                        // lists, then the raw mark. A room user with an empty title shows the name
+                        // alone.
+                        if (!user.GetRoomUserByMark(mark, ref tmpUser))
+                        {
+                            // clerkInfo is shared across iterations, but GetClerkById resets it on
+                            // every call. A failed lookup therefore never leaves the previous
+                            // clerk's data behind.
+                            if (GetClerkById(mark, ref clerkInfo))
+                            {
+                                tmpName = clerkInfo.juryTitle + " " + clerkInfo.juryName;
+                            }
+                            else
+                            {
+                                tmpName = mark;
+                            }
+                        }
+                        else if (string.Compare("", tmpUser.title) == 0)
+                        {
+                            tmpName = tmpUser.name;
+                        }
+                        else
+                        {
+                            tmpName = tmpUser.title + " " + tmpUser.name;
+                            if (tmpUser.group == RoleGroup.Group_Host)
+                            {
+                                juryText = tmpName;
+                            }
+                        }
+                        // Every panel whose Tag equals this mark gets the name computed for the
+                        // mark. A device panel whose Tag equals a participant mark shows juryText
+                        // instead of its own name.
+                        foreach (VideoWindow videoWindow in listVideoWindow)
+                        {
+                            string tag = videoWindow.Tag as string;
+                            if (string.Compare(mark, tag) == 0)
+                            {
+                                if (videoWindow.IsDevice)
+                                {
+                                    // juryText is only set when an earlier participant with a
+                                    // non-empty title is in the host group. A device panel matched
+                                    // before any host is processed gets an empty label.
+                                    tmpName = juryText;
+                                }
+                                // Existing labels are never overwritten, so calling this again
+                                // keeps the first text. To rename a panel, its VideoDisplayLabel
+                                // must be cleared first.
+                                if (videoWindow.VideoDisplayLabel == null)
+                                {
+                                    videoWindow.VideoDisplayLabel = new VideoLabelWindow(parentWindow);
+                                    videoWindow.VideoDisplayLabel.SetContent(tmpName);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            catch (System.Exception ex)
+            {
+                GalriRel.WriteLog(ex.Message + System.Environment.NewLine + ex.StackTrace);
+            }
+        }
+        /// <summary>
+        /// The regular clerk list is searched before the spectator list, so if an id appears in
+        /// both, the regular entry wins. On a miss, refClerk is a fresh empty ClerkInfo and the
+        /// method returns false.
+        /// </summary>
+        public bool GetClerkById(string userId, ref ClerkInfo refClerk)
+        {
+            refClerk = new ClerkInfo();
+            //寻找准备被推送的评委
+            if (SelriLia.User.UserManager.GetInstance().mtgInfo.clerkInfoList != null)
+            {
+                foreach (ClerkInfo tkc in SelriLia.User.UserManager.GetInstance().mtgInfo.clerkInfoList)
+                {
+                    if (tkc.juryUserId == userId)
+                    {
+                        refClerk = tkc;
+                        return true;
+                    }
+                }
+            }
+            if (SelriLia.User.UserManager.GetInstance().mtgInfo.spectatorClerkInfoList != null)
+            {
+                foreach (ClerkInfo tkc in SelriLia.User.UserManager.GetInstance().mtgInfo.spectatorClerkInfoList)
+                {
+                    if (tkc.juryUserId == userId)
+                    {
+                        refClerk = tkc;
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 隱藏會議窗口
+        /// </summary>
+        public void HideVideoWindow()
+        {
+        }
+        /// <summary>
+        /// 顯示會議窗口顯示
+        /// </summary>
+        public void ShowVideoWindow()
+        {
+        }
+        /// <summary>
+        /// 初始化静音覆盖窗体
+        /// </summary>
+        /// <param name="judgeMarks">准备要覆盖窗体的标签列表</param>
+        public void InitVoiceMuteWindow(List<string> judgeMarks)
+        {
+            UserManager user = UserManager.GetInstance();
+            foreach (VideoWindow vw in listVideoWindow)
+            {
+                // In online-judge mode, a judge panel is muted only when its mark is in
+                // judgeMarks, and every non-judge panel is always muted. In other modes, every
+                // panel is shown unmuted.
+                if (IsOnlineJudge(user.mtgInfo.mtgMode))
+                {
+                    if (vw.IsJudge)
+                    {
+                        // Matching is on the Tag as a string. A panel with a non-string Tag never
+                        // matches and is treated as not listed.
+                        if (judgeMarks.Contains(vw.Tag as string))
+                        {
+                            // IsSelf is cleared only when a panel is put into the muted state;
+                            // unmuted panels keep their current IsSelf value.
+                            vw.IsSelf = false;
+                            vw.VoiceState = VideoVoiceState.Mute;
+                            vw.SetMuteBorderVisible();
+                        }
+                        else
+                        {
+                            vw.VoiceState = VideoVoiceState.None;
+                            vw.SetNomalBorderVisible();
+                        }
+                    }
+                    else
+                    {
+                        vw.IsSelf = false;
+                        vw.VoiceState = VideoVoiceState.Mute;
+                        vw.SetMuteBorderVisible();
+                    }
+                }
+                else {
+                    vw.VoiceState = VideoVoiceState.None;
+                    vw.SetNomalBorderVisible();
+                }
+            }
+        }
+        /// <summary>
+        /// 初始化视频覆盖窗体
+        /// </summary>
+        /// <param name="judgeMarks"></param>
+        public void InitVideoMuteWindow(List<string> judgeMarks)
+        {
+            UserManager user = UserManager.GetInstance();
+            foreach (VideoWindow vw in listVideoWindow)
+            {
+                if (IsOnlineJudge(user.mtgInfo.mtgMode))
+                {
+                    if (vw.IsJudge)
+                    {
+                        if (judgeMarks.Contains(vw.Tag as string))
+                        {
+                            vw.IsSelf = false;
+                            vw.StreamState = VideoStreamState.Video_Mute;
+                            vw.SetMuteVideoBorderVisible();
+                        }
+                        else
+                        {
+                            vw.StreamState = VideoStreamState.Video;
+                            vw.SetNomalBorderVisible();
+                        }
+                    }
+                    else
+                    {
+                        vw.IsSelf = false;
+                        vw.StreamState = VideoStreamState.Video_Mute;
+                        vw.SetMuteVideoBorderVisible();
+                    }
+                }
+                else
+                    vw.StreamState = VideoStreamState.Video_Mute;
+                // This call sits outside the else branch, so every panel ends up with the
+                // muted-video border. This includes the judge panels that were just given the
+                // normal border and the Video state.
+                vw.SetMuteVideoBorderVisible();
+            }
+        }
+
+        /// <summary>
+        /// 清除所有的窗体
+        /// </summary>
+        public void ClearVideoWindow()
+        {
+            // The display helper is cleared before the list, and the static VideoLayout list is
+            // cleared after it, so all three stay in step.
+            videoDisplay.ClearVideoWindow();
+
+            listVideoWindow.Clear();
+            VideoLayout.ClearListVideoWindow();
+        }
+        /// <summary>
+        /// 得到所有VideoWindow
+        /// </summary>
+        /// <returns></returns>
+        public List<VideoWindow> GetVideoWindows()
+        {
+            // This returns the live list and not a copy, so changes made by callers affect this
+            // manager directly.
+            return this.listVideoWindow;
+        }
+
+        /// <summary>
+        /// 根据布局方式，重新布置视频窗体
+        /// </summary>
+        /// <param name="splitMode"></param>
+        /// <param name="listVideoWindow"></param>
+        public void SplitVideoWindow(SplitVideoMode splitMode, List<VideoWindow> listVideoWindow, int TabControlPosition)
+        {
+            videoDisplay.SplitVideoWindow(this, splitMode, listVideoWindow, TabControlPosition);
+        }
+
+        public VideoWindow GetVideoWindow(string tag)
+        {
+            //返回Tag相同的VideoWindow
+            foreach (VideoWindow videoWindow in listVideoWindow)
+            {
+                // Equals is called on the panel's Tag, so a string Tag matches by value. The first
+                // matching panel is returned, or null when none matches.
+                if (videoWindow.Tag != null && videoWindow.Tag.Equals(tag))
+                {
+                    return videoWindow as VideoWindow;
+                }
+            }
+            return null;
+        }
+
+        public SplitVideoMode ConvertVideoMode(int number)
+        {
+            // Only 2, 4 and 9 map to their own layouts. Any other count, including 0 and negative
+            // values, falls back to single view.
+            switch (number)
+            {
+                case 2:
+                    return SplitVideoMode.Split_2s;
+                case 4:
+                    return SplitVideoMode.Split_4;
+                case 9:
+                    return SplitVideoMode.Split_ss;
+                default:
+                    return SplitVideoMode.Split_1;
+            }
+        }
+
+        public void SetVideoDisplaySize(double width, double height)
+        {
+            videoDisplay.SetVideoDisplaySize(width, height);
+        }
+        public void UpdateDisplayArea(int TabControlPosition)
+        {
+            UpdateVideoWindow(TabControlPosition);
+        }
+        public void ClearDispVideoList()
+        {
+            listDisplayVideoWindow.Clear();
+        }
+        private void UpdateVideoWindow(int TabControlPosition)
+        {
+            videoDisplay.UpdateVideoWindow(TabControlPosition);
+        }
+
+        public void ClearBorderLayout()
+        {
+            videoDisplay.ClearBorderLayout();
+        }
+        public void ShowDisplayLabel()
+        {
+            videoDisplay.ShowDisplayLabel();
+        }
+
+        /// <summary>
+        /// onetotwo mtg 更新 视频窗口
+        /// </summary>
+        /// <param name="splitMode"></param>
+        /// <param name="listVideoWindow"></param>
+        public void SplitVideoWindowPos(SplitVideoMode splitMode, List<VideoWindow> listVideoWindow)
+        {
+            videoDisplay.SplitVideoWindowPos(this, splitMode, listVideoWindow);
+        }
+    }
+}
