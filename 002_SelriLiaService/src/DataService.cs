@@ -73,7 +73,7 @@ namespace SelriLia.Service
             // now.
             ApiEndPoint = ServiceConfig.Current.ApiEndPoint;
             TimeOrigin = ServiceConfig.Current.TimeOrigin;
-            RestApi = RestService.For<IRestApi>(ApiEndPoint, ServiceConfig.Current.RefitSettings);
+            RestApi = RestService.ForGenerated<IRestApi>(ApiEndPoint, ServiceConfig.Current.RefitSettings);
 
             // 初始化协议
             InitialSecurityProtocol();

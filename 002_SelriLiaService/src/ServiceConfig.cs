@@ -62,7 +62,7 @@ namespace SelriLia.Service
 
             DefaultRefitSettings = new RefitSettings
             {
-                JsonSerializerSettings = SerializerSettings
+                ContentSerializer = new NewtonsoftJsonContentSerializer(SerializerSettings)
             };
 
             // Each handler decompresses gzip and deflate bodies before Refit deserializes them.

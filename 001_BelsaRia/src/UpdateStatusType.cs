@@ -1,0 +1,12 @@
+namespace BelsaRia
+{
+    /// <summary>
+    /// 更新状态
+    /// </summary>
+    public enum UpdateStatusType
+    {
+        Ready,
+        Running,
+        End
+    }
+}
