@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Threading;
-using Nemo.General;
 using Nemo.Common;
 
 namespace SelriLia.ScreenShare
