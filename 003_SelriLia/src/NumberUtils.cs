@@ -8,7 +8,7 @@ internal class NumberUtils
     /// For enum types the hash code equals the underlying value, so Red = 2 gives 2. Values past
     /// int range are not kept.
     /// </summary>
-    public static int EnumToInt(Enum e)
+    public static int EnumToInt(System.Enum e)
     {
         return e.GetHashCode();
     }

@@ -6,5 +6,12 @@ namespace SelriLia
     public class WindowSkipEventArgs
     {
         public WindowSkipIndex index;
+        public object sender;
+
+        public WindowSkipEventArgs(object sender, WindowSkipIndex index)
+        {
+            this.sender = sender;
+            this.index = index;
+        }
     }
 }

@@ -1,4 +1,4 @@
-namespace SelriLia.Device
+namespace SelriLia.Enum
 {
     /// <summary>
     /// Kind of media device; None means no device.
