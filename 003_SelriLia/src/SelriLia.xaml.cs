@@ -469,24 +469,4 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
         }
     }
 
-    public delegate void AccountRepeated();
-
-    public delegate void ExceptionHandling();
-
-    public delegate void OnNetworkDisconnected(HeartBeatArgs e);
-
-    public class PicLine
-    {
-        public string storageId;
-
-        public int imageIndex;
-
-        public string user;
-
-        public List<Polyline> List;
-    }
-
-    public delegate void VideoMeetingWindowClose();
-
-    public delegate void VideoWindowClose(bool isClose);
 }

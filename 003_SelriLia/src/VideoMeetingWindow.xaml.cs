@@ -1,12 +1,5 @@
 using SelriLia.Common;
 using SelriLia.Enum;
-using SelriLia.Rabbit;
-using SelriLia.ToolClass.IniConfig;
-using SelriLia.UI.Control;
-using SelriLia.UI.Window;
-using SelriLia.Video;
-using CommonTools;
-using CommonTools.Extends;
 using log4net;
 using Newtonsoft.Json;
 using NemoSDK;
@@ -24,12 +17,10 @@ using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using Vlc.DotNet.Core;
-using Vlc.DotNet.Wpf;
 
 namespace SelriLia
 {
-    public partial class VideoMeetingWindowTab : Window, System.Windows.Markup.IStyleConnector, INotifyPropertyChanged, System.Windows.Markup.IComponentConnector, INemoSDKCallbacks
+    public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INemoSDKCallbacks
     {
         private void QrShow_MouseEnter(object sender, MouseEventArgs e)
         {
@@ -69,9 +60,9 @@ namespace SelriLia
                 }
                 // Matches are found on three fields separately and then merged. Contains is an
                 // ordinal, case-sensitive test, so "ab" does not match "AB".
-                var ygName = YgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.FileName.Contains(YgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
-                var ygCode = YgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingNo.Contains(YgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
-                var ygMeeting = YgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingName.Contains(YgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                var ygName = YgAllListData.Where(YgFileNameMatches).ToList<VideoMeetingWindow.EvidenceItem>();
+                var ygCode = YgAllListData.Where(YgMeetingNoMatches).ToList<VideoMeetingWindow.EvidenceItem>();
+                var ygMeeting = YgAllListData.Where(YgMeetingNameMatches).ToList<VideoMeetingWindow.EvidenceItem>();
                 // Union drops repeats by the item's equality, so an item that matches on both file
                 // name and case number is listed once. Example: name hits {A,B} and number hits
                 // {B,C} give {A,B,C}.
@@ -120,9 +111,9 @@ namespace SelriLia
                 }
                 // Same three-field match and merge as the plaintiff side, run against the
                 // defendant list.
-                var bgName = BgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.FileName.Contains(BgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
-                var bgCode = BgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingNo.Contains(BgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
-                var bgMeeting = BgAllListData.Where((VideoMeetingWindow.EvidenceItem a) => a.MeetingName.Contains(BgSearchText)).ToList<VideoMeetingWindow.EvidenceItem>();
+                var bgName = BgAllListData.Where(BgFileNameMatches).ToList<VideoMeetingWindow.EvidenceItem>();
+                var bgCode = BgAllListData.Where(BgMeetingNoMatches).ToList<VideoMeetingWindow.EvidenceItem>();
+                var bgMeeting = BgAllListData.Where(BgMeetingNameMatches).ToList<VideoMeetingWindow.EvidenceItem>();
                 var bgCollector = bgName.Union<VideoMeetingWindow.EvidenceItem>(bgCode).ToList<VideoMeetingWindow.EvidenceItem>().
                     Union<VideoMeetingWindow.EvidenceItem>(bgMeeting).ToList<VideoMeetingWindow.EvidenceItem>();
                 if (bgCollector.Count == 0)
@@ -175,17 +166,6 @@ namespace SelriLia
         }
         private void OnAgreementMouseLeftDown(object sender, MouseButtonEventArgs e)
         {
-        }
-        private void SetQrCodeVisvible(bool needHint)
-        {
-
-            // The panel opens only when the current group's role equals 20. For every other role
-            // this returns and leaves visibility unchanged.
-            if (SelfManagement.UserManager.GetInstance().currentGroup.role != 20) return;
-
-            this.QrCover.Visibility = System.Windows.Visibility.Visible;
-            this.QrShow.Visibility = System.Windows.Visibility.Visible;
-            this.QrHideBtn.Visibility = System.Windows.Visibility.Visible;
         }
     }
 }

@@ -1,6 +1,3 @@
-using SelriLia.api;
-using SelriLia.Data;
-using SelriLia.src.Data;
 using SelriLia.src.Utils;
 using NemoSDK;
 using System;

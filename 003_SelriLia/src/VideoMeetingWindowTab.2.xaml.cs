@@ -125,8 +125,6 @@ namespace SelriLia
             }
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         /// <summary>
         /// The signing condition is checked before the caption is refreshed, so on each tick the
         /// check sees the caption set on the previous tick.
@@ -181,10 +179,6 @@ namespace SelriLia
         }
 
 
-        public void OnAddCalleeSate(NemoSDK.SDKAddCalleeSate state)
-        {
-        }
-
         public void onMicDataByAEReady(NemoSDK.SDKAudioData audioData)
         {
             
@@ -194,38 +188,9 @@ namespace SelriLia
         {
         }
 
-        /// <summary>
-        /// Second OnCallState overload, taking a single info object instead of a state and an
-        /// error.
-        /// </summary>
-        public void OnCallState(NemoSDK.SDKCallStateInfo callStateInfo)
-        {
-            
-        }
-
         
 
-        public void OnMeetingRoomInfo(NemoSDK.SDKMeetingRoomInfo info)
-        {
-            
-        }
-
         public void OnChangeMeetingroomPasswordResult(bool succeeded)
-        {
-            
-        }
-
-        public void onLicenseActivationResult(bool succeeded, NemoSDK.SDKLicenseInfo result)
-        {
-            
-        }
-
-        public void onLicenseInfo(NemoSDK.SDKLicenseInfo info)
-        {
-            
-        }
-
-        public void OnCaptionNotification(NemoSDK.SDKCaptionNotify capNotify)
         {
             
         }

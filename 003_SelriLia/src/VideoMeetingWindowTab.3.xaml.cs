@@ -9,8 +9,6 @@ using SelriLia.Common;
 using SelriLia.Meeting;
 using System.ComponentModel;
 using SelriLia.VideoWrapper;
-using SelriLia.Common.Class;
-using SelriLia.Common.Constant;
 using SelriLia.Platform.Nemo;
 
 namespace SelriLia

@@ -1,11 +1,8 @@
 using SelriLia.Enum;
 using SelriLia.JsonParam;
 using SelriLia.JsonParser;
-using SelriLia.Socket;
 using SelriLia.src.Utils;
-using SelriLia.VidyoClient;
 using SelriLia.VideoMeetingWindow;
-using ColorPicker;
 
 using NemoSDK;
 using System;
@@ -18,7 +15,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Shapes;
-using SelriLia.Control;
 using System.Windows.Threading;
 using SelriLia.Http;
 
@@ -27,7 +23,7 @@ namespace SelriLia
     /// <summary>
     /// VideoMeetingWindowTab.xaml 的交互逻辑
     /// </summary>
-    public partial class VideoMeetingWindowTab : Window,System.Windows.Markup.IStyleConnector, INotifyPropertyChanged, System.Windows.Markup.IComponentConnector,INemoSDKCallbacks
+    public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INemoSDKCallbacks
     {
         private void UpdateYGEvidenceListData(List<JsonEvidenceFileInfo> list)
         {
@@ -63,6 +59,18 @@ namespace SelriLia
                     return;
             }
             SetCurrentPicShowInfo(ascriptionType, FileNo, FileName, StorageId, Index, PicCount, angle);
+        }
+
+        /// <summary>
+        /// 证据列表项点击（EvidenceItemStyle 的 EventSetter）：当前选项卡 0 为原告、1 为被告
+        /// </summary>
+        private void OnEvidenceItemClick(object sender, MouseButtonEventArgs e)
+        {
+            VideoMeetingWindow.EvidenceItem item = (sender as ListViewItem)?.DataContext as VideoMeetingWindow.EvidenceItem;
+            if (item == null)
+                return;
+            AscriptionType type = tabEvidence.SelectedIndex == 0 ? AscriptionType.Plaintiff : AscriptionType.Defendant;
+            SetSelectedItem(type, item.storageId, item.FileNo, item.FileName, item.CurrentIndex, item.Angle, item.ChildCount);
         }
 
         private void evidenceErrorCallback(string msg)

@@ -1,5 +1,3 @@
-using CefSharp;
-using CefSharp.Wpf;
 using SelriLia.src.Utils;
 using SelriLia.Utils;
 using SelriLia.VideoMeeting;
@@ -18,14 +16,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using SelriLia.VideoMeeting._Attestor;
-using SelriLia.VideoMeeting._Attendees;
 using NemoSDK;
 
-using static SelriLia.ViewModels.VideoMeetingTabViewModel;
-using static SelriLia.VideoMeeting.VideoMeetingTabPage;
-using SelriLia.src.Resources;
-using SelriLia.VideoMeeting._VideoSetting;
 
 namespace SelriLia
 {
@@ -68,162 +60,6 @@ namespace SelriLia
             inviteTip.ShowDialog();
             CloseWindow();
         }
-        private void ContinueDownloaded(string storageId, string FileName, int index, Enum.AscriptionType ascriptionType, string FileNo,string url)
-        {
-            // initType maps the file kind to a download route: "0" for desk share, "1" for a share
-            // with no item at the index, "3" for a share with an item at the index, and "2" for
-            // every other ascription type.
-            string initType = "2";
-            ControlPanelDesk cdd = GetContentControlPanelDesktop();
-            if (ascriptionType == Enum.AscriptionType.Share)
-            {
-                initType = "1";
-                var contentShare = cdd.GetDocItemByIndex(index);
-                if (contentShare != null)
-                {
-                    initType = "3";
-                }
-            }
-            else if (ascriptionType == Enum.AscriptionType.DeskShare)
-            {
-                initType = "0";
-            }
-
-            // In route "0" the file is saved straight to disk by the desk panel.
-            if (0 == String.Compare(initType, "0"))
-            {
-                cdd.downLoadToDisk("0", storageId, FileName, index);
-            }
-            else if (0 == String.Compare(initType, "1"))
-            {
-                var contentShare = cdd.GetDocItemByIndex(index);
-                if (contentShare is ControlPanelDesk.DocContent)
-                {
-                    cdd.downLoadToDisk("1", storageId, FileName, index);
-                }
-                else if (contentShare is ControlPanelDesk._Attestor.RESTManager.LawfulFileItem)
-                {
-                    downloadLawfulFileByDataId(storageId, FileName, FileNo);
-                }
-            }
-            else if (0 == String.Compare(initType, "2"))
-            {
-                // Route "2" downloads by url rather than by storageId, so url must be set for
-                // non-share files.
-                downloadNormalFileByDataId(url, FileNo, FileName);
-            }
-            else if (0 == String.Compare(initType, "3"))
-            {
-                //共享文件
-                var contentShare = cdd.GetDocItemByIndex(index);
-                // The item's runtime type decides the route: conference items are saved by the
-                // desk panel, and lawful files are fetched by data id with FileNo.
-                if (contentShare is ControlPanelDesk.ConferenceContent.ConferenceItem)
-                {
-                    cdd.downLoadToDisk("1", storageId, FileName, index);
-                }
-                else if (contentShare is ControlPanelDesk._Attestor.RESTManager.LawfulFileItem)
-                {
-                    downloadLawfulFileByDataId(storageId, FileName, FileNo);
-                }
-            }
-        }
-
-        private void LeftArrow_Click(object sender, RoutedEventArgs e)
-        {
-            setStackControlColor(0);
-            showDocList();
-            showControlPanelDesktopList();
-        }
-        #region 重连
-        private void OnSocketReplayShareHandler(MessageArgs args)
-        {
-            // Socket messages can arrive off the UI thread. The handler calls itself again through
-            // the dispatcher, so the body after the check always runs on the UI thread.
-            if (this.Dispatcher.CheckAccess() == false)
-            {
-                this.Dispatcher.Invoke(() =>
-                {
-                    OnSocketReplayShareHandler(args);
-                });
-            }
-            else
-            {
-                // Witness handling runs only when hasAttestorCount is not "-1".
-                if (0 != String.Compare(Setting.Instance().hasAttestorCount, "-1"))
-                {
-                    // The old witness window is destroyed before a new one is created, so a replay
-                    // rebuilds it from scratch instead of stacking a second window.
-                    destoryAttestorWindow();
-                    createAttestorWindow();
-                    EventBus.Publish(new EventArgsSocketUtils.SocketRePlayAttestorEventArgs());
-                }
-            }
-        }
-
-        private void OnSocketEndShareHandler(MessageArgs args)
-        {
-            // This handler marshals with Invoke unconditionally rather than checking access first.
-            this.Dispatcher.Invoke(new Action(() =>
-            {
-                ControlPanelDesk.instance().changeScrollTab(scrollDownloadFile.Name);
-
-                // Full screen is left before the share ends, so the tool window's full-screen flag
-                // is cleared together with it.
-                exitFullScreen();
-                this.ToolWindow.FullScreenSource = false; 
-
-                ControlPanelDesk.instance().endShare();
-            }));
-        }
-
-        private void OnSocketJudgeCallAttestorHandler(MessageArgs args)
-        {
-            if (this.Dispatcher.CheckAccess() == false)
-            {
-                this.Dispatcher.Invoke(() =>
-                {
-                    OnSocketJudgeCallAttestorHandler(args);
-                });
-
-            }
-            else
-            {
-                //AttestorCount
-                if (0 != String.Compare(Setting.Instance().hasAttestorCount, "-1"))
-                {
-                    // The window is created before the connect event is published, so subscribers
-                    // find it already in place.
-                    createAttestorWindow();
-                    EventBus.Publish(new EventArgsSocketUtils.SocketConnectAttestorEventArgs());
-                }
-            }
-        }
-        // receiving a socket message about attestor quit
-        private void OnSocketAttestorQuitHandler(MessageArgs args)
-        {
-            if (this.Dispatcher.CheckAccess() == false)
-            {
-                this.Dispatcher.Invoke(() =>
-                {
-                    OnSocketAttestorQuitHandler(args);
-                });
-
-            }
-            else
-            {
-                //AttestorCount
-                if (0 != String.Compare(Setting.Instance().hasAttestorCount, "-1"))
-                {
-                    // The window is removed before the disconnect event is published.
-                    destoryAttestorWindow();
-                    EventBus.Publish(new EventArgsSocketUtils.SocketDisconnectAttestorEventArgs());
-
-                }
-            }
-        }
-        #endregion
-
 
         private Size oldSize;
         List<MouseInfo> MouseList { get; set; }

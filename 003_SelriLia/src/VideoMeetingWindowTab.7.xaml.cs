@@ -1,36 +1,22 @@
-using CefSharp;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32;
-using NAudio.Wave;
-using Nemo;
 using NemoSDK;
 using Newtonsoft.Json.Linq;
 using RabbitMQ.Client.Events;
 using SelriLia.Notes.AsrServer;
-using SelriLia.Caches;
 using SelriLia.Common;
-using SelriLia.Config;
-using SelriLia.Contacts;
-using SelriLia.Crosscutting.Configuration.Impl;
 using SelriLia.EvidenceFile;
 using SelriLia.Enum;
 using SelriLia.Http;
-using SelriLia.Info;
-using SelriLia.InstantMessage;
 using SelriLia.Log;
 using SelriLia.Meeting;
-using SelriLia.MQCcore;
-using SelriLia.modle;
-using Quobject.SocketIoClientDotNet.Client;
 using SelriLia.JsonParam;
 using SelriLia.JsonParser;
 using SelriLia.src.Utils;
 using SelriLia.src.Common;
 using SelriLia.src.Models.Socket;
 using SelriLia.User;
-using SelriLia.Utilities;
 using SelriLia.Utils;
-using SelriLia.VideoWindow;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -44,22 +30,16 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using System.Threading;
 using SelriLia.Notes;
-using SelriLia.InkCanvasInfo;
 using System.Windows.Threading;
-using SelriLia.Interop;
 using System.Windows.Interop;
-using Vlc.DotNet.Wpf;
-using SelriLia.VideoWindow.VWM;
 using System.Runtime.InteropServices;
-using System.Web.UI;
-using SelriLia.VideoWindow.VWT;
 
 namespace SelriLia
 {
     /// <summary>
     /// VideoMeetingWindowTab.xaml 的交互逻辑
     /// </summary>
-    public partial class VideoMeetingWindowTab : Window, IStyleConnector, INotifyPropertyChanged, IComponentConnector, INemoSDKCallbacks
+    public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INemoSDKCallbacks
     {
 
         #region 添加新的证据 将证据列表中的序号更换至最后 
@@ -557,42 +537,6 @@ namespace SelriLia
         }
         #endregion
 
-        #region 优化界面代码 刷新证据列表
-        private sealed class am
-        {
-            public VideoMeetingWindowTab.al ku;
-
-            public bool ret;
-
-            internal void kv()
-            {
-                bool flag = ret;
-                if (flag)
-                {
-                    ku.kq.UpdateEvidenceListData(ku.kq.EvManager.GetYGEvidenceListData(), AscriptionType.Plaintiff);
-                    ku.kq.UpdateEvidenceListData(ku.kq.EvManager.GetBGEvidenceListData(), AscriptionType.Defendant);
-                    ku.kq.YgHintTextVisible = false;
-                    ku.kq.BgHintTextVisible = false;
-                    ku.kq.BgHintGifVisible = false;
-                    ku.kq.YgHintGifVisible = false;
-                    ku.Result = true;
-                }
-                else
-                {
-                    ku.kq.YgHintText = "证据列表加载失败";
-                    ku.kq.BgHintText = "证据列表加载失败";
-                    ku.kq.YgHintTextVisible = true;
-                    ku.kq.BgHintTextVisible = true;
-                    ku.kq.YgEvidenceListVisible = false;
-                    ku.kq.BgEvidenceListVisible = false;
-                    ku.kq.BgHintGifVisible = false;
-                    ku.kq.YgHintGifVisible = false;
-                    ku.Result = false;
-                }
-            }
-        }
-        #endregion
-
         #region 处理接收被告方上传证据的请求
         private sealed class an
         {
@@ -935,16 +879,6 @@ namespace SelriLia
             }
         }
 
-        #endregion
-
-        #region 签名消息
-        private sealed partial class ba
-        {
-
-            public JsonSignatureSignParamObject Data;
-
-            public VideoMeetingWindowTab lr;
-        }
         #endregion
     }
 }

@@ -9,45 +9,16 @@ using System.Windows.Interop;
 using System.Windows.Markup;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
-using CefSharp;
-using CefSharp.Wpf;
-using SelriLia.asrprovider;
-using SelriLia.Channel;
-using SelriLia.Configs.Notice;
-using SelriLia.Configs.ProgleConfig;
 using SelriLia.CSSocket;
 using SelriLia.Http;
-using SelriLia.Http.RestService.RestObject;
-using SelriLia.Http.RestService.RestService;
-using SelriLia.Http.RestService.RestService.VideoMeetingRestService;
-using SelriLia.Http.RestService.RestService.VideoMeetingRestService.AddCoopLink;
 using SelriLia.Log;
-using SelriLia.Managers;
-using SelriLia.Managers.HintMessage;
-using SelriLia.Managers.Layout;
-using SelriLia.Managers.Message;
-using SelriLia.Managers.OrderDoc;
-using SelriLia.Managers.OrderDoc.Annotation;
-using SelriLia.Managers.OrderDoc.View;
-using SelriLia.Managers.Page;
-using SelriLia.Managers.VideoMeeting;
-using SelriLia.NotificationDialog.NotificationWindow;
-using SelriLia.PublicTools;
-using SelriLia.PublicTools.Cobrowse;
-using SelriLia.Scroll;
 using SelriLia.src.Managers.Page;
 using SelriLia.src.Models.User;
 using SelriLia.User;
 using SelriLia.UserConrol;
 using SelriLia.VideoMeeting;
 using SelriLia.VideoMeetingWindow;
-using SelriLia.VideoMeetingWindow.Entity.AudioDisplay;
 using SelriLia.VideoWrapper;
-using SelriLia.Voice;
-using SelriLia.Voice.Utilies;
-using SelriLia.Window;
-using SelriLia.Windows;
-using MoonPdfLib;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using NemoSDK;
@@ -57,9 +28,9 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
     /// <summary>
     /// Interaction logic for VideoMeetingWindowTab.xaml
     /// </summary>
-    public partial class VideoMeetingWindowTab : System.Windows.Window, IStyleConnector, INotifyPropertyChanged, IComponentConnector, INemoSDKCallbacks
+    public partial class VideoMeetingWindowTab : System.Windows.Window, INotifyPropertyChanged, INemoSDKCallbacks
     {
-		private void CloseFileAndHintWindows1()
+		private void CloseFileAndHintWindows()
 		{
 			CloseFileWindow();
 			CloseHintWindow();
@@ -166,21 +137,6 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 			this.closeShadowWindow();
 			this.Clear();
 		}
-		private void CloseFileAndHintWindows2()
-		{
-			this.CloseFileWindow();
-			this.CloseHintWindow();
-		}
-		private void CloseFileAndHintWindows3()
-		{
-			this.CloseFileWindow();
-			this.CloseHintWindow();
-		}
-		private void CloseFileAndHintWindows4()
-		{
-			this.CloseFileWindow();
-			this.CloseHintWindow();
-		}
 		private void MuteOnJudgeQuit()
 		{
 			SelriLia.User.RoomUser roomUser = new SelriLia.User.RoomUser();
@@ -264,14 +220,6 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 		{
 			this.RightArrowBtn.Visibility = Visibility.Collapsed;
 		}
-		private void CollapseLeftArrow()
-		{
-			this.LeftArrowBtn.Visibility = Visibility.Collapsed;
-		}
-		private void CollapseRightArrow()
-		{
-			this.RightArrowBtn.Visibility = Visibility.Collapsed;
-		}
 		private void ResetNetworkIndicator()
 		{
 			// The indicator is forced to level 5 only when video is not muted. While muted, the
@@ -282,16 +230,6 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 				this.OnNetworkIndicatorLevel(5);
 			}
 		}
-		private void CloseFileAndHintWindows5()
-		{
-			this.CloseFileWindow();
-			this.CloseHintWindow();
-		}
-		private void CloseFileAndHintWindows6()
-		{
-			this.CloseFileWindow();
-			this.CloseHintWindow();
-		}
 		private void DisableCommentsShare()
 		{
 			this.CommentsShare.IsEnabled = false;
@@ -300,7 +238,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 		{
 			this.CommentsShare.IsEnabled = true;
 		}
-		private void UpdateInstanceButtonsState()
+		private void SetRadioButtonState()
 		{
 			// The instance buttons become usable only after both the YG and BG evidence lists have
 			// updated. If either is still pending, both buttons stay disabled and show the arrow

@@ -14,7 +14,6 @@ using SelriLia.JsonParam;
 using SelriLia.VideoWrapper;
 using SelriLia.Meeting;
 using SelriLia.Platform.Nemo;
-using SelriLia.Data;
 using SelriLia.Utils;
 using log4net;
 using SelriLia.Enum;
@@ -27,20 +26,14 @@ using SelriLia.Notes;
 using Newtonsoft.Json;
 using SelriLia.Login;
 using SelriLia.VideoMeetingWindow;
-using VideoPlay;
 using SelriLia.Browser;
 using SelriLia.User;
 using SelriLia.EvidenceFile;
-using SelriLia.Utils.Language;
 using System.Collections.ObjectModel;
-using SelriLia.RescUserControl;
 using SelriLia.UserConrol;
 using SelriLia.src.ScreenShare;
 using SelriLia.ScreenShare;
 using SelriLia.Settings;
-using CommonTools.SDK;
-using CommonTools.Helper;
-using CefSharp;
 
 namespace SelriLia {
     /// <summary>
@@ -74,7 +67,7 @@ namespace SelriLia {
         /// Plain delegate field rather than an event, so any holder can invoke it or overwrite it
         /// with "=", which silently drops earlier handlers; it is null until assigned.
         /// </summary>
-        public delegate void OnNetworkDisconnected();
+        public delegate void OnNetworkDisconnected(HeartBeat.HeartBeatArgs e);
 
         public OnNetworkDisconnected onNetworkDisconnected;
 
@@ -87,7 +80,7 @@ namespace SelriLia {
         /// 代表
         /// </summary>
         /// <param name="sender"></param>
-        public delegate void VideoMeetingWindowClose(VideoMeetingWindowTab sender);
+        public delegate void VideoMeetingWindowClose();
 
         /// <summary>
         /// 会议主窗口关闭
@@ -98,7 +91,7 @@ namespace SelriLia {
         /// 委托会议室关闭
         /// </summary>
         /// <param name="sender"></param>
-        public delegate void VideoWindowClose(VideoMeetingWindowTab sender);
+        public delegate void VideoWindowClose(bool isClose);
 
         /// <summary>
         /// 会议室异常处理事件
@@ -109,7 +102,7 @@ namespace SelriLia {
         /// 异常处理委托
         /// </summary>
         /// <param name="sender"></param>
-        public delegate void ExceptionHandling(VideoMeetingWindowTab sender);
+        public delegate void ExceptionHandling();
 
         /// <summary>
         /// 账户重复登录事件
@@ -117,7 +110,7 @@ namespace SelriLia {
         public event AccountRepeated AccountRepeatedEvent;
 
         /// <param name="sender"></param>
-        public delegate void AccountRepeated(VideoMeetingWindowTab sender);
+        public delegate void AccountRepeated();
         #endregion
 
         #region UI定义
@@ -158,6 +151,12 @@ namespace SelriLia {
             new ToolbarInfo{ Id = (int)VideoMeetingWindowState.InVideoWindows, DataText = "视频模块" },
             new ToolbarInfo{ Id = (int)VideoMeetingWindowState.InResourceWindow, DataText = "资料模块" }
         };
+
+        private class ToolbarInfo
+        {
+            public int Id;
+            public string DataText;
+        }
 
         /// <summary>
         /// Toolbar entries are matched to states through the cast Id, so each
