@@ -340,6 +340,10 @@ namespace SelriLia.JsonParser
 
         public string token;
 
+        public string ip;
+        public string port;
+        public SelriLia.Security.EncryptType encryptType;
+
 
         public JsonNemoServerInfo()
         {
@@ -365,6 +369,7 @@ namespace SelriLia.JsonParser
         public string token;
         public string AinemoServerPublicHost;
         public string voiceDslServerUrl;
+        public JsonNemoServerInfo nemo;
 
         public JsonServerInfo()
         {

@@ -1,5 +1,10 @@
+using System.IO;
 using log4net;
+using log4net.Appender;
+using log4net.Core;
+using log4net.Layout;
 using log4net.Repository;
+using log4net.Repository.Hierarchy;
 
 namespace SelriLia.Log
 {
@@ -18,6 +23,29 @@ namespace SelriLia.Log
 
         static LogHelper()
         {
+            // 每个日志器写入 GalriRel.LogPath 下同名的文件，按日期滚动
+            AddFileAppender(loginfo);
+            AddFileAppender(logerror);
+            ILoggerRepository repository = loginfo.Logger.Repository;
+            repository.Configured = true;
+        }
+
+        private static void AddFileAppender(ILog log)
+        {
+            PatternLayout layout = new PatternLayout("%date [%thread] %-5level - %message%newline");
+            layout.ActivateOptions();
+            RollingFileAppender appender = new RollingFileAppender();
+            appender.Name = log.Logger.Name;
+            appender.File = Path.Combine(GalriRel.LogPath, log.Logger.Name + ".log");
+            appender.AppendToFile = true;
+            appender.RollingStyle = RollingFileAppender.RollingMode.Date;
+            appender.DatePattern = "yyyyMMdd";
+            appender.Layout = layout;
+            appender.ActivateOptions();
+            Logger logger = (Logger)log.Logger;
+            logger.AddAppender(appender);
+            logger.Level = Level.All;
+            logger.Additivity = false;
         }
 
 

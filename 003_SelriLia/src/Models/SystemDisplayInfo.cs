@@ -4,7 +4,6 @@ using System.Windows.Media.Imaging;
 using System.Runtime.InteropServices;
 using System.Text;
 using GalaSoft.MvvmLight;
-using CommonTools;
 
 namespace SelriLia.src.Models
 {

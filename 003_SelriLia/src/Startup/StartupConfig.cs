@@ -1,8 +1,3 @@
-using SelriLia.UI;
-using SelriLia.UI.Commands;
-using SelriLia.UI.Components;
-using SelriLia.UI.Utility;
-
 namespace SelriLia.Startup
 {
     /// <summary>

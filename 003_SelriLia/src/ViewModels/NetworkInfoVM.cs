@@ -1,6 +1,5 @@
 using GalaSoft.MvvmLight;
 using System.Windows.Media.Imaging;
-using SelriLia.Module;
 
 namespace SelriLia.src.ViewModels
 {

@@ -27,6 +27,12 @@ namespace SelriLia.src.Models.User
             get; set;
         }
 
+        /** 书记员的用户ID */
+        public string juryUserId
+        {
+            get; set;
+        }
+
         /** 书记员职称类型：1庭长2审判员3四类人员 */
         public string juryTitle
         {
