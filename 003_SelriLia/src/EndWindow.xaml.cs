@@ -1,6 +1,4 @@
 using Newtonsoft.Json.Linq;
-using RabbitMQ.Client;
-using RabbitMQ.Client.Events;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -74,6 +72,13 @@ namespace SelriLia
         }
 
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public EndWindow()
+        {
+            InitializeComponent();
+            EndTitle.Text = "庭审已结束";
+        }
+
         public void SetName(string name)
         {
             Name.Text = name;

@@ -11,7 +11,26 @@ namespace SelriLia
 
         private string resultHint;
         private string MeetingCaseNumber;
-        private WindowSkip fh;
+
+        public EnterMeetingWindowTab()
+        {
+            InitializeComponent();
+        }
+
+        public void SetMeetingName(string name)
+        {
+            LabelmeetingName.Content = name;
+        }
+
+        /// <summary>
+        /// 进入会议提示，错误时为红色
+        /// </summary>
+        public void SetHint(bool isError, string hint)
+        {
+            resultHint = hint;
+            LabelHint.Content = hint;
+            LabelHint.Foreground = isError ? System.Windows.Media.Brushes.Red : System.Windows.Media.Brushes.Black;
+        }
 
         /// <summary>
         /// 跳转窗体
@@ -19,7 +38,7 @@ namespace SelriLia
         /// <param name="index"></param>
         private void SkipWindow(WindowSkipIndex index)
         {
-            fh(new WindowSkipEventArgs(this,index));
+            WindowSkipEvent?.Invoke(new WindowSkipEventArgs(this,index));
         }
  
         /// <summary>

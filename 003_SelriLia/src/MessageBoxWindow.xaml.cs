@@ -29,5 +29,17 @@ namespace SelriLia
             Result = MessageBoxResult.IDNO;
             Close();
         }
+
+        private void BtnStopmeeting_Click(object sender, RoutedEventArgs e)
+        {
+            Result = MessageBoxResult.IDYES;
+            Close();
+        }
+
+        private void BtnNotStopmeeting_Click(object sender, RoutedEventArgs e)
+        {
+            Result = MessageBoxResult.IDNO;
+            Close();
+        }
     }
 }

@@ -18,6 +18,17 @@ namespace SelriLia.Guide
         public delegate void ErrorHintWindowRepeatLogin();
         public event ErrorHintWindowRepeatLogin repeatLogin;
 
+        public ErrorHintWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void SkipWindow(WindowSkipIndex index)
+        {
+            errorHintWindowSkipEvent?.Invoke(new WindowSkipEventArgs(this, index));
+            Close();
+        }
+
         private void OnTitleBarMouseMove(object sender, MouseEventArgs e)
         {
             // DragMove throws unless the left button is down, so the drag starts only while it is

@@ -121,6 +121,24 @@ namespace SelriLia.HintWindow
 
         void OnWindowLoaded(Object sender, RoutedEventArgs e)
         {
+            StartTimerHint();
+        }
+
+        /// <summary>
+        /// 打开本窗口的一方在重连结束时告知结果
+        /// </summary>
+        public void ReconnectResult(bool ok)
+        {
+            StopTimerHint();
+            StartTimerResult();
+            if (ok)
+            {
+                ConnectSuccess();
+            }
+            else
+            {
+                ConnectFailure();
+            }
         }
 
 
@@ -152,12 +170,14 @@ namespace SelriLia.HintWindow
             {
                 hintTimerCount -= 1;
 
-                // Stop and clear the timer before ConnectFailure so it cannot tick again.
+                // Stop and clear the timer before ConnectFailure so it cannot tick again; the result
+                // countdown starts first so the label shows its full count.
                 if (hintTimerCount == 0)
                 {
                     timerHint.Stop();
                     timerHint = null;
 
+                    StartTimerResult();
                     ConnectFailure();
                 }
                 else
@@ -292,6 +312,9 @@ namespace SelriLia.HintWindow
 
         private void OnButtonYesClicked(Object sender, RoutedEventArgs e)
         {
+            IsReconnect = true;
+            ShowLabelHint();
+            StartTimerHint();
         }
                
     }

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Windows.Documents;
 using System.Windows.Ink;
-using SelriLia.ViewModel.Messager;
 using SelriLia.JsonParser;
 
 
@@ -25,6 +24,16 @@ namespace SelriLia.LawDiscipline
         public List<lawDisciplineInfo> lawdInfo;
         public JsonLawDisciplineParserObject lawdisciplineInfo; 
 
+        public LawDisciplineWindow()
+        {
+            InitializeComponent();
+            Loaded += (sender, e) =>
+            {
+                title.Text = "法庭纪律";
+                SetTextBoxContent();
+            };
+        }
+
         #region UI
         /// <summary>
         /// Appends one "index:text" line per entry, separated by a blank line, onto whatever
@@ -33,11 +42,11 @@ namespace SelriLia.LawDiscipline
         private void SetTextBoxContent()
         {
             // Throws if lawdInfo is null; an empty list adds nothing.
-            foreach(var info in lawdInfo)
+            for (int i = 0; i < lawdInfo.Count; i++)
             {
-                // An entry is treated as last when its text equals the last entry's text, so an
-                // earlier entry with the same text also gets no separator.
-                if (info.text != lawdInfo[lawdInfo.Count - 1].text)
+                var info = lawdInfo[i];
+                // Only the entry in the last position gets no separator.
+                if (i != lawdInfo.Count - 1)
                     textBox.Text += info.index.ToString()+":"+info.text + "\n\n";
                 else
                     textBox.Text += info.index.ToString()+":"+info.text;
@@ -51,7 +60,29 @@ namespace SelriLia.LawDiscipline
 
         private void OnTitleBarMouseMove(object sender, MouseEventArgs e)
         {
-            
+            if (e.LeftButton == MouseButtonState.Pressed)
+            {
+                DragMove();
+            }
+        }
+
+        /// <summary>
+        /// 关闭并通知打开者
+        /// </summary>
+        public void OnClose()
+        {
+            closeCallback?.Invoke();
+            Close();
+        }
+
+        /// <summary>
+        /// 置于最前
+        /// </summary>
+        public void ToTop()
+        {
+            Topmost = true;
+            Activate();
+            Topmost = false;
         }
 
         /// <summary>

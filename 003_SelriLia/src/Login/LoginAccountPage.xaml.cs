@@ -2,15 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using SelriLia.Login.Api;
 using SelriLia.LoginPage;
-using SelriLia.Api;
 using SelriLia.Utils;
 using SelriLia.src.Managers.KeyboardHook;
 using System.Windows.Input;
 using System.Threading;
-using SelriLia.Plugin.Api;
-using SelriLia.src.Managers.InputEnergy;
 using SelriLia.Log;
 
 namespace SelriLia.Login
@@ -20,10 +16,76 @@ namespace SelriLia.Login
     /// </summary>
     public partial class LoginAccountPage : BasePage
     {
-        public LoginAccountPage()
+        public LoginAccountPage() : base(PageIndex.Page_AccountLogin)
         {
             InitializeComponent();
             InitEventHandler();
+        }
+
+        void InitEventHandler()
+        {
+            hook = new KeyboardHookManager();
+            Unloaded += BasePage_Unloaded;
+            TBAccoutNumber.PreviewGotKeyboardFocus += OnAccountKeybordFocus;
+            ShowHotline();
+        }
+
+        /// <summary>
+        /// 显示热线电话（服务器配置加载后）
+        /// </summary>
+        internal void ShowHotline()
+        {
+            var hotline = SystemInfo.SystemInfo.hotlineInfo;
+            tblHotlineName.Text = hotline == null ? "" : hotline.name + " " + hotline.number;
+        }
+
+        /// <summary>
+        /// 登录中提示：显示时禁用登录按钮
+        /// </summary>
+        void SetAccountHint(bool isShow, string hint)
+        {
+            BTLogin.IsEnabled = !isShow;
+            if (isShow)
+            {
+                LabelAccountTip.Foreground = System.Windows.Media.Brushes.Gray;
+                LabelAccountTip.Text = hint;
+                LabelAccountTip.Visibility = Visibility.Visible;
+            }
+            else
+            {
+                LabelAccountTip.Text = "";
+                LabelAccountTip.Visibility = Visibility.Hidden;
+            }
+        }
+
+        void OnTimerAccountErrorHint(object sender, EventArgs e)
+        {
+            disTimer.Stop();
+            SetAccountErrorHint(false);
+        }
+
+        void OnTitleBarMouseMove(object sender, MouseEventArgs e)
+        {
+            if (e.LeftButton == MouseButtonState.Pressed)
+            {
+                OnTitleBarMouseMove(new PageTitleBarMouseMoveEventArgs());
+            }
+        }
+
+        void OnBtnCloseClicked(object sender, RoutedEventArgs e)
+        {
+            OnPageClose(new PageCloseEvnetArgs());
+        }
+
+        /// <summary>
+        /// 账号框只接受文本粘贴
+        /// </summary>
+        void OnTBMtgNumberPasting(object sender, DataObjectPastingEventArgs e)
+        {
+            if (!e.DataObject.GetDataPresent(typeof(string)))
+            {
+                e.CancelCommand();
+            }
         }
 
         /// <summary>
@@ -35,6 +97,7 @@ namespace SelriLia.Login
         {
             if (isShow)
             {
+                LabelAccountTip.Foreground = System.Windows.Media.Brushes.Red;
                 LabelAccountTip.Text = tip;
                 LabelAccountTip.Visibility = Visibility.Visible;
 
@@ -129,9 +192,8 @@ namespace SelriLia.Login
         {
             string account = TBAccoutNumber.Text;
             string paw = PBPassword.Password;
-            SetAccountHint(true, "登录中...");
-            // Inputs stay disabled for the whole attempt; nothing in this handler re-enables them
-            // on either outcome.
+            SetAccountHint(true, StringList.Str_Logining);
+            // Inputs stay disabled for the whole attempt and are re-enabled on either outcome.
             SetControlState(false);
 
             LoginManager login = IoContainer.Get<LoginManager>();
@@ -148,6 +210,7 @@ namespace SelriLia.Login
                 // parameter.
                 Dispatcher.Invoke(() =>
                 {
+                    SetControlState(true);
                     if (res)
                     {
                         SetAccountHint(false, "");

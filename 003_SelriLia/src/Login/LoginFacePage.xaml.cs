@@ -1,5 +1,4 @@
 using SelriLia.LoginPage;
-using IronMan;
 using System.Net.Sockets;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,6 +12,11 @@ namespace SelriLia.Login
     /// </summary>
     public partial class LoginFacePage : BasePage
     {
+        public LoginFacePage() : base(PageIndex.Page_FaceLogin)
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Raised only when a handler is subscribed. With no subscriber, the page change is
         /// silently dropped.
@@ -26,9 +30,9 @@ namespace SelriLia.Login
         }
         protected override void OnPageClose(PageCloseEvnetArgs e)
         {
-            if (PageCloseEvent != null)
+            if (CloseEvent != null)
             {
-                PageCloseEvent(this, e);
+                CloseEvent(this, e);
             }
         }
         /// <summary>
@@ -39,14 +43,26 @@ namespace SelriLia.Login
         {
             if (PageChangeEvent != null)
             {
-                PageChangeEvent(this, new PageChangeEventArgs(LoginController.ACCOUNT_LOGIN_PAGE));
+                PageChangeEvent(this, new PageChangeEventArgs(PageIndex.Page_AccountLogin));
+            }
+        }
+        protected override void OnTitleBarMouseMove(PageTitleBarMouseMoveEventArgs e)
+        {
+            if (TitleBarMouseMoveEvent != null)
+            {
+                TitleBarMouseMoveEvent(this, e);
             }
         }
         private void OnBtnCloseClicked(object sender, RoutedEventArgs e)
         {
+            OnPageClose(new PageCloseEvnetArgs());
         }
         private void OnTitleBarMouseMove(object sender, MouseEventArgs e)
         {
+            if (e.LeftButton == MouseButtonState.Pressed)
+            {
+                OnTitleBarMouseMove(new PageTitleBarMouseMoveEventArgs());
+            }
         }
     }
 }

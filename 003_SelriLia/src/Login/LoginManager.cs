@@ -1,19 +1,29 @@
 using log4net;
 using Newtonsoft.Json;
-using NS_SELRILIA_UTILITY;
-using NS_WELVALIO;
-using NS_MESSAGE;
-using NS_USER;
+using System;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using NS_HTTPCLIENT;
 using SelriLia.Utils;
-using SDKDotNet;
-using NS_JSSTCP;
 using SelriLia.Http;
+using SelriLia.Log;
+using SelriLia.Service;
+using SelriLia.Service.Model;
+using SelriLia.src.Common;
 
 namespace SelriLia.Login
 {
+    /// <summary>
+    /// 登录方式
+    /// </summary>
+    public enum LoginMethod
+    {
+        Account,
+        Face
+    }
+
     /// <summary>
     /// 登录管理器
     /// </summary>
@@ -28,13 +38,15 @@ namespace SelriLia.Login
         private string account;
         public string idType { set; get; }
 
-        /// <summary>
-        /// The account is write-only here: SetAccount stores it, but no getter is shown.
-        /// </summary>
         private LoginMethod loginMethod;
         public void SetAccount(string strAccount)
         {
             account = strAccount;
+        }
+
+        public string GetAccount()
+        {
+            return account;
         }
 
         public string GetIdCard()
@@ -50,6 +62,94 @@ namespace SelriLia.Login
         public LoginMethod GetLoginMethod()
         {
             return loginMethod;
+        }
+
+        [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
+        private static extern int GetPrivateProfileString(string section, string key, string defVal, StringBuilder retVal, int size, string filePath);
+
+        public static LoginManager SharedInstance => GetInstance();
+
+        public static LoginManager GetInstance()
+        {
+            if (_instance == null)
+            {
+                lock (_lockHelper)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new LoginManager();
+                    }
+                }
+            }
+            return _instance;
+        }
+
+        /// <summary>
+        /// 本机网卡地址，登录时作为 physicalAddress 上送
+        /// </summary>
+        public string GetNetType()
+        {
+            return CommonCore.getLocalMacAddr();
+        }
+
+        /// <summary>
+        /// 客户端凭据与服务地址同在 ip.ini 的 [server] 段
+        /// </summary>
+        private static string ReadClientConfig(string key)
+        {
+            StringBuilder temp = new StringBuilder(255);
+            GetPrivateProfileString("server", key, "", temp, 255, AppDomain.CurrentDomain.BaseDirectory + "ip.ini");
+            return temp.ToString();
+        }
+
+        /// <summary>
+        /// 账号登录：客户端 token → 登录接口 → 用户 token。失败时 message 为服务端提示、"登录错误"或"网络错误"
+        /// </summary>
+        public bool Login(string strAccount, string pwd, string physicalAddress, ref string message)
+        {
+            IDataService dataService = IoContainer.Get<IDataService>();
+            string clientId = ReadClientConfig("ClientId");
+            string clientSecret = ReadClientConfig("ClientSecret");
+            try
+            {
+                if (!dataService.GetClientToken(clientId, clientSecret).Result)
+                {
+                    message = "登录错误";
+                    return false;
+                }
+                Response<LoginReturnModel> resp = dataService.Login(strAccount, pwd, physicalAddress).Result;
+                if (resp == null)
+                {
+                    message = "登录错误";
+                    return false;
+                }
+                if (resp.Code != 200)
+                {
+                    message = resp.Msg;
+                    return false;
+                }
+                name = resp.Data?.User?.Name;
+                idCard = resp.Data?.User?.Idcard;
+                SetAccount(strAccount);
+                loginMethod = LoginMethod.Account;
+                return dataService.GetPasswordToken(strAccount, pwd, clientId, clientSecret).Result;
+            }
+            catch (Exception ex)
+            {
+                WebException webEx = (ex as AggregateException)?.InnerException as WebException ?? ex as WebException;
+                message = webEx != null ? webEx.Message : "网络错误";
+                GalriRel.WriteLog("登录失败：" + ex.Message);
+                return false;
+            }
+        }
+
+        public bool Logout()
+        {
+            if (string.IsNullOrEmpty(account))
+            {
+                return false;
+            }
+            return IoContainer.Get<IDataService>().Logout(account).Result;
         }
 
         /// <summary>

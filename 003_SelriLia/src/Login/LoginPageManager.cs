@@ -15,11 +15,21 @@ namespace SelriLia.Login
             return _instance ?? (_instance = new LoginPageManager());
         }
 
+        private LoginPageManager()
+        {
+            InitPages();
+        }
+
         #region
 
         private void InitPages()
         {
-
+            // 按 PageIndex 的顺序建立页面列表，账号登录页为主页面
+            listPages = new System.Collections.Generic.List<BasePage>
+            {
+                new LoginAccountPage { IsMain = true },
+                new LoginFacePage()
+            };
         }
         #endregion
 

@@ -15,6 +15,20 @@ namespace SelriLia.LoginPage
         public readonly PageIndex index;
 
         /// <summary>
+        /// 是否为主页面
+        /// </summary>
+        public bool IsMain { get; set; }
+
+        public BasePage()
+        {
+        }
+
+        protected BasePage(PageIndex index)
+        {
+            this.index = index;
+        }
+
+        /// <summary>
         /// 页面切换事件
         /// </summary>
         public PageChangeEventHandler PageChangeEvent;

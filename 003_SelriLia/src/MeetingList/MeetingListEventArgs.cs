@@ -1,7 +1,13 @@
-using SelriLia.Json;
-
 namespace SelriLia.MeetingList
 {
+    /// <summary>
+    /// 会议列表事件类型
+    /// </summary>
+    public enum MeetingListEvent
+    {
+        InitList
+    }
+
     /// <summary>
     /// Carries only the kind of meeting list event and no other data.
     /// </summary>

@@ -2,10 +2,8 @@ using System;
 using System.Collections.ObjectModel;
 using SelriLia.Properties;
 using GalaSoft.MvvmLight;
-using NetLib;
 using System.ComponentModel;
 using System.Windows;
-using static NetLib.MeetingDataCache;
 
 namespace SelriLia.MeetingList
 {
@@ -38,12 +36,14 @@ namespace SelriLia.MeetingList
         public string MeetingBianHao  //会议编号
         {
             get { return _meetingBianHao; }
+            set { _meetingBianHao = value; }
         }
 
         private string _meetingTag;
         public string MeetingTag
         {
             get { return _meetingTag; }
+            set { _meetingTag = value; }
         }
 
         private string _memberRealNum;
@@ -96,6 +96,7 @@ namespace SelriLia.MeetingList
         public long MeetingStartTime
         {
             get { return _meetingStartTime; }
+            set { _meetingStartTime = value; }
         }
 
 
@@ -103,6 +104,7 @@ namespace SelriLia.MeetingList
         public string BtnTag
         {
             get { return _btnTag; }
+            set { _btnTag = value; }
         }
 
 
@@ -152,6 +154,7 @@ namespace SelriLia.MeetingList
         public ObservableCollection<SonMeetingItem> SonMeetingList
         {
             get { return _sonMeetingList; }
+            set { _sonMeetingList = value; }
         }
 
         private bool _bunchButtonVisible;
@@ -197,12 +200,14 @@ namespace SelriLia.MeetingList
         public string ReserveId 
         {
             get { return _reserveId; }        
+            set { _reserveId = value; }
         }
 
         private string _caseNumber;
         public string CaseNumber
         {
             get { return _caseNumber; }          
+            set { _caseNumber = value; }
         }
 
         private string _caseNameAndContent;
@@ -236,6 +241,7 @@ namespace SelriLia.MeetingList
         public bool IsChecked
         {
             get { return _isChecked; }
+            set { _isChecked = value; }
         }
 
         /// <summary>
@@ -246,6 +252,12 @@ namespace SelriLia.MeetingList
 
         public SonMeetingItem()
         {
+        }
+
+        public virtual void FirePropertyChanged(string propertyName)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
     }
 }

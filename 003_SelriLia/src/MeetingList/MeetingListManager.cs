@@ -6,30 +6,24 @@ using System.Windows;
 using log4net;                              // 日志Log库
 using log4net.Repository.Hierarchy;
 
-using SelriLia.ViewModel;
-using SelriLia.Data;
-using SelriLia.GlobalVariables;
-using SelriLia.Configs;
 using SelriLia.Http;
 using SelriLia.User;
 using SelriLia.Meeting;
+using SelriLia.Login;
+using SelriLia.Service;
+using SelriLia.Service.Exception;
+using SelriLia.Service.Model;
+using SelriLia.src.Models.User;
 
 using SelriLia.MessageBus;
 
-using SelriLia.HttpClientAsynchronous;
-using HttpClientAsynchronousProxy;
-
 using Newtonsoft.Json;
 
-using BasicCommon;
 using SelriLia.JsonParser;
-using NemoSDK;
-
-using System.Windows.Forms;
 
 namespace SelriLia.MeetingList
 {
-   internal class MeetingListManager
+   internal partial class MeetingListManager
     {
         #region 事件和回调
         public delegate void MeetingListChanged(MeetingListEventArgs e);
@@ -54,9 +48,6 @@ namespace SelriLia.MeetingList
             _lockHelper = new object();
         }
         #endregion
-
-        private delegate void MessageHandler(MessageArgs e);
-        private Dictionary<int, MessageHandler> MsgHandlers;
 
         private int listCount;
         private List<MeetingInfo> listMtgInfo;
@@ -104,10 +95,11 @@ namespace SelriLia.MeetingList
             TimeSpan ts = DateTime.Now.ToUniversalTime() - new DateTime(1970, 1, 1);
             long timeNow = Convert.ToInt64(ts.TotalSeconds);
             // Seconds since the Unix epoch minus the seconds already elapsed in the user's local
-            // day, with timeZone taken as a second offset added to UTC. Example: timeNow 90000 and
+            // day, with timeZone (the local UTC offset) taken as a second offset added to UTC. Example: timeNow 90000 and
             // timeZone 0 give 90000 % 86400 = 3600, so 86400 is returned. A negative sum would
             // make the remainder negative in C#.
-            return Convert.ToString(timeNow - ((timeNow + LoginedInfos.myUserDetail.timeZone) % 86400));
+            long timeZone = (long)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalSeconds;
+            return Convert.ToString(timeNow - ((timeNow + timeZone) % 86400));
         }
 
         #region 初始化会议列表
@@ -117,195 +109,92 @@ namespace SelriLia.MeetingList
         /// </summary>
         public bool InitMeetingListInfo()
         {
-            bool result = false;
-            int beginTime = 0; // 查询起始时间
-            int endTime = 0; // 查询截止时间
-
-            HttpCmdProxy httpProxy = new HttpCmdProxy();
-            httpProxy.AddCommonArgs(HttpCmdProxy.CommonArg.token);
-            httpProxy.AddCommonArgs(HttpCmdProxy.CommonArg.time);
-            httpProxy.AddCommonArgs(HttpCmdProxy.CommonArg.version);
-            httpProxy.AddCommonArgs(HttpCmdProxy.CommonArg.appId);
-
-            // 设置时间戳
-            long timeNow = (long)TimeHelper.ConvertDateTimeToInt(DateTime.Now);
-            // The query window runs three cache intervals before now to three after, in the same
-            // seconds unit. The (int) casts stay in range only while epoch seconds fit in Int32.
-            beginTime = (int)timeNow - 3 * CacheKey.MEETING_LIST_CACHE_INTERVAL;
-            endTime = (int)timeNow + 3 * CacheKey.MEETING_LIST_CACHE_INTERVAL;
-
-            // 构建请求命令，获取此用户的会议列表
-            MList mList = new MList(LoginedInfos.token, 0, 0);           
-            httpProxy.AddPostData("OrgId", LoginedInfos.myUserDetail.orgId);
-            httpProxy.AddPostData("M_Id", mList.Name);
-            httpProxy.AddPostData("token", mList.Token);
-            httpProxy.AddPostData("offset", mList.Offset);
-            httpProxy.AddPostData("length", mList.Length);
-            httpProxy.AddPostData("BeginTime", beginTime);
-            httpProxy.AddPostData("EndTime", endTime);
-            string body = httpProxy.GenRequestJsonInfo(RequestFuncType.GET_MTG_LIST);
-            // An empty request body skips the call entirely, so the result stays false and nothing
-            // is logged.
-            if (!string.IsNullOrEmpty(body))
+            try
             {
-                //获取用户会议列表信息
-                HttpClientHelper http = new HttpClientHelper();
-                string retStr = http.Execute(CommonVariables.urlBase, body);
-                if(!string.IsNullOrEmpty(retStr))
+                IDataService dataService = IoContainer.Get<IDataService>();
+                MeetingsModel model = dataService.InitMeetingListInfo(LoginManager.GetInstance().GetAccount(), GetTodayStartTimeStamp()).Result;
+                // The list is replaced and listeners are told only on success. On every failure
+                // the previous list and its listeners stay untouched.
+                if (model == null)
                 {
-                    // Only the result field is checked before listInfo is used. An empty JSON body
-                    // deserializes to null and would throw here.
-                    JsonMtgListInfoObjct listInfo = JsonConvert.DeserializeObject<JsonMtgListInfoObjct>(retStr);
-                    if (0 == listInfo.result)
-                    {
-                        // The list is replaced and listeners are told only when result is 0. On
-                        // every failure the previous list and its listeners stay untouched.
-                        InitMeetingList(listInfo);
-                        result = true;
-                    }
-                    else
-                    {
-                        LogManager.GetLogger(typeof(MeetingListManager)).Error("Init Mtg List from HTTP Interface failed!");
-                    }
+                    LogManager.GetLogger(typeof(MeetingListManager)).Error("Init Mtg List from HTTP Interface failed!");
+                    return false;
                 }
-                else
-                {
-                    LogManager.GetLogger(typeof(MeetingListManager)).Error("Init Mtg List from HTTP Interface failed!---No Response!");
-                }    
+                InitMeetingList(model);
+                return true;
             }
-
-            return result;           
+            catch (Exception ex)
+            {
+                if (ex.InnerException is TokenException || ex is TokenException)
+                {
+                    TokeninvalidEvent?.Invoke();
+                }
+                LogManager.GetLogger(typeof(MeetingListManager)).Error("Init Mtg List from HTTP Interface failed!---" + ex.Message);
+                return false;
+            }
         }
 
         /// <summary>
         /// 处理初始化会议列表数据
         /// </summary>
         /// <param name="listInfo"></param>
-        private void InitMeetingList(JsonMtgListInfoObjct listInfo)
+        private void InitMeetingList(MeetingsModel listInfo)
         {
             // 初始化会议信息链表
-            listMtgInfo = new List<MeetingInfo>();   //动态申请;
-            // listCount counts only the entries kept after cancelled meetings are dropped, so it
-            // matches listMtgInfo.Count.
-            listMtgInfo.Clear();
-            listCount = 0; 
-            foreach (var mtg in listInfo.list)
+            listMtgInfo = new List<MeetingInfo>();
+            listCount = 0;
+            foreach (var mtg in listInfo.ReserveList ?? new List<MtgInfoData>())
             {
-                // 由于时区问题，每次都要转换成本地时间
                 MeetingInfo mtgInfo = new MeetingInfo();
-                mtgInfo.bNoticeUser = mtg.noticeUser;
-                mtgInfo.categoryBm = mtg.category;
-                mtgInfo.creator = mtg.creator;
-                mtgInfo.duration = mtg.duration;
-                mtgInfo.endTimeGMT = mtg.endTimeGMT;
-                mtgInfo.hasNewMsg = mtg.hasNewMsg;
-                mtgInfo.hdConf = mtg.hdConfFlag;
-                mtgInfo.autoMute = mtg.autoMute;
-                mtgInfo.hostId = mtg.host;
-                mtgInfo.hostName = mtg.hostName;
-                mtgInfo.mStreamType = mtg.mstreamType;
-                mtgInfo.meetingId = mtg.meetingId;
-                mtgInfo.pmi = mtg.PMI;
-                mtgInfo.reserveId = mtg.reserveId;
-                mtgInfo.relatedNoticeId = mtg.relatedNoticeId;
-                mtgInfo.startTimeGMT = mtg.startTimeGMT;
-                mtgInfo.startTime = TimeHelper.ConvertIntToDateTime(mtg.startTimeGMT);
-                mtgInfo.state = mtg.state;
-                mtgInfo.subject = mtg.subject;
-                mtgInfo.sipDialId = mtg.sipDialId;
-                mtgInfo.sipDialPwd = mtg.sipDialPwd;
-                mtgInfo.sipDialUrl = mtg.sipDialUrl;
-                mtgInfo.joinUrl = mtg.joinUrl;
-                mtgInfo.geturl = mtg.geturl;
-                mtgInfo.customType = mtg.customType;
-
-                //会议室集成：会议室相关的信息
-                mtgInfo.seatNum = mtg.seatNum;
-                mtgInfo.accessCode = mtg.accessCode;
-                mtgInfo.locationId = mtg.locationId;
-                mtgInfo.locationName = mtg.locationName;
-                mtgInfo.isRoomTalk = mtg.isRoomTalk;
-
-                mtgInfo.gwCapacityExc = mtg.gwCapacityExc;
-                // Any positive stream type collapses to 1 and anything else to 0, so consumers see
-                // a two-valued flag.
-                if (mtgInfo.mStreamType > 0)
+                mtgInfo.ReserveId = mtg.ReserveId;
+                mtgInfo.MtgName = mtg.Name;
+                mtgInfo.MtgContent = mtg.Content;
+                mtgInfo.startTimeGMT = mtg.StartTime;
+                mtgInfo.endTimeGMT = mtg.EndTime;
+                mtgInfo.status = mtg.Status;
+                mtgInfo.PlatInfo = new MeetingInfo.PlatformInfo
                 {
-                    mtgInfo.mStreamType = 1;
-                }
-                else
+                    ainemoNumber = mtg.AinemoMeta?.AinemoNumber,
+                    ainemoPassword = mtg.AinemoMeta?.AinemoPassword
+                };
+                mtgInfo.Clerks = (mtg.Clerk ?? new List<Service.Model.ClerkInfo>()).Select(c => new src.Models.User.ClerkInfo
                 {
-                    mtgInfo.mStreamType = 0;
-                }
-
-                // Cancelled meetings are kept out of the list that GetList and GetMeetingInfoById
-                // search.
-                if (mtgInfo.state != MeetingState.CLOUD_MEETING_CANCELLED) // 非取消的会议才显示
-                {
-                    listMtgInfo.Add(mtgInfo);
-                    listCount++;
-                }
+                    juryReserveId = c.juryReserveId,
+                    juryName = c.juryName,
+                    juryId = c.juryId,
+                    juryTitle = c.juryTitle,
+                    juryMark = c.juryMark
+                }).ToList();
+                mtgInfo.SeriesCases = new List<SeriesCase>();
+                listMtgInfo.Add(mtgInfo);
+                listCount++;
             }
             // 对会议列表按会议开始时间排序
-            listMtgInfo.Sort((x, y) => x.startTimeGMT.CompareTo(y.startTimeGMT));
-            MeetingListEventArgs e1 = new MeetingListEventArgs(LoginedInfos.myZoomId, listInfo.pagesCount, listInfo.currentPage,
-                MeetingListEventArgs.MtgListChangeType.InitList);
-            // The event payload is built again from the raw server list. It holds separate
-            // MeetingInfo objects in server order and includes cancelled meetings, unlike
-            // listMtgInfo.
-            foreach (var mtg in listInfo.list)
+            listMtgInfo.Sort(compare);
+            // 用户的案件供“添加证据”按案号/案名检索；列表回调在界面线程之外，集合在界面线程更新
+            System.Windows.Application.Current?.Dispatcher.Invoke(() =>
             {
-                MeetingInfo mtgInfo = new MeetingInfo();
-                mtgInfo.bNoticeUser = mtg.noticeUser;
-                mtgInfo.categoryBm = mtg.category;
-                mtgInfo.creator = mtg.creator;
-                mtgInfo.duration = mtg.duration;
-                mtgInfo.endTimeGMT = mtg.endTimeGMT;
-                mtgInfo.hasNewMsg = mtg.hasNewMsg;
-                mtgInfo.hdConf = mtg.hdConfFlag;
-                mtgInfo.autoMute = mtg.autoMute;
-                mtgInfo.hostId = mtg.host;
-                mtgInfo.hostName = mtg.hostName;
-                mtgInfo.mStreamType = mtg.mstreamType;
-                mtgInfo.meetingId = mtg.meetingId;
-                mtgInfo.pmi = mtg.PMI;
-                mtgInfo.reserveId = mtg.reserveId;
-                mtgInfo.relatedNoticeId = mtg.relatedNoticeId;
-                mtgInfo.startTimeGMT = mtg.startTimeGMT;
-                mtgInfo.startTime = TimeHelper.ConvertIntToDateTime(mtg.startTimeGMT);
-                mtgInfo.state = mtg.state;
-                mtgInfo.subject = mtg.subject;
-                mtgInfo.sipDialId = mtg.sipDialId;
-                mtgInfo.sipDialPwd = mtg.sipDialPwd;
-                mtgInfo.sipDialUrl = mtg.sipDialUrl;
-                mtgInfo.joinUrl = mtg.joinUrl;
-                mtgInfo.geturl = mtg.geturl;
-                mtgInfo.customType = mtg.customType;
-
-                //会议室集成：会议室相关的信息
-                mtgInfo.seatNum = mtg.seatNum;
-                mtgInfo.accessCode = mtg.accessCode;
-                mtgInfo.locationId = mtg.locationId;
-                mtgInfo.locationName = mtg.locationName;
-                mtgInfo.isRoomTalk = mtg.isRoomTalk;
-
-                mtgInfo.gwCapacityExc = mtg.gwCapacityExc;
-                if (mtgInfo.mStreamType > 0)
+                LocalManager.Instance.myMeetings.Clear();
+                foreach (MeetingInfo info in listMtgInfo)
                 {
-                    mtgInfo.mStreamType = 1;
+                    LocalManager.Instance.myMeetings.Add(new SonMeetingItem { ReserveId = info.ReserveId, CaseNumber = info.ReserveId, CaseName = info.MtgName, CaseNameAndContent = info.MtgName + info.MtgContent });
                 }
-                else
-                {
-                    mtgInfo.mStreamType = 0;
-                }
-                // The duplicated copy block here must stay in step with the one above when fields
-                // are added.
-                e1.item.Add(mtgInfo);
-            }
-
+            });
             // Handlers run synchronously on the calling thread, before InitMeetingListInfo returns
             // true.
-            ListChanged(e1);
+            ListChanged(new MeetingListEventArgs { eventType = MeetingListEvent.InitList });
+        }
+
+        /// <summary>
+        /// 批量进入：当前列表中有未结束（庭审状态 2 为已结束）的系列案件时返回 true
+        /// </summary>
+        public bool BunchScheduleMeeting()
+        {
+            if (listMtgInfo == null)
+            {
+                return false;
+            }
+            return listMtgInfo.Any(x => x.IsSerialCase == 1 && x.status != 2);
         }
         #endregion 初始化会议列表
 
@@ -329,7 +218,7 @@ namespace SelriLia.MeetingList
         {
             // Throws before any successful refresh, since listMtgInfo is still null. Returns the
             // first match, or null when no meeting has this reserveId.
-            return listMtgInfo.Find(x => x.reserveId == reserveId);
+            return listMtgInfo.Find(x => x.ReserveId == reserveId);
         }
     }
 }

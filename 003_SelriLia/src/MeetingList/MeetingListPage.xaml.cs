@@ -9,6 +9,8 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.ComponentModel;
 using SelriLia.Meeting;
+using SelriLia.Login;
+using SelriLia.Common;
 using log4net;
 
 using System.Windows.Markup;
@@ -28,6 +30,18 @@ namespace SelriLia.MeetingList
 
         ToolTip tip = new ToolTip();
         private System.Windows.Threading.DispatcherTimer disTimer;
+
+        public MeetingListPage()
+        {
+            InitializeComponent();
+            listMonitor += OnListMonitor;
+            InitEventHandler();
+        }
+
+        private void NotifyPropertyChanged(string propertyName)
+        {
+            propertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
 
         #region 属性
         MeetingListManager _mtgListManager = null;
@@ -131,6 +145,48 @@ namespace SelriLia.MeetingList
         {
             RefreshMeetings(null);
         }
+
+        /// <summary>
+        /// 后台线程加载会议列表，结果经 Dispatcher 回到界面
+        /// </summary>
+        private void RefreshMeetings(object state)
+        {
+            SetHint("加载中…");
+            System.Threading.Thread thread = new System.Threading.Thread(LoadMeetingListInfo);
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        private void btnRefresh_Click(object sender, RoutedEventArgs e)
+        {
+            RefreshMeetings(null);
+        }
+
+        /// <summary>
+        /// 由会议管理器的列表生成卡片数据
+        /// </summary>
+        private void InitList()
+        {
+            _allMeetingList = new List<MeetingListItem>();
+            foreach (MeetingInfo info in MeetingListManager.GetInstance().GetList() ?? new List<MeetingInfo>())
+            {
+                MeetingListItem item = new MeetingListItem
+                {
+                    MeetingName = info.MtgName,
+                    MeetingBianHao = info.ReserveId,
+                    MeetingTag = info.ReserveId,
+                    MeetingStartTime = info.startTimeGMT,
+                    SonMeetingList = new ObservableCollection<SonMeetingItem>()
+                };
+                foreach (SeriesCase seriesCase in info.SeriesCases ?? new List<SeriesCase>())
+                {
+                    item.SonMeetingList.Add(new SonMeetingItem { ReserveId = seriesCase.Id, CaseName = seriesCase.Name, CaseNameAndContent = seriesCase.Name + seriesCase.Content });
+                }
+                item.BunchButtonVisible = info.IsSerialCase == 1 && info.IsMainCase == 1;
+                _allMeetingList.Add(item);
+            }
+            ReloadMeetingList();
+        }
         #region 会议监听与刷新
         public void OnListMonitor(bool success)
         {
@@ -152,9 +208,8 @@ namespace SelriLia.MeetingList
                 if (res)
                 {
                     LabelTip.Visibility = Visibility.Hidden;
-                    // listMonitor is invoked with no null check, so a handler must be attached
-                    // before loading finishes or this throws inside the dispatcher callback.
-                    listMonitor(true);
+                    // The constructor attaches OnListMonitor before the first load starts.
+                    listMonitor?.Invoke(true);
                     return;
                 }
                 SetHint("开庭列表加载失败");
@@ -179,13 +234,13 @@ namespace SelriLia.MeetingList
                 return;
             }
 
-            // Order matters: SetHint below forces MeetingListBoxVisible to false, so this line
-            // runs too early to keep the box visible.
-            MeetingListBoxVisible = true;
             // The field is written directly, so no PropertyChanged is raised for HintVisible and
             // bindings to it do not refresh.
             _hintVisible = false;
             SetHint(null);
+            // Order matters: SetHint above forces MeetingListBoxVisible to false, so the box is
+            // shown after it.
+            MeetingListBoxVisible = true;
             foreach (var RowData in _allMeetingList)
             {
                 this.MeetingList.Add(RowData);
@@ -194,6 +249,8 @@ namespace SelriLia.MeetingList
 
         private void SetCaptionInfo()
         {
+            _userName = LoginManager.GetInstance().GetName();
+            NotifyPropertyChanged("UserName");
         }
 
         #endregion
@@ -213,24 +270,22 @@ namespace SelriLia.MeetingList
         private void OnBunchButtonClicked(object sender, RoutedEventArgs e)
         {
 
-            // On success nothing happens here; a false result shows a single-button notice that no
-            // session can be entered.
+            // On success the card's main case is entered and the hearing joins the series; a
+            // false result shows a single-button notice that no session can be entered.
             if (MeetingListManager.GetInstance().BunchScheduleMeeting())
             {
-
+                MeetingListItem item = (sender as FrameworkElement)?.DataContext as MeetingListItem;
+                if (item != null)
+                {
+                    EnterMeetingEvent?.Invoke(item.MeetingTag);
+                }
             }
             else
             {
-                ToastWindow toast = ToastWindow.GetInstance();
-
-                toast.HintTitle = "提示";
-                toast.HintContent = "没有可进入会议";
-                toast.OkString = "确定";
-                // Hides the cancel button so the notice offers only the confirm choice.
-                toast.CancelVisiable = Visibility.Hidden;
-
-                toast.Show();
-
+                THMessageBoxOne toast = new THMessageBoxOne();
+                toast.Owner = this;
+                toast.SetInfo("没有可进入会议");
+                toast.ShowDialog();
             }
 
         }
@@ -280,6 +335,11 @@ namespace SelriLia.MeetingList
 
         private void OnBtnEnterMtgClicked(object sender, RoutedEventArgs e)
         {
+            MeetingListItem item = (sender as FrameworkElement)?.DataContext as MeetingListItem;
+            if (item != null)
+            {
+                EnterMeetingEvent?.Invoke(item.MeetingTag);
+            }
         }
 
         private void OnBtnCloseClicked(object sender, RoutedEventArgs e)
@@ -295,8 +355,28 @@ namespace SelriLia.MeetingList
 
         private void HideTooltip_MouseLeave(object sender, MouseEventArgs e)
         {
-            LogUtil.LogMessage(AppUtil.LogLevel.ERROR, "MeetingListPage.HideTooltip_MouseLeave", "Return");
+            tip.IsOpen = false;
+        }
 
+        /// <summary>
+        /// 文字被截断时以提示框显示全文
+        /// </summary>
+        private void ShowTooltip_MouseMove(object sender, MouseEventArgs e)
+        {
+            TextBlock textBlock = sender as TextBlock;
+            if (textBlock == null || string.IsNullOrEmpty(textBlock.Text))
+            {
+                return;
+            }
+            double width = GetTextDisplayWidth(textBlock.Text, textBlock.FontFamily, textBlock.FontStyle,
+                textBlock.FontWeight, textBlock.FontStretch, textBlock.FontSize);
+            if (width <= textBlock.ActualWidth)
+            {
+                return;
+            }
+            tip.Content = textBlock.Text;
+            tip.PlacementTarget = textBlock;
+            tip.IsOpen = true;
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using SelriLia.MeetingList;
 using log4net;
-using NemoSDK;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -40,14 +39,12 @@ namespace SelriLia.WpfWindows.Common
                 // The full case list is re-read from LocalManager on every change of the search
                 // text, so each keystroke filters the current set.
                 this._allMeetingList = LocalManager.Instance.myMeetings;
-                // Null or empty text resets the view. MeetingListBoxVisible and SearchHintVisible
-                // have no setters, so their backing fields are written directly and raise no
-                // PropertyChanged.
+                // Null or empty text resets the view.
                 if (String.IsNullOrEmpty(this._searchText))
                 {
                     this.SearchGridVisible = false;
-                    this._meetingListBoxVisible = false;
-                    this._searchHintVisible = true;
+                    this.MeetingListBoxVisible = false;
+                    this.SearchHintVisible = true;
                     LabelTip.Content = "";
                     return;
                 }
@@ -68,19 +65,19 @@ namespace SelriLia.WpfWindows.Common
                 this.MeetingList = new System.Collections.ObjectModel.ObservableCollection<SonMeetingItem>(this._allMeetingList.Where(whereChinese));
                 if (this.MeetingList.Count > 0)
                 {
-                    this._searchHintVisible = false;
+                    this.SearchHintVisible = false;
                     this.SearchGridVisible = true;
-                    this._meetingListBoxVisible = true;
+                    this.MeetingListBoxVisible = true;
                     this.HintLabelVisible = false;
 
                 }
                 else if (this.MeetingList.Count <= 0)
                 {
-                    // This fallback replaces MeetingList with the case-number matches, but the
-                    // grid and list box are left hidden even when matches are found.
+                    // This fallback replaces MeetingList with the case-number matches and shows
+                    // them when there are any.
                     this.MeetingList = new System.Collections.ObjectModel.ObservableCollection<SonMeetingItem>(this._allMeetingList.Where(whereEnglish));
-                    this.SearchGridVisible = false;
-                    this._meetingListBoxVisible = false;
+                    this.SearchGridVisible = this.MeetingList.Count > 0;
+                    this.MeetingListBoxVisible = this.MeetingList.Count > 0;
 
                 }
             }
@@ -105,6 +102,11 @@ namespace SelriLia.WpfWindows.Common
             {
                 return _meetingListBoxVisible;
             }
+            set
+            {
+                _meetingListBoxVisible = value;
+                FirePropertyChanged("MeetingListBoxVisible");
+            }
         }
         private Boolean _searchHintVisible;
         public Boolean SearchHintVisible
@@ -113,6 +115,11 @@ namespace SelriLia.WpfWindows.Common
             get
             {
                 return _searchHintVisible;
+            }
+            set
+            {
+                _searchHintVisible = value;
+                FirePropertyChanged("SearchHintVisible");
             }
         }
         private Boolean _hintLabelVisible;
@@ -143,6 +150,39 @@ namespace SelriLia.WpfWindows.Common
             }
         }
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public AddEvidenceWindow(Enum.AscriptionType ascriptionType)
+        {
+            InitializeComponent();
+            _ascriptionType = ascriptionType;
+        }
+
+        private void FirePropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>
+        /// 搜索框只接受文本粘贴
+        /// </summary>
+        private void OnSearchTextPasting(object sender, DataObjectPastingEventArgs e)
+        {
+            if (!e.DataObject.GetDataPresent(typeof(string)))
+            {
+                e.CancelCommand();
+            }
+        }
+
+        /// <summary>
+        /// 确定：把选中的案件交给回调；当前庭审为系列案件时一并说明
+        /// </summary>
+        private void OnBtnOkClicked(object sender, RoutedEventArgs e)
+        {
+            List<SonMeetingItem> selected = MeetingListBox.SelectedItems.Cast<SonMeetingItem>().ToList();
+            bool isSerialCase = Meeting.MeetingInfoManager.GetInstance().GetMeetingInfo()?.IsSerialCase == 1;
+            AddEvidenceCall?.Invoke(selected, _ascriptionType, isSerialCase);
+            Close();
+        }
         /// <summary>
         /// 标题栏按下事件
         /// </summary>
