@@ -219,7 +219,7 @@ namespace NemoSDK
             restParam.requirePassword = param.requirePassword;
 
             DateTime cur = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            TimeSpan tmp = DateTime.Now - cur;
+            TimeSpan tmp = DateTime.UtcNow - cur;
             // A start time earlier than the current clock is moved forward to now, in milliseconds
             // since 1970-01-01.
             if (restParam.startTime < (long)tmp.TotalMilliseconds)

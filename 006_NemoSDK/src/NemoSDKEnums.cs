@@ -56,7 +56,8 @@ namespace NemoSDK
     {
         MaxVidRes1080p,
         MaxVidRes720p,
-        MaxVidRes360p
+        MaxVidRes360p,
+        MaxVidRes_None
     }
 
     public enum SDKMediaDevType
