@@ -146,7 +146,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 {
                     // Sharing needs a live call, so an approval that arrives after a disconnect is
                     // turned into a failure message.
-                    if (window.nemoManager.GetCallState() != SDKCallState.SDKCallStateConnected)
+                    if (window.nemoManager.GetCallState() != SDKCallState.Connected)
                     {
                         window.ShareApply = false;
                         GalriRel.WriteLog("开启屏幕共享失败，小鱼断开连接");
@@ -156,16 +156,16 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                     window.setPopMessage("开始屏幕共享！");
                     switch (window.nemoManager.ContentState)
                     {
-                        case SDKContentState.SDKContentStateStopped:
+                        case SDKContentState.Idle:
                             window.nemoManager.StartContentSharing(ContentShareType.ContentScreenCapture, "", "");
                             break;
                         // While content is already started, a video-input source blocks screen
                         // capture until it is closed, and with type None capture is simply
                         // started. Any other type does nothing.
-                        case SDKContentState.SDKContentStateStarted:
+                        case SDKContentState.Sending:
                             if (window.nemoManager.Type == ContentShareType.ContentVideoInput)
                             {
-                                window.ShowTooltip("请先关闭高拍仪。");
+                                window.setPopMessage("请先关闭高拍仪。");
                             }
                             else if (window.nemoManager.Type == ContentShareType.None)
                             {
@@ -264,7 +264,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 _ = Task.Run(window.delayShowCamerVideo);
                 // If a call is already connecting or connected, unmuting is enough and no second
                 // call is placed.
-                if (window.mState != SDKCallState.SDKCallStateDisconnected)
+                if (window.mState != SDKCallState.Disconnected)
                 {
                     return;
                 }
@@ -299,7 +299,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                         videoWindow2.StreamState = VideoStreamState.VoiceMute;
                         GalriRel.WriteLog("设置自己静音13");
                         window.nemoManager.SetMicMute(mute: true);
-                        videoWindow2.VideoBorder.Child = window.nemoManager.GetVideoElement4Camera(SDKCameraOrdinal.SDKCameraOrdinalInterior);
+                        videoWindow2.VideoBorder.Child = window.nemoManager.GetVideoElement4Camera(SDKCameraOrdinal.First);
                     }
                     foreach (VideoWindow item3 in window.videoWindowManager.GetVideoWindows())
                     {
@@ -314,7 +314,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 }
                 // The state is set to Connecting before Call, so a repeated summons hits the early
                 // return above.
-                window.mState = SDKCallState.SDKCallStateConnecting;
+                window.mState = SDKCallState.Connecting;
                 string currentId = mtgInfo.currentId;
                 string currentUserDisName = mtgInfo.GetCurrentUserDisName();
                 NemoSdkManager.callInfo = new NemoSdkManager.NemoSdkCallInfo
@@ -324,7 +324,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                     userDisName = currentUserDisName,
                     ainemoPassword = mtgInfo.PlatInfo.ainemoPassword
                 };
-                window.nemoManager.Call(NemoSdkManager.callInfo, SDKCallMode.SDKCallModeAudioVideo);
+                window.nemoManager.Call(NemoSdkManager.callInfo, SDKCallMode.AudioVideo);
                 window.LVDistinguishResult.Items.Clear();
                 if (window.ssf == null)
                 {
@@ -338,7 +338,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 VideoMeetingStatus.isVideoMute = false;
                 // A connected call is hung up here. If no call is up, only the labels are
                 // refreshed and the rest of the teardown is skipped.
-                if (window.mState == SDKCallState.SDKCallStateConnected)
+                if (window.mState == SDKCallState.Connected)
                 {
                     window.nemoManager.Handup();
                     GalriRel.WriteLog("接到屏蔽视频消息，挂断小鱼");

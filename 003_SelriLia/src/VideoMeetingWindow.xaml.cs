@@ -39,9 +39,8 @@ namespace SelriLia
             if (type == AscriptionType.Plaintiff)
             {
                 YgListData.Clear();
-                // An empty search restores every item in its stored order, with no time sort. A
-                // null search text is not equal to "" and takes the filter path instead.
-                if (YgSearchText == "")
+                // An empty search restores every item in its stored order, with no time sort.
+                if (string.IsNullOrEmpty(YgSearchText))
                 {
                     foreach (var a in YgAllListData)
                     {
@@ -95,7 +94,7 @@ namespace SelriLia
             if (type == AscriptionType.Defendant)
             {
                 BgListData.Clear();
-                if (BgSearchText == "")
+                if (string.IsNullOrEmpty(BgSearchText))
                 {
                     foreach (var a in BgAllListData)
                     {
@@ -138,7 +137,10 @@ namespace SelriLia
         }
         private void OnSearchTextPasting(object sender, DataObjectPastingEventArgs e)
         {
-            e.DataObject.GetDataPresent(typeof(string));
+            if (!e.DataObject.GetDataPresent(typeof(string)))
+            {
+                e.CancelCommand();
+            }
         }
         private void OnBgPreTextInput(object sender, TextCompositionEventArgs e)
         {
@@ -166,6 +168,18 @@ namespace SelriLia
         }
         private void OnAgreementMouseLeftDown(object sender, MouseButtonEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// 显示/隐藏签名二维码（笔录 QrBorder，协议 AgreementQrBorder）
+        /// </summary>
+        private void OnQrButtonClick(object sender, RoutedEventArgs e)
+        {
+            bool show = sender == QrShowBtn || sender == AgreementQrShowBtn;
+            bool agreement = sender == AgreementQrShowBtn || sender == AgreementQrHideBtn;
+            (agreement ? AgreementQrBorder : QrBorder).Visibility = show ? Visibility.Visible : Visibility.Hidden;
+            (agreement ? AgreementQrShowBtn : QrShowBtn).Visibility = show ? Visibility.Hidden : Visibility.Visible;
+            (agreement ? AgreementQrHideBtn : QrHideBtn).Visibility = show ? Visibility.Visible : Visibility.Hidden;
         }
     }
 }

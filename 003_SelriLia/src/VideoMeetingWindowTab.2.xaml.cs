@@ -1,6 +1,10 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
+using SelriLia.Platform;
+using SelriLia.User;
+using SelriLia.VideoWrapper;
 
 namespace SelriLia
 {
@@ -136,13 +140,27 @@ namespace SelriLia
 
             // Runs on every tick, so the caption follows the local user's name; when no local user
             // is returned the previous caption is left in place.
-            UserInfo user = ClientManager.GetInstance().GetLocalUserInfo();
+            Meeting.MeetingInfo user = mtgInfoManager.mtgInfo;
             if (user != null)
             {
                 // The user's name is wrapped in literal double quotes inside the consent caption.
-                this.AgreementCheckBox.Text = "本人 \"" + user.Name + "\" 同意";
+                this.AgreementCheckBox.Text = "本人 \"" + user.currentName + "\" 同意";
             }
             
+        }
+
+        /// <summary>
+        /// 检验签名条件：笔录、协议是否已发起签名（SignatureMessageHandler 记录在会议信息中）
+        /// </summary>
+        private void CheckCondition()
+        {
+            Meeting.MeetingInfo info = mtgInfoManager.mtgInfo;
+            if (info == null)
+                return;
+            _recordChecked = info.IsSignature;
+            _agreementChecked = info.AgreementSignature;
+            OnPropertyChanged("RecordChecked");
+            OnPropertyChanged("AgreementChecked");
         }
         /// <summary>
         /// 呼叫状态回调
@@ -151,11 +169,42 @@ namespace SelriLia
         /// <param name="error"></param>
         public void OnCallState(NemoSDK.SDKCallState state, NemoSDK.SDKError error)
         {
+            mState = state;
+            nemoManager.OnCallState(state, error);
         }
 
+        /// <summary>
+        /// 把 SDK 给出的视频流放入视频窗口：参会人按名称对应到会议成员的 mark（对应不上时用名称本身），
+        /// 取其视频元素放入该 mark 的窗口后重新分屏；共享内容的流交给 ShowScreenShareWindow
+        /// </summary>
         public void OnVideoStreams(NemoSDK.SDKVideoStreamInfo[] streams, int participantNumber)
         {
-            
+            listDisplayUserInfo.Clear();
+            foreach (NemoSDK.SDKVideoStreamInfo stream in streams)
+            {
+                if (stream.isContent)
+                {
+                    ShowScreenShareWindow(stream);
+                    continue;
+                }
+                RoomUser user = mtgInfoManager.mtgInfo?.ListRoomUser?.Find(u => u.name == stream.participantName);
+                VideoDisplayUserInfo info = new VideoDisplayUserInfo { UserMark = user != null ? user.mark : stream.participantName, VideoSourceId = stream.videoSourceId };
+                listDisplayUserInfo.Add(info);
+                VideoWindow window = videoWindowManager.GetVideoWindow(info.UserMark);
+                if (window == null)
+                {
+                    window = new VideoWindow(this) { Tag = info.UserMark };
+                    videoWindowManager.GetVideoWindows().Add(window);
+                }
+                window.VideoBorder.Child = nemoManager.GetVideoElement(stream.videoSourceId);
+                window.StreamState = stream.videoState == NemoSDK.SDKVideoState.VideoMute ? VideoStreamState.VideoMute : VideoStreamState.Received;
+                OnVideoStreamVideoMute(stream);
+            }
+            if (ssf != null && !streams.Any(s => s.isContent))
+            {
+                ssf.Close();
+            }
+            SpliteVideoDisplayArea(false);
         }
 
         public void OnDeviceEvent(NemoSDK.SDKDeviceEventParam evtParam)
@@ -164,6 +213,28 @@ namespace SelriLia
 
         public void OnContentState(NemoSDK.SDKContentState state)
         {
+            nemoManager.ContentState = state;
+            // 本地开始共享桌面时显示结束共享的遮罩窗口，共享结束时关闭它
+            bool sharingDesktop = state == NemoSDK.SDKContentState.Sending && nemoManager.Type == ContentShareType.ContentScreenCapture;
+            if (sharingDesktop == (ssw == null))
+            {
+                NemoSDK.SDKMonitorInfo monitor = nemoManager.GetMonitorList()?.FirstOrDefault();
+                if (sharingDesktop && monitor != null)
+                {
+                    MonitorInfo.monitorRect = monitor.monitorRect;
+                }
+                new ScreenShareToggleHandler { window = this }.Handle();
+            }
+        }
+
+        public void OnCreateConferenceResult(NemoSDK.SDKConferenceInfo conf, NemoSDK.SDKError error)
+        {
+            Log.GalriRel.WriteLog("OnCreateConferenceResult");
+        }
+
+        public void OnRosterInfo(NemoSDK.SDKRosterInfo info)
+        {
+            Log.GalriRel.WriteLog("OnRosterInfo");
         }
 
         /// <summary>

@@ -10,6 +10,20 @@ using SelriLia.Meeting;
 using System.ComponentModel;
 using SelriLia.VideoWrapper;
 using SelriLia.Platform.Nemo;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Threading;
+using System.Windows.Controls.Primitives;
+using System.Windows.Threading;
+using SelriLia.EvidenceFile;
+using SelriLia.JsonParam;
+using SelriLia.Log;
+using SelriLia.Login;
+using SelriLia.Notes.AsrServer;
+using SelriLia.VideoMeetingWindow;
+using SelriLia.src.Managers.Page;
+using SelriLia.src.ScreenShare;
+using SelriLia.Platform;
 
 namespace SelriLia
 {
@@ -18,9 +32,142 @@ namespace SelriLia
     /// </summary>
     public partial class VideoMeetingWindowTab : Window, INemoSDKCallbacks, INotifyPropertyChanged
     {
+        //同意书签名条件定时器
+        DispatcherTimer consentTimer;
+
+        //提示框（MessageBoxWindow）
+        private MessageBoxWindow hintWindow;
+
+        public VideoMeetingWindowTab()
+        {
+            InitializeComponent();
+            DataContext = this;
+
+            userManager = UserManager.GetInstance();
+            EvManager = new EvidenceManager();
+            loginManager = LoginManager.GetInstance();
+            asrManager = AsrServerManager.GetInstance();
+            mtgInfoManager = MeetingInfoManager.GetInstance();
+            videoWindowManager = VideoWindowManager.GetInstance();
+            videoMeetingManager = new VideoMeetingManager();
+            voiceRecognitionListManager = new VoiceRecognitionListManager();
+            listDisplayUserInfo = new List<VideoDisplayUserInfo>();
+
+            YgAllListData = new ObservableCollection<EvidenceItem>();
+            BgAllListData = new ObservableCollection<EvidenceItem>();
+            _ygListData = new ObservableCollection<EvidenceItem>();
+            _bgListData = new ObservableCollection<EvidenceItem>();
+            _lineList = new ObservableCollection<EvidenceColorLine>();
+            EvidenceLineList = new List<PicLine>();
+            Target = new JsonSocketFileMarkTarget();
+            MouseList = new List<MouseInfo>();
+            _ygSearchText = "";
+            _bgSearchText = "";
+            mState = SDKCallState.Disconnected;
+
+            // 消息提示 3 秒后隐藏（at.lf 设置间隔并启动）
+            Timer = new DispatcherTimer();
+            Timer.Tick += OnPopTimerTick;
+            consentTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
+            consentTimer.Tick += TimerHandler;
+
+            player.evidenceErrorCallback = evidenceErrorCallback;
+            PageLogicManager.GetInstance().onReciveVoiceWords = OnReciveVoiceWords;
+            Closing += OnWindowClosing;
+        }
+
+        /// <summary>
+        /// 本人的语音识别文字加入语音列表（可在任意线程调用）
+        /// </summary>
+        private void OnReciveVoiceWords(string msg)
+        {
+            Dispatcher.BeginInvoke(new Action(new ay { ln = this, msg = msg }.lo));
+        }
+
+        private void OnPopTimerTick(object sender, EventArgs e)
+        {
+            Timer.Stop();
+            PopPage.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// 弹出消息提示，可在任意线程调用
+        /// </summary>
+        public void setPopMessage(string str)
+        {
+            Dispatcher.BeginInvoke(new Action(new at { le = this, str = str }.lf));
+        }
+
+        /// <summary>
+        /// 鼠标处的工具提示，由 MouseLeave 关闭
+        /// </summary>
+        private void ShowTooltip(string text)
+        {
+            if (tip == null)
+            {
+                tip = new ToolTip { Placement = PlacementMode.Mouse };
+            }
+            tip.Content = text;
+            tip.IsOpen = true;
+        }
+
+        private MessageBoxResult ShowHintWindow(string content)
+        {
+            hintWindow = new MessageBoxWindow();
+            hintWindow.SetContent(content);
+            hintWindow.Owner = this;
+            hintWindow.ShowDialog();
+            MessageBoxResult result = hintWindow == null ? MessageBoxResult.IDNO : hintWindow.Result;
+            hintWindow = null;
+            return result;
+        }
+
+        private void CloseHintWindow()
+        {
+            if (hintWindow != null)
+            {
+                hintWindow.Close();
+                hintWindow = null;
+            }
+        }
+
+        /// <summary>
+        /// 本版本没有单独的证据文件窗口，证据在窗口内的 player 中显示
+        /// </summary>
+        private void CloseFileWindow()
+        {
+            player.SetVisible(Visibility.Hidden);
+        }
+
+        public void ToTop()
+        {
+            if (WindowState == WindowState.Minimized)
+            {
+                WindowState = WindowState.Normal;
+            }
+            Activate();
+            Topmost = true;
+            Topmost = false;
+        }
+
+        public void SetEnterMeetingWindowHint(bool isError, string hint)
+        {
+            setPopMessage(hint);
+        }
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected void OnPropertyChanged(PropertyChangedEventArgs e)
+        {
+            PropertyChanged?.Invoke(this, e);
+        }
+
         public void closeShadowWindow()
         {
-            logger.Info("start VideoMeetingWindow  closeShadowWindow");
+            GalriRel.WriteLog("start VideoMeetingWindow  closeShadowWindow");
             // Invoke blocks the caller until the delegate has run on the window's dispatcher
             // thread, so the call returns only after the UI work is done.
             Dispatcher.Invoke(new Action(() =>
@@ -60,15 +207,36 @@ namespace SelriLia
 
         public void SetMeetintInfo(MeetingInfo mtgInfo)
         {
+            mtgInfoManager.SetMeetingInfo(mtgInfo);
+            CaptionName = mtgInfo.MtgName;
+            _userName = mtgInfo.currentName;
+            OnPropertyChanged("UserName");
+            // 非庭审（Source 不为 1，调解）显示笔录/协议签名
+            MediationRecordVisible = mtgInfo.Source != 1;
         }
 
-        public void SetNemoSdk(NemoSdkManager sdk)
+        /// <summary>
+        /// 保存会议模块并把本窗口注册为 SDK 回调；stateCb 为呼叫状态的接收方（进入会议的窗口）
+        /// </summary>
+        public void SetNemoSdk(NemoSdkManager sdk, NemoSdkManager.CallStateDelegate stateCb = null)
         {
             nemoManager = sdk;
+            nemoManager.Init(Dispatcher, this, stateCb);
         }
 
+        /// <summary>
+        /// 对方共享的内容在单独的窗口 ScreenShareShowFrame 中显示
+        /// </summary>
         private bool ShowScreenShareWindow(SDKVideoStreamInfo StreamInfo)
         {
+            if (ssf == null)
+            {
+                ssf = new ScreenShareShowFrame { Owner = this };
+                ssf.Closed += (sender, e) => ssf = null;
+            }
+            ssf.SetVideoSource(ContentShareType.None, VideoStreamState.Received, StreamInfo.videoSourceId);
+            ssf.VideoFrame.Child = nemoManager.GetVideoElement(StreamInfo.videoSourceId);
+            ssf.Show();
             return true;
         }
 
@@ -118,7 +286,7 @@ namespace SelriLia
 
         private void OnBtnCloseClicked(object sender, RoutedEventArgs e)
         {
-            Close();
+            ConfirmClose();
         }
 
         private void OnBtnMinClicked(object sender, RoutedEventArgs e)
@@ -128,11 +296,13 @@ namespace SelriLia
 
         private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
-            Logger.Info(string.Format("Window Loaded:[width:{0}|height:{1}]", ActualWidth, ActualHeight));
+            GalriRel.WriteLog(string.Format("Window Loaded:[width:{0}|height:{1}]", ActualWidth, ActualHeight));
 
             // The video layout is reset before the state handlers run, so they always start from
             // an empty set of video windows.
             ClearVideoWindows();
+            consentTimer.Start();
+            StartAsrServer();
 
             // WPF raises no StateChanged for the state a window opens in, so a window that loads
             // minimised or maximised gets the matching handler here.
@@ -161,6 +331,32 @@ namespace SelriLia
         public void OnClose()
         {
             DisposeBrowser();
+            Close();
+        }
+
+        /// <summary>
+        /// 窗口关闭（关闭按钮、OnClose、重复登录）时退出会议：ResetMeetingState 挂断并清理界面，
+        /// 再补上 LeaveMeeting 另有的步骤（停止语音识别，关闭文件、提示与影子窗口）
+        /// </summary>
+        private void OnWindowClosing(object sender, CancelEventArgs e)
+        {
+            if (IsClosed)
+                return;
+            IsClosed = true;
+            consentTimer.Stop();
+            Timer.Stop();
+            ResetMeetingState();
+            if (asrManager.IsOpen)
+            {
+                asrManager.textEventHandler = null;
+                asrManager.Stop();
+                asrManager.IsOpen = false;
+            }
+            CloseFileAndHintWindows();
+            closeShadowWindow();
+            CloseSswWindow();
+            PageLogicManager.GetInstance().meetingWindow = null;
+            CloseEvent?.Invoke();
         }
 
         private void DisposeBrowser()
@@ -193,6 +389,75 @@ namespace SelriLia
 
         public void ClearVideoWindows()
         {
+            videoWindowManager.GetVideoWindows().Clear();
+            BorderVideo.Child = null;
+        }
+
+        /// <summary>
+        /// 重新布置视频区：有画面的视频窗口平均排列在 BorderVideo 中
+        /// </summary>
+        private void SpliteVideoDisplayArea(bool withExitSpeech)
+        {
+            UniformGrid grid = new UniformGrid();
+            foreach (VideoWindow window in videoWindowManager.GetVideoWindows())
+            {
+                if (window.StreamState == VideoStreamState.None)
+                    continue;
+                (window.VideoBorder.Parent as Panel)?.Children.Remove(window.VideoBorder);
+                grid.Children.Add(window.VideoBorder);
+            }
+            BorderVideo.Child = grid;
+        }
+
+        /// <summary>
+        /// 证人被传唤后显示自己的摄像头画面
+        /// </summary>
+        private void delayShowCamerVideo()
+        {
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                VideoWindow own = videoWindowManager.GetVideoWindow(mtgInfoManager.mtgInfo.currentMark);
+                if (own != null && own.VideoBorder.Child == null)
+                {
+                    own.VideoBorder.Child = nemoManager.GetVideoElement4Camera(SDKCameraOrdinal.First);
+                }
+                videoWindowManager.ShowVideoWindow();
+            }));
+        }
+
+        /// <summary>
+        /// 证人被屏蔽后去掉自己的摄像头画面
+        /// </summary>
+        private void delayHideCamerVideo()
+        {
+            Dispatcher.BeginInvoke(new Action(() =>
+            {
+                VideoWindow own = videoWindowManager.GetVideoWindow(mtgInfoManager.mtgInfo.currentMark);
+                if (own != null)
+                {
+                    own.VideoBorder.Child = null;
+                }
+            }));
+        }
+
+        /// <summary>
+        /// 切换到视频模块
+        /// </summary>
+        private void OnVideoMeetingButtonClicked(object sender, RoutedEventArgs e)
+        {
+            windowDisplayState = VideoMeetingWindowState.InVideoWindows;
+            player.SetVisible(Visibility.Hidden);
+            SpliteVideoDisplayArea(false);
+        }
+
+        /// <summary>
+        /// 共享桌面遮罩窗口关闭
+        /// </summary>
+        private void OnScreenShareWindowClosed(object sender, EventArgs e)
+        {
+            ssw = null;
+            ShareApply = false;
+            WindowState = WindowState.Normal;
         }
 
         private void SortVideoDisplayOrder()

@@ -5,7 +5,6 @@ using SelriLia.VideoWrapper;
 using SelriLia.MessageBus;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32;
-using RabbitMQ.Client;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -36,29 +35,9 @@ namespace SelriLia
 
                 // The QR code encodes only the storageId, drawn at 200 by 200 pixels in 24-bit
                 // RGB.
-                img_qrcode.Source = src.Utils.QRCodeHelper.GetQRCodeImg(signatureParamObj.storageId, 200, 200
-                    , (int)System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                img_qrcode.Source = src.Common.CommonCore.CreateUrlQRCodeImage(signatureParamObj.storageId, 200, 200);
 
             }));
-        }
-
-        private void OnTimerAccountErrorHint(object sender, EventArgs e)
-        {
-            // A timer tick is reported the same way as an authentication failure at meeting entry.
-            OnEnterMeetingError(SDKError.SDKERR_AUTH_FAIL);
-        }
-        private void OnEnterMeetingError(SDKError error)
-        {
-            string hostname = LocalValueShared.instance().GetCurrentMeetingDetailInfo().MeetIntroduceInfo.HostName;
-
-            string details = hostname + I18nManager.GetString("videomeeting_20181024_2") + "子" + I18nManager.GetString("videomeeting_20181024_2v")
-                +  SDKErrorCode.CreateMessage(error);
-            // ShowDialog blocks until the user closes the dialog, so the meeting window closes
-            // only after the message has been read.
-            LargeSureCancle inviteTip = new LargeSureCancle(details) { Style = FindResource("LargeDialogStyle") as Style };
-            inviteTip.Owner = this;
-            inviteTip.ShowDialog();
-            CloseWindow();
         }
 
         private Size oldSize;
@@ -106,12 +85,12 @@ namespace SelriLia
             if (MouseList.FirstOrDefault(p => p.Equals(imgMouseInfo)) != null)
             {
                 Domousemove((ContentControl)MouseList.FirstOrDefault(p => p.Sender == imgMouseInfo.Sender).Sender,
-                   imgMouseInfo.MouseArgs, this.RenderTransform as TransformGroup, SelriLia.src.Utils.ConvertAngleType.angle);
+                   imgMouseInfo.MouseArgs, this.IMG1.RenderTransform as TransformGroup, Target.angle);
             }
             // Every mouse move resets nowTransIndex to 2, so caculateZoomCenter records the
             // current scale on the next zoom.
             nowTransIndex = 2;
-            Domousemove((ContentControl)sender, e, this.RenderTransform as TransformGroup, SelriLia.src.Utils.ConvertAngleType.angle);
+            Domousemove((ContentControl)sender, e, this.IMG1.RenderTransform as TransformGroup, Target.angle);
             if (ismoving)
             {
                 cc.Cursor = System.Windows.Input.Cursors.ScrollAll;
@@ -142,7 +121,7 @@ namespace SelriLia
 
         private void Domousemove(ContentControl img, MouseEventArgs e, SelriLia.src.Utils.ConvertAngleType angle)
         {
-            Domousemove(img, e, this.RenderTransform as TransformGroup, angle);
+            Domousemove(img, e, this.IMG1.RenderTransform as TransformGroup, angle);
         }
 
         private void DowheelZoom(TransformGroup group, Point point, double delta)
@@ -206,7 +185,7 @@ namespace SelriLia
             this.imgMouseInfo = new MouseInfo();
             this.imgMouseInfo.Sender = (object)this.IMG1;
             // A new group of identity transforms replaces any earlier scale, pan and rotation.
-            this.RenderTransform = (Transform)new TransformGroup()
+            this.IMG1.RenderTransform = (Transform)new TransformGroup()
             {
                 Children =
                   {
@@ -215,11 +194,11 @@ namespace SelriLia
                     (Transform) new RotateTransform()
                   }
             };
-            TransformGroup renderTransform = this.RenderTransform as TransformGroup;
+            TransformGroup renderTransform = this.IMG1.RenderTransform as TransformGroup;
             // The new group is the identity, so M11 and M22 are 1 here and the width and height
             // stay as they are.
-            this.IMG1.Width /= this.RenderTransform.Value.M11;
-            this.IMG1.Height /= this.RenderTransform.Value.M22;
+            this.IMG1.Width /= this.IMG1.RenderTransform.Value.M11;
+            this.IMG1.Height /= this.IMG1.RenderTransform.Value.M22;
             this.imgMouseInfo.Angle = 0;
             nowTransIndex = 2;
             // A zoom of 1.0 at the origin runs the normal rebuild and bookkeeping without changing
@@ -227,7 +206,7 @@ namespace SelriLia
             DowheelZoom(renderTransform, new Point(0.0, 0.0), 1.0);
             nowScaleX = 1;
             nowScaleY = 1;
-            this.MemberContrl.tip.Hide();
+            if (tip != null) tip.IsOpen = false;
         }
 
         private void RevertAngle(ConvertAngleType angle)
@@ -235,7 +214,7 @@ namespace SelriLia
             imgMouseInfo = new MouseInfo();
             imgMouseInfo.Angle = 0;
             imgMouseInfo.Sender = this.IMG1;
-            this.RenderTransform = (Transform)new TransformGroup()
+            this.IMG1.RenderTransform = (Transform)new TransformGroup()
             {
                 Children =
                   {
@@ -248,22 +227,22 @@ namespace SelriLia
             // The border rotation is reset separately, because it is not part of the window's
             // transform group.
             this.docImgBorder.RenderTransform = new RotateTransform(imgMouseInfo.Angle);
-            TransformGroup renderTransform = this.RenderTransform as TransformGroup;
-            this.IMG1.Width /= this.RenderTransform.Value.M11;
-            this.IMG1.Height /= this.RenderTransform.Value.M22;
+            TransformGroup renderTransform = this.IMG1.RenderTransform as TransformGroup;
+            this.IMG1.Width /= this.IMG1.RenderTransform.Value.M11;
+            this.IMG1.Height /= this.IMG1.RenderTransform.Value.M22;
             angleToSet = 0;
             nowTransIndex = 2;
             // This sender's stored mouse state is dropped so that a later wheel event starts
             // fresh.
             MouseList.Remove(MouseList.FirstOrDefault(p=>p.Sender==imgMouseInfo.Sender));
             DowheelZoom(renderTransform, new Point(0.0, 0.0), 1.0);
-            this.MagnifyPic.IsEnabled = true;
+            this.MagnifyPicBtn.IsEnabled = true;
             // 0.5, 0.5 is the centre of the element in relative coordinates.
             bgTransCenterX = 0.5;
             bgTransCenterY = 0.5;
             isSetColor = false;       
             caculateZoomCenter(renderTransform);
-            this.MemberContrl.tip.Hide();
+            if (tip != null) tip.IsOpen = false;
         }
 
         private void MagnifyPic_Click(object sender, RoutedEventArgs e)
@@ -283,6 +262,9 @@ namespace SelriLia
         private void PicTurnLeft_Click(object sender, RoutedEventArgs e)
         {
                 docStackPanel.Orientation = Orientation.Vertical;
+                // 向左旋转 90 度：角度序号减一（ANGLE_0..ANGLE_270），图片按序号 × 90 度旋转
+                Target.angle = (ConvertAngleType)(((int)Target.angle + 3) % 4);
+                (((ContentControl)this.IMG).RenderTransform as TransformGroup).Children.OfType<RotateTransform>().First().Angle = (int)Target.angle * 90;
 
         }
     }

@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32;
 using NemoSDK;
 using Newtonsoft.Json.Linq;
-using RabbitMQ.Client.Events;
 using SelriLia.Notes.AsrServer;
 using SelriLia.Common;
 using SelriLia.EvidenceFile;
@@ -520,7 +519,8 @@ namespace SelriLia
                 kq.isBGEvidenceListUpdating = false;
                 kq.YGEvidenceListUpdated = true;
                 kq.BGEvidenceListUpdated = true;
-                kq.SetRadioButtonState();
+                // The instance buttons are UI elements, so their state is set on the UI thread.
+                kq.Dispatcher.BeginInvoke(new Action(kq.SetRadioButtonState));
             }
             #region 显示加载中
 

@@ -89,7 +89,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 			this.voiceRecognitionListManager.UnInit();
 			// Hang up only while the SDK reports a connected call. In any other state there is no
 			// call to end, so nothing is sent to the SDK.
-			if (this.mState == SDKCallState.SDK_STATE_CONNECTED)
+			if (this.mState == SDKCallState.Connected)
 			{
 				this.nemoManager.Handup();
 				GalriRel.WriteLog("Handup挂断小鱼");
@@ -126,7 +126,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 				this.asrManager.Stop();
 				this.asrManager.IsOpen = false;
 			}
-			if (this.mState == SDKCallState.SDK_STATE_CONNECTED)
+			if (this.mState == SDKCallState.Connected)
 			{
 				this.nemoManager.Handup();
 				GalriRel.WriteLog("Handup挂断小鱼");
@@ -172,12 +172,12 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 		private void ConfirmClose()
 		{
 			// The window closes only on an explicit yes. Any other answer leaves the meeting open.
-			// gi is copied before the null check and then called with false after OnClose.
-			MessageBoxResult messageBoxResult = this.ShowHintWindow("");
+			// ClosedEvent is copied before the null check and then called with false after OnClose.
+			MessageBoxResult messageBoxResult = this.ShowHintWindow("确定退出？");
 			if (messageBoxResult == MessageBoxResult.IDYES)
 			{
 				this.OnClose();
-				Action<bool> action = this.gi;
+				VideoWindowClose action = this.ClosedEvent;
 				if (action != null)
 				{
 					action(false);

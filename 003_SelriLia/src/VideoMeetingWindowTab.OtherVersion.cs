@@ -1,6 +1,7 @@
 // Out of the build (not in SelriLia.csproj, see README): members of VideoMeetingWindowTab from another
 // version that nothing calls and that need subsystems this tree does not hold (the desk panel, the
 // attestor windows, the newer SDK's callback types, the video toolbar). Kept here unchanged.
+// OnEnterMeetingError/OnTimerAccountErrorHint: MainLoginWindow has this version's enter-meeting error path.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -11,6 +12,24 @@ namespace SelriLia
     public partial class VideoMeetingWindowTab
     {
         // from VideoMeetingWindowTab.5.xaml.cs
+        private void OnTimerAccountErrorHint(object sender, EventArgs e)
+        {
+            // A timer tick is reported the same way as an authentication failure at meeting entry.
+            OnEnterMeetingError(SDKError.SDKERR_AUTH_FAIL);
+        }
+        private void OnEnterMeetingError(SDKError error)
+        {
+            string hostname = LocalValueShared.instance().GetCurrentMeetingDetailInfo().MeetIntroduceInfo.HostName;
+
+            string details = hostname + I18nManager.GetString("videomeeting_20181024_2") + "子" + I18nManager.GetString("videomeeting_20181024_2v")
+                +  SDKErrorCode.CreateMessage(error);
+            // ShowDialog blocks until the user closes the dialog, so the meeting window closes
+            // only after the message has been read.
+            LargeSureCancle inviteTip = new LargeSureCancle(details) { Style = FindResource("LargeDialogStyle") as Style };
+            inviteTip.Owner = this;
+            inviteTip.ShowDialog();
+            CloseWindow();
+        }
         private void ContinueDownloaded(string storageId, string FileName, int index, Enum.AscriptionType ascriptionType, string FileNo,string url)
         {
             // initType maps the file kind to a download route: "0" for desk share, "1" for a share

@@ -26,6 +26,7 @@ namespace SelriLia
         public bool StartAsrServer()
         {
             // Always reports true. The call uses the default recognition settings.
+            asrManager.textEventHandler = e => OnReciveVoiceWords(e.text);
             asrManager.SetDefaultConfigStart();
             return true;
         }

@@ -328,7 +328,7 @@ namespace SelriLia {
 
         private ScreenShareWindow ssw;
 
-        private Settings.NewSettingWindow settingsWindow;//设置窗口
+        private Settings.SettingsWindow settingsWindow;//设置窗口
         
         //用于超时任务窗口
         private bool networkConnect = false;
@@ -450,6 +450,11 @@ namespace SelriLia {
         public string YgSearchText
         {
             get { return _ygSearchText; }
+            set
+            {
+                _ygSearchText = value;
+                OnPropertyChanged("YgSearchText");
+            }
         }
         /// <summary>
         /// 阳光证据搜索框的状态
@@ -493,6 +498,11 @@ namespace SelriLia {
         public bool BgHintTextVisible
         {
             get { return _bgHintTextVisible; }
+            set
+            {
+                _bgHintTextVisible = value;
+                OnPropertyChanged("BgHintTextVisible");
+            }
         }
         /// <summary>
         /// 阳光证据提示文字状态
@@ -500,6 +510,11 @@ namespace SelriLia {
         public bool YgHintTextVisible
         {
             get { return _ygHintTextVisible; }
+            set
+            {
+                _ygHintTextVisible = value;
+                OnPropertyChanged("YgHintTextVisible");
+            }
         }
         /// <summary>
         /// 保管证据提示动画状态
@@ -507,6 +522,11 @@ namespace SelriLia {
         public bool BgHintGifVisible
         {
             get { return _bgHintGifVisible; }
+            set
+            {
+                _bgHintGifVisible = value;
+                OnPropertyChanged("BgHintGifVisible");
+            }
         }
         /// <summary>
         /// 阳光证据提示动画状态
@@ -527,6 +547,11 @@ namespace SelriLia {
         public string YgHintText
         {
             get { return _ygHintText; }
+            set
+            {
+                _ygHintText = value;
+                OnPropertyChanged("YgHintText");
+            }
         }
         /// <summary>
         /// 保管证据提示文字
@@ -534,6 +559,11 @@ namespace SelriLia {
         public string BgHintText
         {
             get { return _bgHintText; }
+            set
+            {
+                _bgHintText = value;
+                OnPropertyChanged("BgHintText");
+            }
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Threading;
-using Nemo.Common;
 
 namespace SelriLia.ScreenShare
 {
@@ -13,6 +12,14 @@ namespace SelriLia.ScreenShare
         //1.对应用户的ID
         private string _participantId;
 
+        //自动关闭窗口的定时器
+        private DispatcherTimer closeTimer;
+
+        public ScreenShareReplyWindow()
+        {
+            InitializeComponent();
+        }
+
      #region 界面显示控制逻辑
         private void OnCloseWindowTimer(object sender, EventArgs e)
         {
@@ -21,7 +28,7 @@ namespace SelriLia.ScreenShare
                 this.DialogResult=true;
                 this.Close();
                 
-                STFDispatcherTimer.StopOnce(OnCloseWindowTimer);
+                closeTimer?.Stop();
             }
             catch
             { 

@@ -1,7 +1,5 @@
-using SelriLia.DeviceCard;
 using SelriLia.Platform;
 using SelriLia.Platform.Nemo;
-using SelriLia.SmallVideoGrid;
 using SelriLia.src.Utils;
 using SelriLia.Utils;
 using SelriLia.VideoWrapper;
@@ -29,6 +27,11 @@ namespace SelriLia.src.ScreenShare
         public VideoStreamState StreamState { get { return _StreamState; } }
 
         private NemoSdkManager nemoManager;
+
+        public ScreenShareShowFrame()
+        {
+            InitializeComponent();
+        }
 
         private bool _isShow = false;
         public bool isShow
@@ -89,6 +92,12 @@ namespace SelriLia.src.ScreenShare
 
         private void OnBtnMaxToNormalClicked(object sender, RoutedEventArgs e)
         {
+            WindowState = WindowState.Normal;
+        }
+
+        private void OnBtnNormalToMaxClicked(object sender, RoutedEventArgs e)
+        {
+            WindowState = WindowState.Maximized;
         }
 
         private void OnTitleBarMouseMove(object sender, MouseEventArgs e)

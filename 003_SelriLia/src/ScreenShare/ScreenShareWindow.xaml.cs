@@ -3,10 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Nemo.Conference;
-using Nemo.Controls;
-using Nemo.UI.Style;
-using Nemo.Common;
+using SelriLia.Platform.Nemo;
 
 namespace SelriLia.ScreenShare
 {
@@ -16,6 +13,8 @@ namespace SelriLia.ScreenShare
     public partial class ScreenShareWindow : Window
     {
         private bool         isFinishScreenShare =false;           //是否完成了共享
+
+        private DispatcherTimer hideTimer;                             //隐藏退出按钮的定时器
 
         public bool IsFinishScreenShare
         {
@@ -48,7 +47,7 @@ namespace SelriLia.ScreenShare
 
                 if (isFinishScreenShare == false)
                 {
-                    STFClient.Singleton().Stop();
+                    NemoSdkManager.GetInstance().StopContentSharing();
                     isFinishScreenShare=true;
                 }
             }
@@ -63,11 +62,32 @@ namespace SelriLia.ScreenShare
         {
             try
             {
-                STFDispatcherTimer.StartNew(0, 500, OnTimerHideFinishScreenShare);
+                hideTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(500) };
+                hideTimer.Tick += OnTimerHideFinishScreenShare;
+                hideTimer.Start();
             }
             catch
             {
             } 
+        }
+
+        private void StopTimer()
+        {
+            if (hideTimer != null)
+            {
+                hideTimer.Stop();
+                hideTimer = null;
+            }
+        }
+
+        /// <summary>
+        /// 显示退出共享按钮，500 毫秒内鼠标不动则再隐藏
+        /// </summary>
+        private void ShowFinishScreenShare()
+        {
+            this.PanelScreenShare.Visibility = Visibility.Visible;
+            StopTimer();
+            StartTimer();
         }
 
         private void OnTimerHideFinishScreenShare(object sender, EventArgs e)
