@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using SelriLia.Enum;
-using SelriLia.Json;
 using SelriLia.User;
 using SelriLia.src.Models.User;
 using SelriLia.JsonParser;
-using SelriLia.Util;
 using System.Windows;
 using SelriLia.Notes.AsrServer;
-using SelriLia.EventModels;
-using SelriLia.Messaging.Providers.AutoMatchAsrProvider;
 
 namespace SelriLia.Meeting
 {
@@ -84,11 +80,6 @@ namespace SelriLia.Meeting
         /// <summary> 房间内的用户账号 </summary>
         public List<string> accountNumber;
 
-        /// <summary>
-        /// 用户身份标识
-        /// </summary>
-        public MeetingIdentity Identity;
-
         /// <summary>判决标题 </summary>
         public string JudgeTitle { get; set; }
 
@@ -135,7 +126,7 @@ namespace SelriLia.Meeting
             /// <summary>
             /// Starts as null, meaning there is no speech recognition state until one is assigned.
             /// </summary>
-            public VoiceRecognitionState voiceRecognition = null;
+            public VoiceRecognitionState? voiceRecognition = null;
         }
     }
 
@@ -165,6 +156,21 @@ namespace SelriLia.Meeting
         /// locks on the same object.
         /// </summary>
         private static readonly object _lockHelper = new object();
+
+        public static MeetingInfoManager GetInstance()
+        {
+            if (_instance == null)
+            {
+                lock (_lockHelper)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new MeetingInfoManager();
+                    }
+                }
+            }
+            return _instance;
+        }
 
         /// <summary>
         /// Replaces the whole reference instead of copying fields, so later changes to the passed

@@ -1,4 +1,4 @@
-namespace SelriLia.Meeting
+namespace SelriLia.Enum
 {
     /// <summary>
     /// State of a meeting. OutOfData is pinned to 5, keeping its value fixed.

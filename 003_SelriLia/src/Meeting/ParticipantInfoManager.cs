@@ -1,6 +1,5 @@
 using SelriLia.Common;
 using SelriLia.JsonParser;
-using SelriLia.Protocol;
 using SelriLia.User;
 using System.Collections.Generic;
 

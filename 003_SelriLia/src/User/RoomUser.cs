@@ -4,7 +4,7 @@ namespace SelriLia.User
     /// 会议用户类
     /// </summary>
     /// <remarks>包括本地用户和其它用户</remarks>
-    public class RoomUser
+    public partial class RoomUser
     {
         public string id { get; set; }
         public string name { get; set; }
@@ -73,12 +73,9 @@ namespace SelriLia.User
         /// <param name="participant">当前用户的JSonobj。</param>
         public void SetUserInfo(SelriLia.JsonParser.JsonMeetingInfo.Participant participant)
         {
-            // Overwrites only group, order, current flag and shield; mute and connection state are
-            // left as they were.
-            group = participant.group;
-            participantOrder = participant.participantOrder;
-            IsCurrent = participant.current;
-            ismeetingShield = participant.meetingShield;
+            // Overwrites only group and order; mute and connection state are left as they were.
+            group = participant.titleGroup;
+            int.TryParse(participant.participantOrder, out participantOrder);
         }
 
         /// <summary>
@@ -107,33 +104,6 @@ namespace SelriLia.User
         {
             // Same rule as audio: 0 means video muted, anything else unmuted.
             IsVideoMute = status == 0;
-        }
-
-        /// <summary>
-        /// 庭审模式，设置人员 角色。
-        /// </summary>
-        public void SetUserInfo(SelriLia.JsonParser.JsonMeetingInfo.JuryInfo participant)
-        {
-            titleNumber = participant.titleNumber;
-            IsCurrent = participant.selfFlag;
-            // Behavior values other than 0 or 1 leave connection and mute state unchanged; only
-            // titleNumber and IsCurrent are updated.
-            if (participant.behavior == 0)  //0  结束
-            {
-                IsConnected = false;
-                // Leaving the meeting forces both audio and video to muted regardless of their
-                // prior state.
-                IsVoiceMute = true;
-                IsVideoMute = true;
-            }
-            else if (participant.behavior == 1)  //1  继续
-            {
-                IsConnected = true;
-                // Enable flags are inverted into mute flags, e.g. voiceEnable true gives
-                // IsVoiceMute false.
-                IsVoiceMute = !participant.voiceEnable;
-                IsVideoMute = !participant.videoEnable;
-            }
         }
     }
 }

@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using SelriLia.Meeting;
+using SelriLia.Platform.Nemo;
 
 namespace SelriLia.User
 {
     /// <summary>
     /// 用户管理类
     /// </summary>
-    internal class UserManager
+    internal partial class UserManager
     {
         /// <summary>
         /// The instance is volatile so the double-checked lock in GetInstance never hands out a
@@ -61,72 +62,32 @@ namespace SelriLia.User
             RoomUser roomUser = null;
             // Only the first user whose userId matches is changed, and an unknown id is ignored
             // without an error.
-            if (GetRoomUser(userId, ref roomUser) == false || roomUser.isOnline == isOnline)
+            if (GetRoomUser(userId, ref roomUser) == false || roomUser.IsConnected == isOnline)
             {
                 return;
             }
-            roomUser.isOnline = isOnline;
+            roomUser.IsConnected = isOnline;
         }
         
-        //设置语音静音状态
-        public void SetVoiceMuteState(string mark, bool isAudioMute)
-        {
-            // 设置语音静音时
-            if (VoiceManager.GetInstance().IsThisMark(mark)) 
-            {
-                // The local flag changes only when the mark is this client's own voice mark. The
-                // microphone is shut down or started to match it.
-                isVoiceMute = isAudioMute;
-                if (isAudioMute == true)
-                {
-                    VoiceManager.GetInstance().ShutdownMicManager();
-                }
-                else
-                {
-                    VoiceManager.GetInstance().StartupMicManager();
-                }
-            }
-
-            // 自动控制播音按钮
-            RoomUser roomUser = null;
-            // The room list is updated for any matching mark, own or remote. An unchanged state
-            // returns early.
-            if (GetRoomUserByMark(mark, ref roomUser) == false || roomUser.isAudioMute == isAudioMute)
-            {
-                return;
-            }
-
-            roomUser.isAudioMute = isAudioMute;
-        }
-
         //设置视频静音状态
-        public void SetVideoMuteState(string mark, bool isAudioMute)
+        public void SetVideoMuteState(string mark, bool state)
         {
             // 设置视频静音时
-            if (VideoManager.GetInstance().IsThisMark(mark))
+            if (string.Equals(mark, MeetingInfoManager.GetInstance().mtgInfo?.currentMark))
             {
-                // The parameter holds the video state despite its name. Unmuting only notifies the
-                // meeting window and does not restart the camera here.
-                isVideoMute = isAudioMute;
-                if (isAudioMute == true)
-                {
-                    VideoManager.GetInstance().ShutdownCameraManager();
-                    WindowMeeting.GetInstance().setBtnCameraClicked(true);
-                }
-                else
-                {
-                    WindowMeeting.GetInstance().notifyMuteLocalVideoAudio(!isAudioMute);
-                }
+                // The own camera is muted or unmuted to match.
+                isVideoMute = state;
+                NemoSdkManager.GetInstance().SetVideoMute(state);
             }
 
             // 自动控制录像按钮
             RoomUser roomUser = null;
-            if (GetRoomUserByMark(mark, ref roomUser) == false || roomUser.isVideoMute == isAudioMute)
+            if (GetRoomUserByMark(mark, ref roomUser) == false || roomUser.IsVideoMute == state)
             {
                 return;
             }
 
-            roomUser.isVideoMute = isAudioMute;
+            roomUser.IsVideoMute = state;
         }
 
         //设置设备列表
@@ -217,9 +178,9 @@ namespace SelriLia.User
             }
             for (int i = 0; i < listUsers.Count; i++)
             {
-                // The stored userId is the receiver of Equals, so an entry with a null userId
+                // The stored id is the receiver of Equals, so an entry with a null id
                 // throws here.
-                if (listUsers[i].userId.Equals(UserId))
+                if (listUsers[i].id.Equals(UserId))
                 {
                     roomUser = listUsers[i];
                     ret = true;
@@ -240,9 +201,8 @@ namespace SelriLia.User
             }
             for (int i = 0; i < listUsers.Count; i++)
             {
-                // Matching is done on nickroleId, which is the same mark that SetVoiceMuteState
-                // and SetVideoMuteState pass in.
-                if (listUsers[i].nickroleId.Equals(mark))
+                // Matching is done on mark, which is the same mark that SetVideoMuteState passes in.
+                if (listUsers[i].mark.Equals(mark))
                 {
                     roomUser = listUsers[i];
                     ret = true;
@@ -275,10 +235,10 @@ namespace SelriLia.User
             // when no user matches.
             for (int i = 0; i < this.listUsers.Count; i++)
             {
-                string id = this.listUsers[i].userId;
+                string id = this.listUsers[i].id;
                 if (id == userId)
                 {
-                    disName = this.listUsers[i].userName;
+                    disName = this.listUsers[i].name;
                     break;
                 }
             }

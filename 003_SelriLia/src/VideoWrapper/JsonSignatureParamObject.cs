@@ -38,6 +38,10 @@ namespace SelriLia.VideoWrapper
         public List<String> managerIds;
         public SelriLia.Enum.MediationNoteType noteType;
         public NoteMember currentMember { get; set; }
+        /// <summary>
+        /// Id of the stored note; the signing QR code carries it.
+        /// </summary>
+        public string storageId;
 	}
 
 	class LoadNoteParamObject : JsonParamObject

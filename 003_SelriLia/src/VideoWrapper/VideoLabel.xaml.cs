@@ -91,5 +91,21 @@ namespace SelriLia.VideoWrapper
         {
             mIsParentClosed = true;
         }
+
+        private void ParentWindow_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            if (!mIsParentClosed && mParent.WindowState != WindowState.Minimized && this.Visibility == Visibility.Visible && !IsNeedHide)
+            {
+                UpdatePosition();
+            }
+        }
+
+        /// <summary>
+        /// 更新位置
+        /// </summary>
+        public void UpdatePosition()
+        {
+            OverlayPosition.Update(this, mPlacementTarget, mParent, mOffsetX, mOffsetY, mW, mH, mHorizontalAlignment, mVerticalAlignment);
+        }
     }
 }

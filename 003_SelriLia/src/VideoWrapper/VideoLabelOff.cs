@@ -68,6 +68,14 @@ namespace SelriLia.VideoWrapper
             mIsParentClosed = true;
         }
 
+        /// <summary>
+        /// 更新位置
+        /// </summary>
+        public void UpdatePosition()
+        {
+            OverlayPosition.Update(this, mPlacementTarget, mParent, mOffsetX, mOffsetY, mW, mH, mHorizontalAlignment, mVerticalAlignment);
+        }
+
         private void ParentWindow_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             // Skips repositioning while the parent is minimized, this window is hidden, or

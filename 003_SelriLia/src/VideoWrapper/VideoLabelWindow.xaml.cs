@@ -1,4 +1,3 @@
-using SelriLia.SelriLiaClient.Model;
 using log4net;
 using System;
 using System.Windows;
@@ -24,15 +23,35 @@ namespace SelriLia.VideoWrapper
 
         private VerticalAlignment _mVerticalAlignment = VerticalAlignment.Top;
         private HorizontalAlignment _mHorizontalAlignment = HorizontalAlignment.Left;
+
+        /// <summary>
+        /// A name label that follows the parent window.
+        /// </summary>
+        public VideoLabelWindow(Window parent)
+        {
+            InitializeComponent();
+            _parentwWindow = parent;
+            InitEventHandler();
+        }
+
+        public void SetContent(string content)
+        {
+            TbDisplayName.Text = content;
+        }
+
         private void InitEventHandler()
         {
-            // These handlers are attached to this window's own events, not a parent's, so the
-            // close flag and repositioning follow this window's own Closed, LocationChanged and
-            // SizeChanged.
-            this.Closed += new EventHandler(OnParentWinClose);
-            this.LocationChanged += new EventHandler(ParentWindow_LocationChanged);
-            this.SizeChanged += new SizeChangedEventHandler(ParentWindow_SizeChanged);
+            // The close flag and repositioning follow the parent window's Closed, LocationChanged
+            // and SizeChanged; Closing is this window's own.
+            _parentwWindow.Closed += new EventHandler(OnParentWinClose);
+            _parentwWindow.LocationChanged += new EventHandler(ParentWindow_LocationChanged);
+            _parentwWindow.SizeChanged += new SizeChangedEventHandler(ParentWindow_SizeChanged);
             this.Closing += new System.ComponentModel.CancelEventHandler(OnClosingHandler);
+        }
+
+        private void UpdatePosition()
+        {
+            OverlayPosition.Update(this, _mPlacementTarget, _parentwWindow, _mOffsetX, _mOffsetY, _mW, _mH, _mHorizontalAlignment, _mVerticalAlignment);
         }
 
         private void OnClosingHandler(object sender, System.ComponentModel.CancelEventArgs e)
@@ -44,14 +63,11 @@ namespace SelriLia.VideoWrapper
 
         private void OnParentWinClose(object sender, EventArgs e)
         {
-            // Despite its name, this sets the flag on this window's own Closed event.
             _mIsParentClosed = true;
         }
 
         private void ParentWindow_LocationChanged(object sender, EventArgs e)
         {
-            // Reads _parentwWindow, which has no assignment shown here; when it is null this line
-            // throws before UpdatePosition.
             if (!_mIsParentClosed && _parentwWindow.WindowState != WindowState.Minimized && this.Visibility == Visibility.Visible && !IsNeedHide)
             {
                 UpdatePosition();
@@ -61,7 +77,7 @@ namespace SelriLia.VideoWrapper
         private void ParentWindow_SizeChanged(object sender, SizeChangedEventArgs e)
         {
             // Same guard as the location handler: only a visible, not hidden window with an open,
-            // unminimized reference window is repositioned.
+            // unminimized parent window is repositioned.
             if (!_mIsParentClosed && _parentwWindow.WindowState != WindowState.Minimized && this.Visibility == Visibility.Visible && !IsNeedHide)
             {
                 UpdatePosition();

@@ -2,10 +2,7 @@ using SelriLia.Meeting;
 using log4net;
 using System.Windows.Forms;
 using System.Windows;
-using CommonTools;
 using SelriLia.JsonParser;
-using SelriLia.UIControl.Controls.userControl;
-using SelriLia.SelriLiaClient.Model;
 
 namespace SelriLia.VideoWrapper
 {

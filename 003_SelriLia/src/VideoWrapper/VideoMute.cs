@@ -1,5 +1,3 @@
-using SelriLia.SelriLiaClient.ViewModel.Common;
-using SelriLia.SelriLiaClient.ViewModel.Main;
 using log4net;
 using System;
 using System.Windows;
@@ -115,6 +113,7 @@ namespace SelriLia.VideoWrapper
         /// </summary>
         public void UpdatePosition()
         {
+            OverlayPosition.Update(this, mPlacementTarget, mParent, mOffsetX, mOffsetY, mW, mH, mHorizontalAlignment, mVerticalAlignment);
         }
 
         private string strContent = "";
@@ -130,6 +129,14 @@ namespace SelriLia.VideoWrapper
 
         private void ParentWindow_SizeChanged(object sender, SizeChangedEventArgs e)
         {
+        }
+
+        private void ParentWindow_LocationChanged(object sender, EventArgs e)
+        {
+            if (!mIsParentClosed && mParent.WindowState != WindowState.Minimized && this.Visibility == Visibility.Visible && !IsNeedHide)
+            {
+                UpdatePosition();
+            }
         }
     }
 }

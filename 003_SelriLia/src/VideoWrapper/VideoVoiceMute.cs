@@ -123,7 +123,7 @@ namespace SelriLia.VideoWrapper
             mContent.Children.Add(label);
 
             label2 = new Label();
-            label2.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(VideoMuteConfig.ContentColorR, VideoVoiceMuteConfig.ContentColorG, VideoVoiceMuteConfig.ContentColorB));
+            label2.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(VideoVoiceMuteConfig.ContentColorR, VideoVoiceMuteConfig.ContentColorG, VideoVoiceMuteConfig.ContentColorB));
             label2.FontFamily = new System.Windows.Media.FontFamily("微软雅黑");
             label2.Height = 30;
             label2.Width = 220;
@@ -145,10 +145,18 @@ namespace SelriLia.VideoWrapper
 
         public void SetPosition(int x_offset, int y_offset, int w, int h, HorizontalAlignment ha, VerticalAlignment va, UIElement placementTarget)
         {
+            mOffsetX = x_offset;
+            mOffsetY = y_offset;
+            mW = w;
+            mH = h;
+            mVerticalAlignment = va;
+            mHorizontalAlignment = ha;
+            mPlacementTarget = placementTarget;
         }
 
         public void UpdatePosition()
         {
+            OverlayPosition.Update(this, mPlacementTarget, mParent, mOffsetX, mOffsetY, mW, mH, mHorizontalAlignment, mVerticalAlignment);
         }
 
         /// <summary>
@@ -157,6 +165,22 @@ namespace SelriLia.VideoWrapper
         private void OnParentWinClose(object sender, EventArgs e)
         {
             mIsParentClosed = true;
+        }
+
+        private void ParentWindow_LocationChanged(object sender, EventArgs e)
+        {
+            if (!mIsParentClosed && mParent.WindowState != WindowState.Minimized && this.Visibility == Visibility.Visible && !IsNeedHide)
+            {
+                UpdatePosition();
+            }
+        }
+
+        private void ParentWindow_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            if (!mIsParentClosed && mParent.WindowState != WindowState.Minimized && this.Visibility == Visibility.Visible && !IsNeedHide)
+            {
+                UpdatePosition();
+            }
         }
     }
 }

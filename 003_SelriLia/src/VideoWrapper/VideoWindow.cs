@@ -29,7 +29,7 @@ namespace SelriLia.VideoWrapper
         //视频流状态
         private VideoStreamState _streamState = VideoStreamState.None;
         /// <summary>
-        /// Public and written from outside; it is separate from StreamState, which has no setter.
+        /// Public and written from outside; it is separate from StreamState.
         /// </summary>
         public VideoStreamState LastStreamState = VideoStreamState.None;
 
@@ -51,6 +51,16 @@ namespace SelriLia.VideoWrapper
         Window _parent = null;
         #endregion
 
+        /// <summary>
+        /// A tile of the parent window: an empty border; the overlay windows are made by whoever
+        /// shows them.
+        /// </summary>
+        public VideoWindow(Window parent)
+        {
+            _parent = parent;
+            _videoBorder = new Border();
+        }
+
         #region 数据
         public double Width { get { return _width; } set { _width = value; } }
         public double Height { get { return _height; } set { _height = value; } }
@@ -69,7 +79,7 @@ namespace SelriLia.VideoWrapper
         public bool Switch { get { return _switch; } set { _switch = value; } }//是否为话者窗口
         public bool IsMin { get { return _isMin; } set { _isMin = value; } }//是否最小化窗口
         public bool IsVideoMute { get { return _isVideoMute; } set { _isVideoMute = value; } }//是否摄像头关闭窗口
-        public VideoStreamState StreamState { get { return _streamState; } }
+        public VideoStreamState StreamState { get { return _streamState; } set { _streamState = value; } }
         public bool IsBroadcast { get { return _isBroadcast; } set { _isBroadcast = value; } }
         public int ShowOrder { get { return _showorder; } set { _showorder = value; } }
         public VideoLabelWindow VideoDisplayLabel
@@ -97,9 +107,15 @@ namespace SelriLia.VideoWrapper
         }
         #endregion
 
+        /// <summary>
+        /// Hides the overlay windows and the name label that exist; the video itself stays.
+        /// </summary>
         public void HideWindowControl()
         {
-            
+            _videoMute?.Hide();
+            _voiceMute?.Hide();
+            _videovoiceMute?.Hide();
+            _videoLabel?.Hide();
         }
 
         void OnVideoStreamStateVoiceMute()

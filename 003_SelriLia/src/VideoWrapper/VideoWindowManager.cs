@@ -6,14 +6,9 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using SelriLia.Meeting;
-using SelriLia.src.Models.Record;
 using SelriLia.Log;
-using SelriLia.PublicClass;
-using SelriLia.src.Models.Meeting;
 using NemoSDK;
 using SelriLia.User;
-using SelriLia.src.Properties;
-using SelriLia.Common.Widgets;
 using SelriLia.src.Models.User;
 
 namespace SelriLia.VideoWrapper
@@ -25,15 +20,8 @@ namespace SelriLia.VideoWrapper
     /// </summary>
     partial class VideoWindowManager
     {
-        private VideoDisplayTemplate videoDisplay;
-
         private static volatile VideoWindowManager _instance;
         private static readonly object _lockHelper = new object();
-
-        /// <summary>
-        /// 会议管理类
-        /// </summary>
-        private MeetingInfoManager mtgInfoManager;
 
         private Window parentWindow;
         private List<VideoWindow> listVideoWindow = new List<VideoWindow>();
@@ -45,6 +33,23 @@ namespace SelriLia.VideoWrapper
             set { videoWindow = value; }
         }
         private List<VideoWindow> listDisplayVideoWindow = new List<VideoWindow>();
+        private double displayWidth;
+        private double displayHeight;
+
+        public static VideoWindowManager GetInstance()
+        {
+            if (_instance == null)
+            {
+                lock (_lockHelper)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new VideoWindowManager();
+                    }
+                }
+            }
+            return _instance;
+        }
 
         private bool _MuteState;
         public bool MuteState
@@ -53,12 +58,6 @@ namespace SelriLia.VideoWrapper
             set { _MuteState = value; }
         }
 
-        public void setListDisplayVideoWindow(List<VideoWindow> listDisplayVideoWindow)
-        {
-            // The caller's list is stored by reference, so a later ClearDispVideoList also empties
-            // the caller's list.
-            this.listDisplayVideoWindow = listDisplayVideoWindow;
-        }
 
         /// <summary>
         /// 初始化会议窗体
@@ -107,20 +106,6 @@ namespace SelriLia.VideoWrapper
 
 
         /// <summary>
-        /// 根据Tag取得一个没有显示画面的VideoWindow
-        /// </summary>
-        /// <param name="Tag"></param>
-        /// <returns></returns>
-        public VideoWindow GetEmptyVideoWindow(object Tag)
-        {
-            return videoDisplay.GetEmptyVideoWindow(this, Tag);
-        }
-
-        public void CreateVideoLabel(VideoWindow videoWindow, string content)
-        {
-            videoDisplay.CreateVideoLabel(this, videoWindow, content);
-        }
-        /// <summary>
         /// 初始化名称显示条窗体
         /// </summary>
         /// <param name="VideoWindowNum">窗体个数</param>
@@ -134,6 +119,16 @@ namespace SelriLia.VideoWrapper
                     string juryText = string.Empty;
                     UserManager user = UserManager.GetInstance();
                     ClerkInfo clerkInfo = new ClerkInfo();
+                    // The judge's text for the device panel is found before any panel is labelled,
+                    // so it does not depend on where the judge stands in Tags.
+                    foreach (object hostTag in Tags)
+                    {
+                        RoomUser host = new RoomUser();
+                        if (user.GetRoomUserByMark(hostTag as string, ref host) && host.group == RoleGroup.Group_Host && string.Compare("", host.title) != 0)
+                        {
+                            juryText = host.title + " " + host.name;
+                        }
+                    }
                     for (int i = 0; i < Tags.Count; i++)
                     {
                         string mark = Tags[i] as string;
@@ -163,10 +158,6 @@ namespace SelriLia.VideoWrapper
                         else
                         {
                             tmpName = tmpUser.title + " " + tmpUser.name;
-                            if (tmpUser.group == RoleGroup.Group_Host)
-                            {
-                                juryText = tmpName;
-                            }
                         }
                         // Every panel whose Tag equals this mark gets the name computed for the
                         // mark. A device panel whose Tag equals a participant mark shows juryText
@@ -178,9 +169,8 @@ namespace SelriLia.VideoWrapper
                             {
                                 if (videoWindow.IsDevice)
                                 {
-                                    // juryText is only set when an earlier participant with a
-                                    // non-empty title is in the host group. A device panel matched
-                                    // before any host is processed gets an empty label.
+                                    // juryText is empty when no participant with a non-empty
+                                    // title is in the host group.
                                     tmpName = juryText;
                                 }
                                 // Existing labels are never overwritten, so calling this again
@@ -202,30 +192,20 @@ namespace SelriLia.VideoWrapper
             }
         }
         /// <summary>
-        /// The regular clerk list is searched before the spectator list, so if an id appears in
-        /// both, the regular entry wins. On a miss, refClerk is a fresh empty ClerkInfo and the
-        /// method returns false.
+        /// Looks the mark up in the meeting's clerk list. On a miss, refClerk is a fresh empty
+        /// ClerkInfo and the method returns false.
         /// </summary>
         public bool GetClerkById(string userId, ref ClerkInfo refClerk)
         {
             refClerk = new ClerkInfo();
             //寻找准备被推送的评委
-            if (SelriLia.User.UserManager.GetInstance().mtgInfo.clerkInfoList != null)
+            MeetingInfo mtgInfo = MeetingInfoManager.GetInstance().mtgInfo;
+            if (mtgInfo?.Clerks != null)
             {
-                foreach (ClerkInfo tkc in SelriLia.User.UserManager.GetInstance().mtgInfo.clerkInfoList)
+                foreach (ClerkInfo tkc in mtgInfo.Clerks)
                 {
-                    if (tkc.juryUserId == userId)
-                    {
-                        refClerk = tkc;
-                        return true;
-                    }
-                }
-            }
-            if (SelriLia.User.UserManager.GetInstance().mtgInfo.spectatorClerkInfoList != null)
-            {
-                foreach (ClerkInfo tkc in SelriLia.User.UserManager.GetInstance().mtgInfo.spectatorClerkInfoList)
-                {
-                    if (tkc.juryUserId == userId)
+                    // The caller passes a panel's mark, so the clerk's mark is compared.
+                    if (tkc.juryMark == userId)
                     {
                         refClerk = tkc;
                         return true;
@@ -240,6 +220,10 @@ namespace SelriLia.VideoWrapper
         /// </summary>
         public void HideVideoWindow()
         {
+            foreach (VideoWindow vw in listVideoWindow)
+            {
+                vw.HideWindowControl();
+            }
         }
         /// <summary>
         /// 顯示會議窗口顯示
@@ -247,103 +231,16 @@ namespace SelriLia.VideoWrapper
         public void ShowVideoWindow()
         {
         }
-        /// <summary>
-        /// 初始化静音覆盖窗体
-        /// </summary>
-        /// <param name="judgeMarks">准备要覆盖窗体的标签列表</param>
-        public void InitVoiceMuteWindow(List<string> judgeMarks)
-        {
-            UserManager user = UserManager.GetInstance();
-            foreach (VideoWindow vw in listVideoWindow)
-            {
-                // In online-judge mode, a judge panel is muted only when its mark is in
-                // judgeMarks, and every non-judge panel is always muted. In other modes, every
-                // panel is shown unmuted.
-                if (IsOnlineJudge(user.mtgInfo.mtgMode))
-                {
-                    if (vw.IsJudge)
-                    {
-                        // Matching is on the Tag as a string. A panel with a non-string Tag never
-                        // matches and is treated as not listed.
-                        if (judgeMarks.Contains(vw.Tag as string))
-                        {
-                            // IsSelf is cleared only when a panel is put into the muted state;
-                            // unmuted panels keep their current IsSelf value.
-                            vw.IsSelf = false;
-                            vw.VoiceState = VideoVoiceState.Mute;
-                            vw.SetMuteBorderVisible();
-                        }
-                        else
-                        {
-                            vw.VoiceState = VideoVoiceState.None;
-                            vw.SetNomalBorderVisible();
-                        }
-                    }
-                    else
-                    {
-                        vw.IsSelf = false;
-                        vw.VoiceState = VideoVoiceState.Mute;
-                        vw.SetMuteBorderVisible();
-                    }
-                }
-                else {
-                    vw.VoiceState = VideoVoiceState.None;
-                    vw.SetNomalBorderVisible();
-                }
-            }
-        }
-        /// <summary>
-        /// 初始化视频覆盖窗体
-        /// </summary>
-        /// <param name="judgeMarks"></param>
-        public void InitVideoMuteWindow(List<string> judgeMarks)
-        {
-            UserManager user = UserManager.GetInstance();
-            foreach (VideoWindow vw in listVideoWindow)
-            {
-                if (IsOnlineJudge(user.mtgInfo.mtgMode))
-                {
-                    if (vw.IsJudge)
-                    {
-                        if (judgeMarks.Contains(vw.Tag as string))
-                        {
-                            vw.IsSelf = false;
-                            vw.StreamState = VideoStreamState.Video_Mute;
-                            vw.SetMuteVideoBorderVisible();
-                        }
-                        else
-                        {
-                            vw.StreamState = VideoStreamState.Video;
-                            vw.SetNomalBorderVisible();
-                        }
-                    }
-                    else
-                    {
-                        vw.IsSelf = false;
-                        vw.StreamState = VideoStreamState.Video_Mute;
-                        vw.SetMuteVideoBorderVisible();
-                    }
-                }
-                else
-                    vw.StreamState = VideoStreamState.Video_Mute;
-                // This call sits outside the else branch, so every panel ends up with the
-                // muted-video border. This includes the judge panels that were just given the
-                // normal border and the Video state.
-                vw.SetMuteVideoBorderVisible();
-            }
-        }
 
         /// <summary>
         /// 清除所有的窗体
         /// </summary>
         public void ClearVideoWindow()
         {
-            // The display helper is cleared before the list, and the static VideoLayout list is
-            // cleared after it, so all three stay in step.
-            videoDisplay.ClearVideoWindow();
-
+            // The shown tiles are dropped with the list, so both stay in step.
+            HideVideoWindow();
             listVideoWindow.Clear();
-            VideoLayout.ClearListVideoWindow();
+            listDisplayVideoWindow.Clear();
         }
         /// <summary>
         /// 得到所有VideoWindow
@@ -361,9 +258,42 @@ namespace SelriLia.VideoWrapper
         /// </summary>
         /// <param name="splitMode"></param>
         /// <param name="listVideoWindow"></param>
+        /// <remarks>
+        /// The tiles are laid out in a grid over the area given to SetVideoDisplaySize (one tile,
+        /// two side by side, 2x2 or 3x3): each border gets its size and its Canvas position, and a
+        /// tile beyond the grid is collapsed. TabControlPosition is the caller's; the area already
+        /// leaves the tab control out.
+        /// </remarks>
         public void SplitVideoWindow(SplitVideoMode splitMode, List<VideoWindow> listVideoWindow, int TabControlPosition)
         {
-            videoDisplay.SplitVideoWindow(this, splitMode, listVideoWindow, TabControlPosition);
+            this.splitMode = splitMode;
+            listDisplayVideoWindow = listVideoWindow;
+            int columns = splitMode == SplitVideoMode.Split_1 ? 1 : (splitMode == SplitVideoMode.Split_ss ? 3 : 2);
+            int rows = splitMode == SplitVideoMode.Split_4 ? 2 : (splitMode == SplitVideoMode.Split_ss ? 3 : 1);
+            for (int i = 0; i < listVideoWindow.Count; i++)
+            {
+                VideoWindow vw = listVideoWindow[i];
+                bool shown = i < columns * rows;
+                vw.ShowOrder = shown ? i : -1;
+                vw.Width = displayWidth / columns;
+                vw.Height = displayHeight / rows;
+                vw.Left = (i % columns) * vw.Width;
+                vw.Top = (i / columns % rows) * vw.Height;
+                vw.VideoBorder.Width = vw.Width;
+                vw.VideoBorder.Height = vw.Height;
+                Canvas.SetLeft(vw.VideoBorder, vw.Left);
+                Canvas.SetTop(vw.VideoBorder, vw.Top);
+                vw.VideoBorder.Visibility = shown ? Visibility.Visible : Visibility.Collapsed;
+            }
+        }
+
+        /// <summary>
+        /// Size of the area the tiles are split over.
+        /// </summary>
+        public void SetVideoDisplaySize(double width, double height)
+        {
+            displayWidth = width;
+            displayHeight = height;
         }
 
         public VideoWindow GetVideoWindow(string tag)
@@ -398,40 +328,6 @@ namespace SelriLia.VideoWrapper
             }
         }
 
-        public void SetVideoDisplaySize(double width, double height)
-        {
-            videoDisplay.SetVideoDisplaySize(width, height);
-        }
-        public void UpdateDisplayArea(int TabControlPosition)
-        {
-            UpdateVideoWindow(TabControlPosition);
-        }
-        public void ClearDispVideoList()
-        {
-            listDisplayVideoWindow.Clear();
-        }
-        private void UpdateVideoWindow(int TabControlPosition)
-        {
-            videoDisplay.UpdateVideoWindow(TabControlPosition);
-        }
 
-        public void ClearBorderLayout()
-        {
-            videoDisplay.ClearBorderLayout();
-        }
-        public void ShowDisplayLabel()
-        {
-            videoDisplay.ShowDisplayLabel();
-        }
-
-        /// <summary>
-        /// onetotwo mtg 更新 视频窗口
-        /// </summary>
-        /// <param name="splitMode"></param>
-        /// <param name="listVideoWindow"></param>
-        public void SplitVideoWindowPos(SplitVideoMode splitMode, List<VideoWindow> listVideoWindow)
-        {
-            videoDisplay.SplitVideoWindowPos(this, splitMode, listVideoWindow);
-        }
     }
 }

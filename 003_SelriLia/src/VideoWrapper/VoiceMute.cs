@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using SelriLia.Meeting;
-using CRCommLib;
-using CommonTools;
 using System.Drawing;
 using System.Windows.Controls.Primitives;
 
@@ -184,6 +182,22 @@ namespace SelriLia.VideoWrapper
         void OnParentWinClose(object sender, EventArgs e)
         {
             mIsParentClosed = true;
+        }
+
+        /// <summary>
+        /// 更新位置
+        /// </summary>
+        public void UpdatePosition()
+        {
+            OverlayPosition.Update(this, mPlacementTarget, mParent, mOffsetX, mOffsetY, mW, mH, mHorizontalAlignment, mVerticalAlignment);
+        }
+
+        private void ParentWindow_LocationChanged(object sender, EventArgs e)
+        {
+            if (!mIsParentClosed && mParent.WindowState != WindowState.Minimized && this.Visibility == Visibility.Visible && !IsNeedHide)
+            {
+                UpdatePosition();
+            }
         }
 
         /// <summary>

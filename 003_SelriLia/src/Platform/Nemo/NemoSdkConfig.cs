@@ -1,6 +1,6 @@
 namespace SelriLia.Platform.Nemo
 {
-    class NemoSdkConfig
+    public class NemoSdkConfig
     {
         /// <summary>
         /// Plain public fields with no checks; null until set.

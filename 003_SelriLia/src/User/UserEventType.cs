@@ -1,0 +1,10 @@
+namespace SelriLia.User
+{
+    /// <summary>
+    /// Kind of a UserEventArgs; no kind is raised yet.
+    /// </summary>
+    enum UserEventType
+    {
+        None
+    }
+}
