@@ -3,35 +3,35 @@ using SelriLia.Enum;
 using SelriLia.Guide;
 using SelriLia.Log;
 using SelriLia.Login;
-using SelriLia.Login.CaseLogin;
-using SelriLia.Login.Function;
-using SelriLia.Login.RemoteParam;
-using SelriLia.Login.WebsocketMeeting;
 using SelriLia.LoginPage;
 using SelriLia.Meeting;
-using SelriLia.Meeting.Annex;
-using SelriLia.Meeting.MeetingInitializer;
 using SelriLia.MeetingList;
-using SelriLia.Message;
 using SelriLia.OperationMonitor;
 using SelriLia.Platform.Nemo;
 using SelriLia.Security;
 using SelriLia.src.Common;
 using SelriLia.src.Managers.AsrWebSocket;
+using SelriLia.src.Managers.Page;
+using SelriLia.HeartBeat;
+using SelriLia.Service;
+using SelriLia.Service.Model;
 using SelriLia.SystemInfo;
-using SelriLia.Timer;
-using SelriLia.Update;
-using SelriLia.Upgrade;
 using SelriLia.User;
 using NemoSDK;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Threading;
 
 namespace SelriLia
 {
@@ -89,6 +89,442 @@ namespace SelriLia
 
 		private readonly string CACHE_File;
 
+		/// <summary>
+		/// 入会连接超时（秒）
+		/// </summary>
+		private const int CONNECT_TIMEOUT = 30;
+
+		private MessageBoxWindow hintWindow;
+
+		private DispatcherTimer connectTimer;
+
+		private IDataService dataService;
+
+		private JsonVersionInfo versionInfo;
+
+		public MainLoginWindow()
+		{
+			InitializeComponent();
+			CACHE_Folder = "CloudCache";
+			CACHE_PATH = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, CACHE_Folder);
+			CACHE_File = Path.Combine(CACHE_PATH, "cache.dat");
+			InitSystemInfo();
+		}
+
+		/// <summary>
+		/// 启动顺序：版本检查 → 服务器配置 → 登记服务 → 登录页面 → 各单例
+		/// </summary>
+		private async void OnWindowLoaded(object sender,RoutedEventArgs e)
+		{
+			dataService = new DataService();
+			IoContainer.Register<IDataService>(dataService);
+			IoContainer.Register(LoginManager.GetInstance());
+			loginManager = LoginManager.GetInstance();
+			ClientInfo.ClientVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+			if (await Task.Run(() => CheckNewVersion()))
+			{
+				ShowUpdateTip();
+				return;
+			}
+			SystemInfoHelper.InitServerInfo();
+			pageManager = LoginPageManager.GetInstance();
+			pageManager.Main = this;
+			for (int i = 0; i < pageManager.GetPageNumber(); i++)
+			{
+				BasePage page = pageManager.GetPage(i);
+				page.PageChangeEvent += OnPageChange;
+				page.CloseEvent += OnPageClose;
+				page.TitleBarMouseMoveEvent += OnPageTitleBarMouseMove;
+			}
+			LoginAccountPage accountPage = (LoginAccountPage)pageManager.GetPage((int)PageIndex.Page_AccountLogin);
+			Activated += accountPage.OnListenerActivatedHandler;
+			Deactivated += accountPage.OnListenerDeactivatedHandler;
+			StateChanged += accountPage.OnListenerStateChangedHandler;
+			PageFrame.Navigate(pageManager.GetMainPage());
+			mtgInfoManager = MeetingInfoManager.GetInstance();
+			nemoManager = NemoSdkManager.GetInstance();
+			socket = CSSocketService.GetInstance();
+			operationMonitor = OperationMonitor.OperationMonitor.GetInstance();
+		}
+
+		/// <summary>
+		/// 服务器版本比本机新时返回 true（在后台线程运行）
+		/// </summary>
+		private bool CheckNewVersion()
+		{
+			try
+			{
+				if (!loginManager.GetClientToken())
+				{
+					return false;
+				}
+				Response<JsonVersionInfo> resp = dataService.GetVersionInfo().Result;
+				if (resp == null || resp.Code != 200 || resp.Data == null)
+				{
+					return false;
+				}
+				if (!Version.TryParse(resp.Data.latestVersion, out Version latest) || latest <= Version.Parse(ClientInfo.ClientVersion))
+				{
+					return false;
+				}
+				versionInfo = resp.Data;
+				return true;
+			}
+			catch (Exception ex)
+			{
+				GalriRel.WriteLog("版本检查失败：" + ex.Message);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// 更新是强制的：关闭提示即退出，选“是”时先启动升级程序
+		/// </summary>
+		private void ShowUpdateTip()
+		{
+			Hide();
+			MessageBoxWindow tip = new MessageBoxWindow();
+			tip.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+			tip.SetContent("发现新版本 " + versionInfo.latestVersion + "，需要更新后才能使用。是否现在更新？");
+			tip.Closed += OnUpdateTipWindowClosed;
+			tip.Show();
+		}
+
+		/// <summary>
+		/// 启动 AutoUpdate\BelsaRia.exe，参数顺序见 README：下载地址、最新版本、当前版本、窗口标题
+		/// </summary>
+		private void StartAutoUpdate()
+		{
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoUpdate", "BelsaRia.exe");
+			string args = string.Join(" ", new[] { versionInfo.updateURL, versionInfo.latestVersion, ClientInfo.ClientVersion, "SelriLia" }.Select(a => "\"" + a + "\""));
+			try
+			{
+				Process.Start(new ProcessStartInfo(exe, args) { WorkingDirectory = Path.GetDirectoryName(exe), UseShellExecute = false });
+			}
+			catch (Exception ex)
+			{
+				GalriRel.WriteLog("启动升级程序失败：" + ex.Message);
+			}
+		}
+
+		private void OnPageChange(object sender,PageChangeEventArgs e)
+		{
+			if (e.Index == PageIndex.Page_AccountLogin_Skip_Guide)
+			{
+				StartHeartBeat();
+				Hide();
+				mtgListPage?.Close();
+				mtgListPage = new MeetingListPage();
+				mtgListPage.CloseEvent += OnMtgListPageClosed;
+				mtgListPage.EnterMeetingEvent += OnEnterMeeting;
+				mtgListPage.Show();
+				return;
+			}
+			// 窗口激活时的请求只在账号页已显示时生效，不把用户从人脸页拉回
+			if (e.FromListener && PageFrame.Content != pageManager.GetPage((int)PageIndex.Page_AccountLogin))
+			{
+				return;
+			}
+			PageFrame.Navigate(pageManager.GetPage((int)e.Index));
+		}
+
+		/// <summary>
+		/// 登录后的心跳：断网或令牌失效回到登录页，账号重复登录退出
+		/// </summary>
+		private void StartHeartBeat()
+		{
+			HeartBeatManager heartBeat = HeartBeatManager.GetInstance();
+			heartBeat.Event -= OnHeartBeatEvent;
+			heartBeat.Event += OnHeartBeatEvent;
+			heartBeat.Start();
+		}
+
+		private void OnHeartBeatEvent(HeartBeatArgs e)
+		{
+			switch (e.eventType)
+			{
+				case HeartBeatEvent.HeartBeatLost:
+				case HeartBeatEvent.TokenInvalid:
+					HeartBeatManager.GetInstance().Stop();
+					HandleConnectionLost();
+					break;
+				case HeartBeatEvent.AccountRepeated:
+					isAccountRepeated = true;
+					HandleAccountRepeatedAndStopSocket();
+					break;
+				default:
+					GalriRel.WriteLog("心跳恢复");
+					break;
+			}
+		}
+
+		private void OnPageTitleBarMouseMove(object sender,PageTitleBarMouseMoveEventArgs e)
+		{
+			if (Mouse.LeftButton == MouseButtonState.Pressed)
+			{
+				DragMove();
+			}
+		}
+
+		private void OnEnterMeeting(string meetingId)
+		{
+			MeetingInfo info = MeetingListManager.GetInstance().GetMeetingInfoById(meetingId);
+			if (info != null)
+			{
+				ShowEnterMeetingWindow(loginManager.GetLoginMethod(),info);
+			}
+		}
+
+		/// <summary>
+		/// 进入会议：等待窗口 → 当前用户的会议信息 → 加入 → 会议窗口与呼叫（超时见 connectTimer）
+		/// </summary>
+		private async void CallRemoteMeeting(LoginMethod method,MeetingInfo mtgInfo)
+		{
+			enterMtgWindow = new EnterMeetingWindowTab();
+			enterMtgWindow.SetMeetingName(mtgInfo.MtgName);
+			enterMtgWindow.SetHint(false,"正在进入…");
+			enterMtgWindow.WindowSkipEvent += OnEnterMeetingWindowSkip;
+			enterMtgWindow.Closed += OnEnterMeetingWindowClosed;
+			isEnterMeetingWindowClose = false;
+			isInEnterMeetingWindow = true;
+			mtgListPage?.Hide();
+			enterMtgWindow.Show();
+
+			string account = loginManager.GetAccount();
+			string idCard = loginManager.GetIdCard();
+			MeetingInfo info = await Task.Run(() => MeetingInitializer.Build(mtgInfo,dataService.GetMeetingInfo(account).Result,account,idCard));
+			bool joined = info != null && await Task.Run(() => dataService.JoinMeeting(info.ReserveId,info.currentId));
+			if (isEnterMeetingWindowClose)
+			{
+				return;
+			}
+			if (!joined)
+			{
+				enterMtgWindow.SetHint(true,"获取庭审信息失败，请稍后重试");
+				return;
+			}
+			mtgInfoManager.SetMeetingInfo(info);
+
+			videoWindow = new VideoMeetingWindowTab();
+			videoWindow.CloseEvent += OnVideoWindowClose;
+			videoWindow.ClosedEvent += OnVideoWindowClosed;
+			videoWindow.AccountRepeatedEvent += OnVideoAccountRepeated;
+			videoWindow.ExceptionHandlingEvent += OnVideoWindowException;
+			videoWindow.onNetworkDisconnected = OnVideoNetworkDisconnected;
+			// SetNemoSdk runs nemoManager.Init with this window as the SDK callbacks and
+			// OnCallStateChanged as the call-state receiver.
+			videoWindow.SetNemoSdk(nemoManager,OnCallStateChanged);
+			videoWindow.SetMeetintInfo(info);
+			PageLogicManager.GetInstance().meetingWindow = videoWindow;
+
+			connectTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(CONNECT_TIMEOUT) };
+			connectTimer.Tick += OnTimerAccountErrorHint;
+			connectTimer.Start();
+			NemoSdkManager.callInfo = new NemoSdkManager.NemoSdkCallInfo
+			{
+				userId = info.currentId,
+				userDisName = info.GetCurrentUserDisName(),
+				ainemoNumber = info.PlatInfo?.ainemoNumber,
+				ainemoPassword = info.PlatInfo?.ainemoPassword
+			};
+			nemoManager.Call(NemoSdkManager.callInfo,SDKCallMode.AudioVideo);
+		}
+
+		private void OnCallStateChanged(SDKCallState state,SDKError error)
+		{
+			callState = state;
+			if (!isInEnterMeetingWindow)
+			{
+				return;
+			}
+			if (state == SDKCallState.Connected)
+			{
+				connectTimer?.Stop();
+				isInEnterMeetingWindow = false;
+				IsInVideoWindow = true;
+				enterMtgWindow?.Close();
+				videoWindow.Show();
+			}
+			else if (state == SDKCallState.Disconnected)
+			{
+				OnEnterMeetingError(error);
+			}
+		}
+
+		/// <summary>
+		/// 入会失败：停止计时、挂断，在等待窗口显示原因；用户关闭等待窗口后回到会议列表
+		/// </summary>
+		private void OnEnterMeetingError(SDKError error)
+		{
+			connectTimer?.Stop();
+			nemoManager?.Handup();
+			string hint = error == SDKError.NetworkError ? "连接失败，请检查网络后重试" : "进入庭审失败（" + error + "）";
+			GalriRel.WriteLog(hint);
+			enterMtgWindow?.SetHint(true,hint);
+		}
+
+		/// <summary>
+		/// 等待窗口在连接成功前被关闭（取消或失败）：收起会议窗口，退出会议，回到列表
+		/// </summary>
+		private void OnEnterMeetingWindowClosed(object sender,EventArgs e)
+		{
+			isEnterMeetingWindowClose = true;
+			if (!isInEnterMeetingWindow)
+			{
+				return;
+			}
+			isInEnterMeetingWindow = false;
+			connectTimer?.Stop();
+			if (videoWindow != null)
+			{
+				videoWindow.OnClose();
+				videoWindow = null;
+				MeetingInfo info = mtgInfoManager.GetMeetingInfo();
+				Task.Run(() => dataService.QuitMeeting(info.ReserveId,info.currentId));
+			}
+			mtgListPage?.Show();
+		}
+
+		/// <summary>
+		/// 结果按钮（PictureWindow）：此版本没有对应窗口，关闭等待窗口
+		/// </summary>
+		private void OnEnterMeetingWindowSkip(WindowSkipEventArgs e)
+		{
+			enterMtgWindow?.Close();
+		}
+
+		private void OnVideoWindowClose()
+		{
+			IsInVideoWindow = false;
+		}
+
+		/// <summary>
+		/// 庭审结束（会议窗口确认退出）：退出会议并显示结束窗口
+		/// </summary>
+		private void OnVideoWindowClosed(bool isClose)
+		{
+			IsInVideoWindow = false;
+			MeetingInfo info = mtgInfoManager.GetMeetingInfo();
+			if (info != null)
+			{
+				Task.Run(() => dataService.QuitMeeting(info.ReserveId,info.currentId));
+			}
+			if (isAccountRepeated || info == null)
+			{
+				return;
+			}
+			List<RoomUser> users = info.ListRoomUser ?? new List<RoomUser>();
+			endWindow = new EndWindow();
+			endWindow.SetName(info.MtgName);
+			endWindow.SetNumber(info.ReserveId);
+			endWindow.SetStartTime(TimeUtils.GetDateTimeFromGMT(info.startTimeGMT));
+			endWindow.SetTime(mtgInfoManager.meetingTime);
+			endWindow.SetJudgeName(string.Join("、",users.Where(u => u.group == RoleGroup.Group_Host).Select(u => u.name)));
+			endWindow.SetClientName(info.GetCurrentUserDisName());
+			endWindow.SetOtherName(string.Join("、",users.Where(u => u.group != RoleGroup.Group_Host && !u.IsCurrent).Select(u => u.name)));
+			endWindow.Closed += OnEndWindowClosed;
+			endWindow.Show();
+		}
+
+		private void OnVideoWindowException()
+		{
+			GalriRel.WriteLog("会议窗口异常，返回会议列表");
+			if (IsInVideoWindow)
+			{
+				IsInVideoWindow = false;
+				videoWindow.OnClose();
+			}
+			mtgListPage?.Show();
+		}
+
+		private void OnVideoAccountRepeated()
+		{
+			isAccountRepeated = true;
+			HandleAccountRepeated();
+		}
+
+		private void OnVideoNetworkDisconnected(HeartBeatArgs e)
+		{
+			HandleConnectionLost();
+		}
+
+		/// <summary>
+		/// 退出登录：服务端登出，停止心跳与操作监听（网络断开时不调用）
+		/// </summary>
+		private void OnLogout()
+		{
+			try
+			{
+				loginManager?.Logout();
+			}
+			catch (Exception ex)
+			{
+				GalriRel.WriteLog("登出失败：" + ex.Message);
+			}
+			HeartBeatManager.GetInstance().Stop();
+			operationMonitor?.Stop();
+			operationMonitor?.EmptyRemoteOperationQueue();
+		}
+
+		/// <summary>
+		/// 关闭本地语音识别程序：进程名取自配置 asr.exe.name，先发 WM_CLOSE，再结束仍在运行的进程
+		/// </summary>
+		private void ChechKillAsrExe()
+		{
+			string name = SystemConfig.getInstance().getKeyContent("asr.exe.name");
+			if (string.IsNullOrEmpty(name))
+			{
+				return;
+			}
+			nint hwnd = FindWindow(null,name);
+			if (hwnd != 0)
+			{
+				SendMessage(hwnd,WM_CLOSE,0,0);
+			}
+			foreach (Process process in Process.GetProcessesByName(name))
+			{
+				try
+				{
+					process.Kill();
+				}
+				catch (Exception ex)
+				{
+					GalriRel.WriteLog("结束语音识别程序失败：" + ex.Message);
+				}
+			}
+		}
+
+		/// <summary>
+		/// 模态是/否提示框，所有者为当前可见的窗口
+		/// </summary>
+		private MessageBoxResult ShowHintWindow(string content)
+		{
+			hintWindow = new MessageBoxWindow();
+			hintWindow.SetContent(content);
+			Window owner = IsVisible ? this : (videoWindow != null && videoWindow.IsVisible) ? videoWindow : (mtgListPage != null && mtgListPage.IsVisible) ? (Window)mtgListPage : null;
+			if (owner != null)
+			{
+				hintWindow.Owner = owner;
+			}
+			else
+			{
+				hintWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+			}
+			hintWindow.ShowDialog();
+			MessageBoxResult result = hintWindow.Result;
+			hintWindow = null;
+			return result;
+		}
+
+		private void CloseHintWindow()
+		{
+			if (hintWindow != null)
+			{
+				hintWindow.Close();
+				hintWindow = null;
+			}
+		}
+
 		[DllImport("user32.dll",EntryPoint = "SendMessageA")]
 		public static extern int SendMessage(nint hwnd,int wMsg,int wParam,int lParam);
 
@@ -102,12 +538,17 @@ namespace SelriLia
 
 		private void OnUpdateTipWindowClosed(object obj,EventArgs e)
 		{
+			if ((obj as MessageBoxWindow)?.Result == MessageBoxResult.IDYES)
+			{
+				StartAutoUpdate();
+			}
 			MainWindowClose(false);
 		}
 
 		private void OnTimerAccountErrorHint(object sender,EventArgs e)
 		{
-			OnEnterMeetingError(SDKError.SDK_ERR_CONNECT_FAILED);
+			connectTimer?.Stop();
+			OnEnterMeetingError(SDKError.NetworkError);
 		}
 
 		/// <summary>
@@ -136,16 +577,16 @@ namespace SelriLia
 				}
 				// An active incoming call is hung up before the SDK logout and shutdown that
 				// follow.
-				if (nemoManager.GetCallState() == SDKCallState.SDKCALL_STATE_CALLIN)
+				if (nemoManager != null && nemoManager.GetCallState() == SDKCallState.Connecting)
 				{
 					nemoManager.Handup();
 				}
 				ChechKillAsrExe();
-				nemoManager.Logout();
-				nemoManager.Shutdown();
+				nemoManager?.Logout();
+				nemoManager?.Shutdown();
 				// The socket is only stopped and cleared when still connected; otherwise the
 				// reference is left as is.
-				if (socket.IsConnect())
+				if (socket != null && socket.IsConnect())
 				{
 					socket.EndRecvMsg();
 					socket.StopSocket();
@@ -237,12 +678,15 @@ namespace SelriLia
 		}
 
 		/// <summary>
-		/// Sets the flag on videoWindow before anything else, so videoWindow must be non-null here.
+		/// Sets the flag on videoWindow first when there is one (none yet on the meeting list).
 		/// While the enter-meeting window is open, nothing else happens.
 		/// </summary>
 		private void HandleAccountRepeated()
 		{
-			videoWindow.isAccountRepeated = true;
+			if (videoWindow != null)
+			{
+				videoWindow.isAccountRepeated = true;
+			}
 			if (!isInEnterMeetingWindow)
 			{
 				if (IsInGuideWindow)
@@ -267,7 +711,7 @@ namespace SelriLia
 		/// </summary>
 		private void HandleAccountRepeatedAndStopSocket()
 		{
-			if (socket.IsConnect())
+			if (socket != null && socket.IsConnect())
 			{
 				socket.EndRecvMsg();
 				socket.StopSocket();

@@ -172,6 +172,14 @@ namespace SelriLia.CSSocket
         }
 
         /// <summary>
+        /// 停止接收消息
+        /// </summary>
+        public void EndRecvMsg()
+        {
+            isRecvMsg = false;
+        }
+
+        /// <summary>
         /// 停止Socket
         /// </summary>
         public void StopSocket()

@@ -4,7 +4,6 @@ using SelriLia;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Vlc.DotNet.Wpf;
 using System.Windows;
 using SelriLia;
 using System.Windows;
@@ -12,13 +11,22 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using SelriLia.HeartBeat;
-using SelriLia.ZUtils;
-using Vlc.DotNet.Wpf;
 using log4net;
 using SelriLia;
 
 namespace SelriLia.HeartBeat
 {
+    /// <summary>
+    /// 心跳结果
+    /// </summary>
+    public enum HeartBeatEvent
+    {
+        HeartBeatLost,
+        HeartBeatRecovered,
+        AccountRepeated,
+        TokenInvalid
+    }
+
     /// <summary>
     /// 检查网络连通
     /// </summary>
@@ -81,6 +89,69 @@ namespace SelriLia.HeartBeat
         private bool MyPing(string url)
         {
             return true;
+        }
+
+        /// <summary>
+        /// 连续丢失多少次心跳算断网
+        /// </summary>
+        private const int HEARTBEAT_LOST_MAX = 3;
+
+        public static HeartBeatManager GetInstance()
+        {
+            if (_instance == null)
+            {
+                lock (_lockHelper)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new HeartBeatManager();
+                    }
+                }
+            }
+            return _instance;
+        }
+
+        /// <summary>
+        /// 每 5 秒检查一次网络连通；连续 3 次不通报告断网，恢复后报告恢复
+        /// </summary>
+        public void Start()
+        {
+            if (heartBeatPolling)
+            {
+                return;
+            }
+            heartBeatPolling = true;
+            heartBeatLostCount = 0;
+            Timer = new System.Windows.Threading.DispatcherTimer { Interval = new System.TimeSpan(0, 0, 5) };
+            Timer.Tick += OnHeartBeatTimer;
+            Timer.Start();
+        }
+
+        public void Stop()
+        {
+            heartBeatPolling = false;
+            Timer?.Stop();
+            Timer = null;
+        }
+
+        private void OnHeartBeatTimer(object sender, System.EventArgs e)
+        {
+            int flag = 0;
+            bool connected = InternetGetConnectedState(ref flag, 0) && (flag & (INTERNET_CONNECTION_MODEM | INTERNET_CONNECTION_LAN)) != 0;
+            if (connected)
+            {
+                if (heartBeatLostCount >= HEARTBEAT_LOST_MAX)
+                {
+                    Event?.Invoke(new HeartBeatArgs { eventType = HeartBeatEvent.HeartBeatRecovered });
+                }
+                heartBeatLostCount = 0;
+                return;
+            }
+            heartBeatLostCount++;
+            if (heartBeatLostCount == HEARTBEAT_LOST_MAX)
+            {
+                Event?.Invoke(new HeartBeatArgs { eventType = HeartBeatEvent.HeartBeatLost });
+            }
         }
     }
 }

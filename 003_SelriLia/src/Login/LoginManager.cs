@@ -4,6 +4,7 @@ using System;
 using System.Net;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using SelriLia.Utils;
@@ -103,6 +104,15 @@ namespace SelriLia.Login
         }
 
         /// <summary>
+        /// 客户端 token（登录与版本检查之前）；在后台线程等待，界面线程不阻塞在 await 上
+        /// </summary>
+        public bool GetClientToken()
+        {
+            IDataService dataService = IoContainer.Get<IDataService>();
+            return Task.Run(() => dataService.GetClientToken(ReadClientConfig("ClientId"), ReadClientConfig("ClientSecret"))).Result;
+        }
+
+        /// <summary>
         /// 账号登录：客户端 token → 登录接口 → 用户 token。失败时 message 为服务端提示、"登录错误"或"网络错误"
         /// </summary>
         public bool Login(string strAccount, string pwd, string physicalAddress, ref string message)
@@ -112,7 +122,7 @@ namespace SelriLia.Login
             string clientSecret = ReadClientConfig("ClientSecret");
             try
             {
-                if (!dataService.GetClientToken(clientId, clientSecret).Result)
+                if (!GetClientToken())
                 {
                     message = "登录错误";
                     return false;
@@ -132,7 +142,12 @@ namespace SelriLia.Login
                 idCard = resp.Data?.User?.Idcard;
                 SetAccount(strAccount);
                 loginMethod = LoginMethod.Account;
-                return dataService.GetPasswordToken(strAccount, pwd, clientId, clientSecret).Result;
+                if (!dataService.GetPasswordToken(strAccount, pwd, clientId, clientSecret).Result)
+                {
+                    message = "登录错误";
+                    return false;
+                }
+                return true;
             }
             catch (Exception ex)
             {
@@ -149,7 +164,8 @@ namespace SelriLia.Login
             {
                 return false;
             }
-            return IoContainer.Get<IDataService>().Logout(account).Result;
+            IDataService dataService = IoContainer.Get<IDataService>();
+            return Task.Run(() => dataService.Logout(account)).Result;
         }
 
         /// <summary>

@@ -25,6 +25,30 @@ namespace SelriLia.src.Managers.AsrWebSocket
         private int maxConnectTimes = 10;
         private int connectTimes = 0;
 
+        public static AsrWebsocketImp GetInstance()
+        {
+            if (_instance == null)
+            {
+                lock (_lockHelper)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new AsrWebsocketImp();
+                    }
+                }
+            }
+            return _instance;
+        }
+
+        /// <summary>
+        /// 停止：不再发送并关闭连接
+        /// </summary>
+        public void stop()
+        {
+            isStart = false;
+            websocketClient?.Close();
+        }
+
         //发送完毕回调
         private void sendComplete(bool isComplete) { }
 
