@@ -242,9 +242,9 @@ namespace SelriLia
 
         private void OnVideoStreamVideoMute(SDKVideoStreamInfo streamInfo)
         {
-            // Only streams whose media type is VIDEO_MUTE are handled; every other type passes
+            // Only streams whose video state is VideoMute are handled; every other state passes
             // through untouched.
-            if (streamInfo.MediaType == (NemoSDK.NEMO_MEDIA_TYPE.VIDEO_MUTE))
+            if (streamInfo.videoState == SDKVideoState.VideoMute)
             {
             }
         }

@@ -150,6 +150,14 @@ namespace SelriLia.UserConrol
         /// <summary>
         /// Only stops the two media players; the other panels keep their content.
         /// </summary>
+        /// <summary>
+        /// 显示或隐藏整个播放器（会议窗口退出、切换到视频时隐藏）
+        /// </summary>
+        public void SetVisible(Visibility visibility)
+        {
+            Visibility = visibility;
+        }
+
         public void ClearMedia()
         {
             if(MediaPanel != null)

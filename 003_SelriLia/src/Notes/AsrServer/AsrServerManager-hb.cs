@@ -129,6 +129,17 @@ namespace SelriLia.Notes.AsrServer
             }
         }
 
+        /// <summary>
+        /// 停止录音
+        /// </summary>
+        public void Stop()
+        {
+            if (AsrProvider.AsrNamePipe.isStarted)
+            {
+                AsrProvider.AsrNamePipe.stop(AsrMsgType.StopAsr);
+            }
+        }
+
         private void myVolumeHandle(AsrProvider.VolumeMode obj)
         {
 

@@ -52,6 +52,17 @@ namespace SelriLia.Notes.AsrServer
         }
         
         //获取实施语音识别任务列表
+        /// <summary>
+        /// 退出会议：清空语音识别列表并解除事件订阅
+        /// </summary>
+        public void UnInit()
+        {
+            voiceRecognitionList?.Clear();
+            switchEventHandler = null;
+            receivedEventHandler = null;
+            _isInit = false;
+        }
+
         public List<VoiceRecognitionInfo> GetVoiceRecognitionList()
         {
             // Returns the stored list itself, not a copy, so a caller that edits it changes this
