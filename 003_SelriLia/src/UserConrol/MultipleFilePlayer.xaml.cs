@@ -148,9 +148,6 @@ namespace SelriLia.UserConrol
             SetVisibale(obj.element);
         }
         /// <summary>
-        /// Only stops the two media players; the other panels keep their content.
-        /// </summary>
-        /// <summary>
         /// 显示或隐藏整个播放器（会议窗口退出、切换到视频时隐藏）
         /// </summary>
         public void SetVisible(Visibility visibility)
@@ -158,6 +155,9 @@ namespace SelriLia.UserConrol
             Visibility = visibility;
         }
 
+        /// <summary>
+        /// Only stops the two media players; the other panels keep their content.
+        /// </summary>
         public void ClearMedia()
         {
             if(MediaPanel != null)

@@ -51,7 +51,6 @@ namespace SelriLia.Notes.AsrServer
             return true;
         }
         
-        //获取实施语音识别任务列表
         /// <summary>
         /// 退出会议：清空语音识别列表并解除事件订阅
         /// </summary>
@@ -63,6 +62,7 @@ namespace SelriLia.Notes.AsrServer
             _isInit = false;
         }
 
+        //获取实施语音识别任务列表
         public List<VoiceRecognitionInfo> GetVoiceRecognitionList()
         {
             // Returns the stored list itself, not a copy, so a caller that edits it changes this
