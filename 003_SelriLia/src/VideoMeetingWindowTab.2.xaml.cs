@@ -209,6 +209,8 @@ namespace SelriLia
 
         public void OnDeviceEvent(NemoSDK.SDKDeviceEventParam evtParam)
         {
+            // An open settings window rebuilds its device list on every device event.
+            settingsWindow?.OnDeviceEvent(evtParam);
         }
 
         public void OnContentState(NemoSDK.SDKContentState state)

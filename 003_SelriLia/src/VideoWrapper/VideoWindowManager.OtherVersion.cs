@@ -17,6 +17,34 @@ namespace SelriLia.VideoWrapper
         /// </summary>
         private MeetingInfoManager mtgInfoManager;
 
+        /// <summary>
+        /// 清除所有的窗体
+        /// </summary>
+        public void ClearVideoWindow()
+        {
+            // The display helper is cleared before the list, and the static VideoLayout list is
+            // cleared after it, so all three stay in step.
+            videoDisplay.ClearVideoWindow();
+
+            listVideoWindow.Clear();
+            VideoLayout.ClearListVideoWindow();
+        }
+
+        /// <summary>
+        /// 根据布局方式，重新布置视频窗体
+        /// </summary>
+        /// <param name="splitMode"></param>
+        /// <param name="listVideoWindow"></param>
+        public void SplitVideoWindow(SplitVideoMode splitMode, List<VideoWindow> listVideoWindow, int TabControlPosition)
+        {
+            videoDisplay.SplitVideoWindow(this, splitMode, listVideoWindow, TabControlPosition);
+        }
+
+        public void SetVideoDisplaySize(double width, double height)
+        {
+            videoDisplay.SetVideoDisplaySize(width, height);
+        }
+
         public void setListDisplayVideoWindow(List<VideoWindow> listDisplayVideoWindow)
         {
             // The caller's list is stored by reference, so a later ClearDispVideoList also empties

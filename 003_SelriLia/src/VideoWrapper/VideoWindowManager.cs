@@ -33,8 +33,6 @@ namespace SelriLia.VideoWrapper
             set { videoWindow = value; }
         }
         private List<VideoWindow> listDisplayVideoWindow = new List<VideoWindow>();
-        private double displayWidth;
-        private double displayHeight;
 
         public static VideoWindowManager GetInstance()
         {
@@ -233,16 +231,6 @@ namespace SelriLia.VideoWrapper
         }
 
         /// <summary>
-        /// 清除所有的窗体
-        /// </summary>
-        public void ClearVideoWindow()
-        {
-            // The shown tiles are dropped with the list, so both stay in step.
-            HideVideoWindow();
-            listVideoWindow.Clear();
-            listDisplayVideoWindow.Clear();
-        }
-        /// <summary>
         /// 得到所有VideoWindow
         /// </summary>
         /// <returns></returns>
@@ -251,49 +239,6 @@ namespace SelriLia.VideoWrapper
             // This returns the live list and not a copy, so changes made by callers affect this
             // manager directly.
             return this.listVideoWindow;
-        }
-
-        /// <summary>
-        /// 根据布局方式，重新布置视频窗体
-        /// </summary>
-        /// <param name="splitMode"></param>
-        /// <param name="listVideoWindow"></param>
-        /// <remarks>
-        /// The tiles are laid out in a grid over the area given to SetVideoDisplaySize (one tile,
-        /// two side by side, 2x2 or 3x3): each border gets its size and its Canvas position, and a
-        /// tile beyond the grid is collapsed. TabControlPosition is the caller's; the area already
-        /// leaves the tab control out.
-        /// </remarks>
-        public void SplitVideoWindow(SplitVideoMode splitMode, List<VideoWindow> listVideoWindow, int TabControlPosition)
-        {
-            this.splitMode = splitMode;
-            listDisplayVideoWindow = listVideoWindow;
-            int columns = splitMode == SplitVideoMode.Split_1 ? 1 : (splitMode == SplitVideoMode.Split_ss ? 3 : 2);
-            int rows = splitMode == SplitVideoMode.Split_4 ? 2 : (splitMode == SplitVideoMode.Split_ss ? 3 : 1);
-            for (int i = 0; i < listVideoWindow.Count; i++)
-            {
-                VideoWindow vw = listVideoWindow[i];
-                bool shown = i < columns * rows;
-                vw.ShowOrder = shown ? i : -1;
-                vw.Width = displayWidth / columns;
-                vw.Height = displayHeight / rows;
-                vw.Left = (i % columns) * vw.Width;
-                vw.Top = (i / columns % rows) * vw.Height;
-                vw.VideoBorder.Width = vw.Width;
-                vw.VideoBorder.Height = vw.Height;
-                Canvas.SetLeft(vw.VideoBorder, vw.Left);
-                Canvas.SetTop(vw.VideoBorder, vw.Top);
-                vw.VideoBorder.Visibility = shown ? Visibility.Visible : Visibility.Collapsed;
-            }
-        }
-
-        /// <summary>
-        /// Size of the area the tiles are split over.
-        /// </summary>
-        public void SetVideoDisplaySize(double width, double height)
-        {
-            displayWidth = width;
-            displayHeight = height;
         }
 
         public VideoWindow GetVideoWindow(string tag)
@@ -327,7 +272,5 @@ namespace SelriLia.VideoWrapper
                     return SplitVideoMode.Split_1;
             }
         }
-
-
     }
 }
