@@ -331,6 +331,8 @@ namespace SelriLia
         public void OnClose()
         {
             DisposeBrowser();
+            // 窗口未显示过时 Close 不一定引发 Closing，先直接退出会议
+            OnWindowClosing(this, new CancelEventArgs());
             Close();
         }
 
