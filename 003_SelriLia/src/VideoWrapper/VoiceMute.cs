@@ -59,8 +59,8 @@ namespace SelriLia.VideoWrapper
     public partial class VoiceMute:Window
     {
         /// <summary>
-        /// Placement values stored by SetPosition; nothing in this file reads them yet, so calling
-        /// SetPosition alone does not move the window.
+        /// Placement values stored by SetPosition; UpdatePosition reads them when the parent moves,
+        /// so calling SetPosition alone does not move the window.
         /// </summary>
         int mOffsetX = 0;
         int mOffsetY = 0;
