@@ -145,6 +145,8 @@ namespace SelriLia
 			nemoManager = NemoSdkManager.GetInstance();
 			socket = CSSocketService.GetInstance();
 			operationMonitor = OperationMonitor.OperationMonitor.GetInstance();
+			// The list loads on a worker thread; an expired token sends the user back to login.
+			MeetingListManager.GetInstance().TokeninvalidEvent += () => Dispatcher.BeginInvoke((Action)HandleConnectionLost);
 		}
 
 		/// <summary>
