@@ -208,6 +208,8 @@ namespace SelriLia
         public void SetMeetintInfo(MeetingInfo mtgInfo)
         {
             mtgInfoManager.SetMeetingInfo(mtgInfo);
+            // The meeting's participants are the room users that tiles and mute states are looked up in.
+            userManager.listUsers = mtgInfo.ListRoomUser;
             CaptionName = mtgInfo.MtgName;
             _userName = mtgInfo.currentName;
             OnPropertyChanged("UserName");
