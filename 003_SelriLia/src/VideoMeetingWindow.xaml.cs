@@ -157,6 +157,22 @@ namespace SelriLia
                 a.IsChecked = false;
             }
         }
+        /// <summary>
+        /// 在可视树中找第一个 T 类型的子元素（列表项中的 CheckBox）
+        /// </summary>
+        private T FindVisualChild<T>(DependencyObject parent) where T : DependencyObject
+        {
+            if (parent == null)
+                return null;
+            for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(parent); i++)
+            {
+                DependencyObject child = System.Windows.Media.VisualTreeHelper.GetChild(parent, i);
+                T found = child as T ?? FindVisualChild<T>(child);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
         private void OnTextPreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
             // Return is swallowed, so the search box never takes a line break and the key does not

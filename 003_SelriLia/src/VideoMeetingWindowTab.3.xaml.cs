@@ -58,6 +58,7 @@ namespace SelriLia
             _ygListData = new ObservableCollection<EvidenceItem>();
             _bgListData = new ObservableCollection<EvidenceItem>();
             _lineList = new ObservableCollection<EvidenceColorLine>();
+            InitLineList();
             EvidenceLineList = new List<PicLine>();
             Target = new JsonSocketFileMarkTarget();
             MouseList = new List<MouseInfo>();
@@ -305,6 +306,7 @@ namespace SelriLia
             ClearVideoWindows();
             consentTimer.Start();
             StartAsrServer();
+            UpdateEvidenceList(FileStage);
 
             // WPF raises no StateChanged for the state a window opens in, so a window that loads
             // minimised or maximised gets the matching handler here.

@@ -17,6 +17,10 @@ using System.Windows.Input;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using SelriLia.Http;
+using SelriLia.EvidenceFile;
+using SelriLia.Meeting;
+using System.Collections.ObjectModel;
+using System.Windows.Media;
 
 namespace SelriLia
 {
@@ -72,6 +76,226 @@ namespace SelriLia
             AscriptionType type = tabEvidence.SelectedIndex == 0 ? AscriptionType.Plaintiff : AscriptionType.Defendant;
             SetSelectedItem(type, item.storageId, item.FileNo, item.FileName, item.CurrentIndex, item.Angle, item.ChildCount);
         }
+
+        /// <summary>
+        /// 记录要显示的文件（页），并显示它：已缓存的直接显示，否则开始下载（下载完成后由 HttpFileEventHandler 再显示）
+        /// </summary>
+        private void SetCurrentPicShowInfo(AscriptionType ascriptionType, string fileNo, string fileName, string storageId, int index, int picCount, ConvertAngleType angle)
+        {
+            Target.type = (int)ascriptionType;
+            Target.fileNo = fileNo;
+            Target.fileName = fileName;
+            Target.storageId = storageId;
+            Target.imageIndex = index;
+            Target.childCount = picCount;
+            Target.angle = angle;
+            string url = "";
+            if (ascriptionType == AscriptionType.Plaintiff)
+                EvManager.FindYGEvidencePicUrl(storageId, index, ref url);
+            else
+                EvManager.FindBGEvidencePicUrl(storageId, index, ref url);
+            LineCanvas.Children.Clear();
+            new av { li = this, Tmp = new HttpEvidenceArgs { Type = ascriptionType, FilePath = url, ID = fileNo }, storageId = storageId, fileName = fileName, index = index }.lj();
+            isLoadingFile = EvManager.GetFileState(storageId, index)?.state == EvidenceFile.FileOperationState.FileState_Downloading;
+        }
+
+        /// <summary>
+        /// 在原告或被告列表中选中正在显示的文件
+        /// </summary>
+        private void UpdateListItemSelected(AscriptionType ascriptionType, string storageId, int imageIndex, string fileName, string fileNo, int childCount, bool loaded, ConvertAngleType angle)
+        {
+            ListView listView = ascriptionType == AscriptionType.Plaintiff ? YgEvidenceList : BgEvidenceList;
+            ObservableCollection<VideoMeetingWindow.EvidenceItem> listData = ascriptionType == AscriptionType.Plaintiff ? YgListData : BgListData;
+            VideoMeetingWindow.EvidenceItem item = listData.FirstOrDefault(o => string.CompareOrdinal(o.storageId, storageId) == 0);
+            listView.SelectedItem = item;
+            if (item != null)
+                listView.ScrollIntoView(item);
+        }
+
+        private void CheckYGItemSelectState()
+        {
+            UpdateListItemSelected(AscriptionType.Plaintiff, Target.storageId, Target.imageIndex, Target.fileName, Target.fileNo, Target.childCount, true, Target.angle);
+        }
+
+        private void CheckBGItemSelectState()
+        {
+            UpdateListItemSelected(AscriptionType.Defendant, Target.storageId, Target.imageIndex, Target.fileName, Target.fileNo, Target.childCount, true, Target.angle);
+        }
+
+        /// <summary>
+        /// 翻页（多份合一的文件按图片序号 1..childCount 显示）
+        /// </summary>
+        private void OnPageArrowClick(object sender, RoutedEventArgs e)
+        {
+            int index = Target.imageIndex + (sender == LeftArrowBtn ? -1 : 1);
+            SetSelectedItem((AscriptionType)Target.type, Target.storageId, Target.fileNo, Target.fileName, index, Target.angle, Target.childCount);
+        }
+
+        /// <summary>
+        /// 在工作线程上刷新原告、被告证据列表（al.ks 等待服务端返回，界面部分投递到界面线程）
+        /// </summary>
+        private void UpdateEvidenceList(int state)
+        {
+            System.Threading.Tasks.Task.Run(new Action(new al { kq = this, state = state }.ks));
+        }
+
+        /// <summary>
+        /// 用服务端的证据列表重建原告或被告列表：按上传时间排序编号，再按搜索框过滤显示
+        /// </summary>
+        private void UpdateEvidenceListData(List<JsonEvidenceFileInfo> list, AscriptionType ascriptionType)
+        {
+            int number = 0;
+            ObservableCollection<VideoMeetingWindow.EvidenceItem> items = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(
+                list.OrderBy(o => o.time).Select(o => SetEvidenceItem(o, ++number)).ToList());
+            if (ascriptionType == AscriptionType.Plaintiff)
+                YgAllListData = items;
+            else
+                BgAllListData = items;
+            OnSearchCommand(ascriptionType, true);
+        }
+
+        private void UpdateYGEvidenceListSimpleData(JsonEvidenceFileInfo info)
+        {
+            YgAllListData.Add(SetEvidenceItem(info, YgAllListData.Count + 1));
+            OnSearchCommand(AscriptionType.Plaintiff, false);
+        }
+
+        /// <summary>
+        /// 证据列表项：number 为列表序号；系列案件的证据带上所属案件（groupId）的编号和名称；
+        /// 多份合一的文件从第一张图片开始显示
+        /// </summary>
+        private VideoMeetingWindow.EvidenceItem SetEvidenceItem(JsonEvidenceFileInfo info, int number)
+        {
+            SeriesCase seriesCase = mtgInfoManager.mtgInfo.SeriesCases?.FirstOrDefault(new ah { data = info }.kj);
+            List<JsonEvidenceImageInfo> images = info.images ?? new List<JsonEvidenceImageInfo>();
+            return new VideoMeetingWindow.EvidenceItem
+            {
+                FileNo = number.ToString(),
+                FileName = string.IsNullOrEmpty(info.fileName) ? info.name : info.fileName,
+                storageId = info.storageId,
+                Time = info.time,
+                source = (int)info.source,
+                process = info.process,
+                uploadFileId = info.uploadFileId,
+                basicFileUrl = info.basicFileUrl,
+                ChildCount = images.Count,
+                CurrentIndex = images.Count > 0 ? (int)images[0].index : 0,
+                MeetingNo = seriesCase?.Id ?? "",
+                MeetingName = seriesCase?.Name ?? ""
+            };
+        }
+
+        private VideoMeetingWindow.EvidenceItem SetEvidenceItem(VideoMeetingWindow.EvidenceItem item, int number)
+        {
+            return new VideoMeetingWindow.EvidenceItem
+            {
+                FileNo = number.ToString(), FileName = item.FileName, storageId = item.storageId, Time = item.Time,
+                source = item.source, process = item.process, uploadFileId = item.uploadFileId, basicFileUrl = item.basicFileUrl,
+                ChildCount = item.ChildCount, CurrentIndex = item.CurrentIndex, Angle = item.Angle,
+                MeetingNo = item.MeetingNo, MeetingName = item.MeetingName, ItemBg = item.ItemBg, ItemState = item.ItemState,
+                UserNameAndMeetingNoAndName = item.UserNameAndMeetingNoAndName
+            };
+        }
+
+        #region 批注
+        /// <summary>
+        /// 批注颜色图例：法官（含法官助理）、当事人、公检法各一种颜色
+        /// </summary>
+        private void InitLineList()
+        {
+            _lineList.Add(new EvidenceColorLine { UserType = UserType.Judge, RoleText = "法官", Color = Colors.Red, BgColor = Colors.Red.ToString() });
+            _lineList.Add(new EvidenceColorLine { UserType = UserType.Appellor, RoleText = "当事人", Color = Colors.Blue, BgColor = Colors.Blue.ToString() });
+            _lineList.Add(new EvidenceColorLine { UserType = UserType.Assessor, RoleText = "公检法", Color = Colors.Green, BgColor = Colors.Green.ToString() });
+        }
+
+        private void AddLine(string storageId, int imageIndex, Polyline line, string memberId)
+        {
+            FindLineList(storageId, imageIndex, memberId, true).Add(line);
+        }
+
+        /// <summary>
+        /// 清空所有文件上的全部批注
+        /// </summary>
+        private void EmptyAllLine()
+        {
+            foreach (PicLine picLine in EvidenceLineList)
+            {
+                foreach (Polyline p in picLine.List)
+                {
+                    LineCanvas.Children.Remove(p);
+                }
+            }
+            EvidenceLineList.Clear();
+        }
+
+        /// <summary>
+        /// 法官一方（分组 1）可清空全部批注
+        /// </summary>
+        private bool CheckRole(User.RoomUser user)
+        {
+            return user.group == 1;
+        }
+
+        /// <summary>
+        /// 批注工具按钮随批注权限启用
+        /// </summary>
+        private void UpdateImageBar()
+        {
+            PenBtn.IsEnabled = isCanDrawLine;
+            RevertBtn.IsEnabled = isCanDrawLine;
+            EmptyBtn.IsEnabled = isCanDrawLine;
+        }
+
+        /// <summary>
+        /// 当前页的批注重新画到画布上
+        /// </summary>
+        private void ShowTargetLines()
+        {
+            LineCanvas.Children.Clear();
+            foreach (PicLine picLine in EvidenceLineList.Where(o => string.CompareOrdinal(o.storageId, Target.storageId) == 0 && o.imageIndex == Target.imageIndex))
+            {
+                foreach (Polyline p in picLine.List)
+                {
+                    LineCanvas.Children.Add(p);
+                }
+            }
+        }
+        #endregion
+
+        #region 文件与批注的 socket 消息（由 socket 接收端按消息类型调用，可在任意线程）
+        /// <summary>
+        /// NEW_FILE_UPLOAD（402）：他方上传的证据加入列表
+        /// </summary>
+        internal void OnSocketNewFileUpload(JsonEvidenceFileInfo data)
+        {
+            Dispatcher.BeginInvoke(new Action(new ag { kh = this, Data = data }.ki));
+        }
+
+        /// <summary>
+        /// REPLY_MARK_APPLY（404）：批注权限的回复
+        /// </summary>
+        internal void OnSocketReplyMarkApply(JsonSocketCommentResParam data)
+        {
+            Dispatcher.BeginInvoke(new Action(new ai { kk = this, Data = data }.kl));
+        }
+
+        /// <summary>
+        /// POST_MARK（406）：他人画的批注线条
+        /// </summary>
+        internal void OnSocketPostMark(JsonSocketMarkPosParam data)
+        {
+            Dispatcher.BeginInvoke(new Action(new aj { km = this, PointData = data }.kn));
+        }
+
+        /// <summary>
+        /// POST_CLEAR_MARK（407）：清除批注（也结束本人的屏幕共享）
+        /// </summary>
+        internal void OnSocketPostClearMark(JsonSocketCommentClearParam data)
+        {
+            Dispatcher.BeginInvoke(new Action(new ak { ko = this, Data = data }.kp));
+            Dispatcher.BeginInvoke(new Action(new CommentClearHandler { window = this, Data = data }.Handle));
+        }
+        #endregion
 
         private void evidenceErrorCallback(string msg)
         {

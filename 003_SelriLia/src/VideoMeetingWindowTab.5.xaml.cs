@@ -124,6 +124,51 @@ namespace SelriLia
             Domousemove(img, e, this.IMG1.RenderTransform as TransformGroup, angle);
         }
 
+        // 缩放状态：当前鼠标操作、缩放记录序号、当前比例、原始大小、旋转角度、背景变换中心
+        private MouseInfo imgMouseInfo;
+        private int nowTransIndex = 2;
+        private double nowScaleX = 1;
+        private double nowScaleY = 1;
+        private Size IMG_ORIGIN_SIZE;
+        private int angleToSet;
+        private double bgTransCenterX = 0.5;
+        private double bgTransCenterY = 0.5;
+
+        /// <summary>
+        /// 按住左键拖动图片：平移量取自按下时的位置（在父元素 IMG 的坐标中，已含旋转），松开后结束
+        /// </summary>
+        private void Domousemove(ContentControl img, MouseEventArgs e, TransformGroup group, SelriLia.src.Utils.ConvertAngleType angle)
+        {
+            if (group == null)
+                return;
+            if (e.LeftButton != MouseButtonState.Pressed)
+            {
+                ismoving = false;
+                img.Cursor = Cursors.Arrow;
+                return;
+            }
+            Point position = e.GetPosition(IMG);
+            TranslateTransform translate = group.Children.OfType<TranslateTransform>().First();
+            if (!ismoving)
+            {
+                ismoving = true;
+                original = position;
+                offsetori = new Point(translate.X, translate.Y);
+                return;
+            }
+            translate.X = offsetori.X + position.X - original.X;
+            translate.Y = offsetori.Y + position.Y - original.Y;
+        }
+
+        /// <summary>
+        /// 放大后（比例大于 1）才可水平、垂直拖动
+        /// </summary>
+        private void UpdateMoveStatus()
+        {
+            isCanHMouseMove = nowScaleX > 1;
+            isCanVMouseMove = nowScaleY > 1;
+        }
+
         private void DowheelZoom(TransformGroup group, Point point, double delta)
         {
             // The zoom is skipped if the old scale times delta overflows to infinity as a float.
@@ -266,6 +311,13 @@ namespace SelriLia
                 Target.angle = (ConvertAngleType)(((int)Target.angle + 3) % 4);
                 (((ContentControl)this.IMG).RenderTransform as TransformGroup).Children.OfType<RotateTransform>().First().Angle = (int)Target.angle * 90;
 
+        }
+
+        private void PicTurnRight_Click(object sender, RoutedEventArgs e)
+        {
+            // 向右旋转 90 度：角度序号加一
+            Target.angle = (ConvertAngleType)(((int)Target.angle + 1) % 4);
+            (((ContentControl)this.IMG).RenderTransform as TransformGroup).Children.OfType<RotateTransform>().First().Angle = (int)Target.angle * 90;
         }
     }
 }

@@ -44,6 +44,12 @@ namespace SelriLia
         #region 添加新的证据 将证据列表中的序号更换至最后 
         private sealed partial class ag
         {
+            public VideoMeetingWindowTab kh;
+
+            public JsonEvidenceFileInfo Data;
+
+            private int index;
+
             internal void ki()
             {
                 VideoMeetingWindow.EvidenceItem evidenceItem;

@@ -454,6 +454,7 @@ namespace SelriLia {
             {
                 _ygSearchText = value;
                 OnPropertyChanged("YgSearchText");
+                OnSearchCommand(AscriptionType.Plaintiff, true);
             }
         }
         /// <summary>
@@ -478,6 +479,7 @@ namespace SelriLia {
             {
                 _bgSearchText = value;
                 OnPropertyChanged("BgSearchText");
+                OnSearchCommand(AscriptionType.Defendant, true);
             }
         }
         /// <summary>

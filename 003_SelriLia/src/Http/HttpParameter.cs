@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SelriLia.Event;
-using SelriLia.Glodge;
 using System.IO;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;

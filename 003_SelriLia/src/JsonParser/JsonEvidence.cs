@@ -123,6 +123,10 @@ namespace SelriLia.JsonParser
         /// </summary>
         public string Content;//对应的文字内容
         public List<JsonEvidenceImageInfo> images;
+        /// <summary>
+        /// 上传平台：1 为安卓端上传（不进入待阅读列表）
+        /// </summary>
+        public int platformFlag;
     }
 
     class JsonEvidenceUploadFileObject : JsonParser

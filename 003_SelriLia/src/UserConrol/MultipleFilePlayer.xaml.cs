@@ -1,4 +1,3 @@
-using CefSharp;
 using SelriLia.src.Evidence;
 using MoonPdfLib;
 using System;
@@ -11,6 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using log4net;
 using System.Windows.Documents;
+using System.Windows.Xps.Packaging;
 
 namespace SelriLia.UserConrol
 {
@@ -32,6 +32,44 @@ namespace SelriLia.UserConrol
 
         private string _path;
         static readonly string CACHE_PATH;
+
+        public MultipleFilePlayer()
+        {
+            InitializeComponent();
+            AllControls = new List<ElementData>
+            {
+                new ElementData { type = EvidenceShowDataType.Pdf, element = PdfPanel },
+                new ElementData { type = EvidenceShowDataType.Xps, element = XPSPanel },
+                new ElementData { type = EvidenceShowDataType.Music, element = MediaPanel },
+                new ElementData { type = EvidenceShowDataType.Video, element = VideoMediaPanel },
+                new ElementData { type = EvidenceShowDataType.Image, element = ImagePanel }
+            };
+        }
+
+        private void SetCanvasWithPDF(string Path)
+        {
+            SetVisibale(PdfPanel);
+            PdfPanel.OpenFile(Path);
+        }
+
+        /// <summary>
+        /// XPS 文档在界面线程打开（文档对象属于界面线程）；打开失败通过 evidenceErrorCallback 提示
+        /// </summary>
+        private Task SetCanvasWithXPS(string Path)
+        {
+            SetVisibale(XPSPanel);
+            try
+            {
+                // 文档的页按需从包中读出，所以包保持打开
+                XpsDocument document = new XpsDocument(Path, FileAccess.Read);
+                XPSPanel.Document = document.GetFixedDocumentSequence();
+            }
+            catch (Exception e)
+            {
+                evidenceErrorCallback?.Invoke("文件打开失败：" + e.Message);
+            }
+            return Task.CompletedTask;
+        }
 
         private void SetCanvasWithImage(string Path)
         {

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using log4net;
 using System.Windows.Threading;
-using SelriLia.Video;
 
 
 namespace SelriLia.UserConrol
@@ -33,6 +32,43 @@ namespace SelriLia.UserConrol
 
         private void MediaElement_MediaOpened(object sender, RoutedEventArgs e)
         {
+            // 播放时间每秒刷新一次
+            if (timer == null)
+            {
+                timer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
+                timer.Tick += timer_tick;
+            }
+            timer.Start();
+        }
+
+        /// <summary>
+        /// 播放、暂停按钮
+        /// </summary>
+        private void Button_Click(object sender, RoutedEventArgs e)
+        {
+            MediaElement.LoadedBehavior = sender == btnPlay ? MediaState.Play : MediaState.Pause;
+        }
+
+        public void Stop()
+        {
+            MediaElement.LoadedBehavior = MediaState.Stop;
+            timer?.Stop();
+        }
+
+        /// <summary>
+        /// 切换面板时清理播放时间的显示
+        /// </summary>
+        public void RemoveData()
+        {
+            timer?.Stop();
+            txtTime.Text = "";
+        }
+
+        public void ClearPlayer()
+        {
+            Stop();
+            MediaElement.Source = null;
+            txtTime.Text = "";
         }
 
         /// <summary>

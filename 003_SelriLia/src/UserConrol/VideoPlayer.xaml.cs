@@ -1,8 +1,10 @@
 using SelriLia.src.Managers.MediaManager;
-using SelriLia.src.Tools;
+using Vlc.DotNet.Core;
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media;
 
 namespace SelriLia.UserConrol
 {
@@ -32,9 +34,94 @@ namespace SelriLia.UserConrol
             }
         }
 
+        // 画面旋转角度
+        private double angle;
+
+        /// <summary>
+        /// 播放视频文件：播放器控件放入画面区域，进度、时长由 MediaEvent 送回
+        /// </summary>
+        public void Show(string path)
+        {
+            source = path;
+            if (vlcManager == null)
+            {
+                vlcManager = VlcControlManager.getInstance();
+                if (!vlcManager.isinit)
+                {
+                    vlcManager.initVlcConfig();
+                }
+                vlcManager.MediaEvent += OnMediaEvent;
+                mediaFrame.Children.Add(vlcManager.Control);
+            }
+            vlcManager.Play(sourcePath);
+        }
+
+        public void ClearPlayer()
+        {
+            if (vlcManager == null)
+                return;
+            vlcManager.MediaEvent -= OnMediaEvent;
+            mediaFrame.Children.Remove(vlcManager.Control);
+            vlcManager.UnInitVlcConfig();
+            vlcManager = null;
+            SliderBar.Width = 0;
+        }
+
+        private void OnMediaEvent(MediaEventType type, object data)
+        {
+            switch (type)
+            {
+                case MediaEventType.MediaEventType_PositionChanged:
+                    MediaTimeChanged(((VlcEventArgs<float>)data).Data);
+                    break;
+                case MediaEventType.MediaEventType_LengthChanged:
+                    MediaLengthChanged(((VlcEventArgs<long>)data).Data);
+                    break;
+                case MediaEventType.MediaEventType_EndReached:
+                    MediaEndReached(data);
+                    break;
+            }
+        }
+
         private void PlayVideo_Click(object sender, RoutedEventArgs e)
         {
-           
+            vlcManager?.Play();
+        }
+
+        private void PauseVideo_Click(object sender, RoutedEventArgs e)
+        {
+            vlcManager?.Pause();
+        }
+
+        private void StopVideo_Click(object sender, RoutedEventArgs e)
+        {
+            vlcManager?.Stop();
+        }
+
+        /// <summary>
+        /// 点击进度条跳到该位置
+        /// </summary>
+        private void PlayerSlider_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            if (vlcManager != null && SliderBarFrame.ActualWidth > 0)
+            {
+                vlcManager.SetPositon((float)(e.GetPosition(SliderBarFrame).X / SliderBarFrame.ActualWidth));
+            }
+        }
+
+        private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+        }
+
+        private void UserControl_Unloaded(object sender, RoutedEventArgs e)
+        {
+            ClearPlayer();
+        }
+
+        private void TurnRight_Click(object sender, RoutedEventArgs e)
+        {
+            angle = (angle + 90) % 360;
+            mediaFrame.LayoutTransform = new RotateTransform(angle);
         }
 
         private void MediaControl_Loaded(object sender, RoutedEventArgs e)
@@ -87,7 +174,10 @@ namespace SelriLia.UserConrol
         /// <param name="data">时间长度.</param>
         private void MediaLengthChanged(long data)
         {
-         
+            this.Dispatcher.Invoke(() =>
+            {
+                TotalTime.Text = TimeSpan.FromMilliseconds(data).ToString(@"hh\:mm\:ss");
+            });
         }
 
 
@@ -98,7 +188,8 @@ namespace SelriLia.UserConrol
         /// <param name="e">不用管哥们.</param>
         private void TurnLeft_Click(object sender, RoutedEventArgs e)
         {
-           
+            angle = (angle + 270) % 360;
+            mediaFrame.LayoutTransform = new RotateTransform(angle);
         }
     }
 }

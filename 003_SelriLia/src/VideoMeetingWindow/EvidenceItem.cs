@@ -115,15 +115,15 @@ namespace SelriLia.VideoMeetingWindow
 
         private string _ItemState;
 
-        /// <summary>
-        /// Read-only with no setter in this class, so it stays null unless set internally; the same
-        /// holds for storageId, Time, process and uploadFileId.
-        /// </summary>
         public string ItemState
         {
             get
             {
                 return _ItemState;
+            }
+            set
+            {
+                _ItemState = value;
             }
         }
 
@@ -132,16 +132,15 @@ namespace SelriLia.VideoMeetingWindow
         public string storageId
         {
             get { return _storageId; }
+            set { _storageId = value; }
         }
 
         private long _time;
 
-        /// <summary>
-        /// Defaults to 0 until assigned, since only the backing field can set it.
-        /// </summary>
         public long Time
         {
             get { return _time; }
+            set { _time = value; }
         }
 
         private int _source;
@@ -157,12 +156,14 @@ namespace SelriLia.VideoMeetingWindow
         public string process
         {
             get { return _process; }
+            set { _process = value; }
         }
 
         private string _uploadFileId;
         public string uploadFileId
         {
             get { return _uploadFileId; }
+            set { _uploadFileId = value; }
         }
 
         private string _basicFileUrl;

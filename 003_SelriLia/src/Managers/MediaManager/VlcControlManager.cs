@@ -61,8 +61,10 @@ namespace SelriLia.src.Managers.MediaManager
             vlc_options.Add("--intf=globalhotkeys");
             vlc_options.Add("--no-embedded-video");
             vlc_options.Add("--plugin-path=" + CommonValues.LIBVLC_PLUNGULS_PATH);
-            // Only these two arguments reach libvlc; the option list built above is not passed.
-            myVlcControl.EndInit(new string[] { "-vvv", "--demux=h264" });//启动vlc
+            vlc_options.Add("-vvv");
+            vlc_options.Add("--demux=h264");
+            myVlcControl.EndInit(vlc_options.ToArray());//启动vlc
+            isinit = true;
 
             // Every player event is forwarded through Notify with its raw event args as the data
             // object.
@@ -100,6 +102,40 @@ namespace SelriLia.src.Managers.MediaManager
         {
             Notify(MediaEventType.MediaEventType_Playing, e);
         }
+        private void Notify(MediaEventType type, object data)
+        {
+            MediaEvent?.Invoke(type, data);
+        }
+
+        /// <summary>
+        /// 播放器控件（由播放界面放入自己的画面区域）
+        /// </summary>
+        public VlcControl Control
+        {
+            get { return myVlcControl; }
+        }
+
+        // 在画面上按住左键拖动调整播放进度
+        private bool isSeeking;
+
+        private void myVlcControl_MouseDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            isSeeking = e.LeftButton == System.Windows.Input.MouseButtonState.Pressed;
+        }
+
+        private void myVlcControl_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            if (isSeeking && myVlcControl.ActualWidth > 0)
+            {
+                SetPositon((float)(e.GetPosition(myVlcControl).X / myVlcControl.ActualWidth));
+            }
+        }
+
+        private void myVlcControl_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            isSeeking = false;
+        }
+
         public void UnInitVlcConfig()
         {
             if (myVlcControl != null)
@@ -156,6 +192,22 @@ namespace SelriLia.src.Managers.MediaManager
             if (myVlcControl != null)
             {
                 myVlcControl.Play();
+            }
+        }
+
+        public void Pause()
+        {
+            if (myVlcControl != null)
+            {
+                myVlcControl.Pause();
+            }
+        }
+
+        public void Stop()
+        {
+            if (myVlcControl != null)
+            {
+                myVlcControl.Stop();
             }
         }
 
