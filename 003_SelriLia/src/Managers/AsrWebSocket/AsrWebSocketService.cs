@@ -1,9 +1,7 @@
 using SelriLia.Log;
 using SelriLia.src.Common;
 using SelriLia.src.Managers.Page;
-using SelriLia.src.Managers.User;
 using SelriLia.Utils;
-using LanguageHelper;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;
@@ -70,12 +68,18 @@ namespace SelriLia.src.Managers.AsrWebSocket
         #endregion
 
         /// <summary>
-        /// Fills the URLs and hardware fields but never connects, and always reports false whatever
-        /// happens.
+        /// 读取ip.ini的AI配置，激活检测通过后连接websocket代理
         /// </summary>
         public bool initSocketService()
         {
-            intUrl("aaa");
+            string iniPath = AppDomain.CurrentDomain.BaseDirectory + "ip.ini";
+            readConfig(iniPath);
+            intUrl(iniPath);
+            if (asrProxyCheck())
+            {
+                webSocketListener();
+                return true;
+            }
             return false;
         }
 

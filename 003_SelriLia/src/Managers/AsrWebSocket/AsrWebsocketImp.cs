@@ -40,6 +40,80 @@ namespace SelriLia.src.Managers.AsrWebSocket
             return _instance;
         }
 
+        public void setOnMessageBack(EventHandler<MessageEventArgs> onMessage) { OnMessage = onMessage; }
+        public void setOnOpenBack(EventHandler onOpen) { OnOpen = onOpen; }
+        public void setOnCloseBack(EventHandler<CloseEventArgs> onClose) { OnClose = onClose; }
+        public void setOnErrorBack(EventHandler<ErrorEventArgs> onError) { OnError = onError; }
+
+        /// <summary>
+        /// 激活检测：param依次为license_id, app_id, pri_key, pub_key, nic_ip, nic_mac, bios_sn, cpu_id,
+        /// disk_sn, disk_vol_id, timestamp, sign, 激活检测地址, websocket代理地址
+        /// </summary>
+        /// <returns>已激活返回null，否则返回错误信息</returns>
+        public string setParam(string[] param)
+        {
+            url = param[13];
+            var author = new Models.WebSocket.AIActivateRequest
+            {
+                license_id = param[0], app_id = param[1], pri_key = param[2], pub_key = param[3],
+                nic_ip = param[4], nic_mac = param[5], bios_sn = param[6], cpu_id = param[7],
+                disk_sn = param[8], disk_vol_id = param[9], timestamp = param[10], sign = param[11],
+                version = 2
+            };
+            string str = SelriLia.Utils.HttpUtils.SendHttpRequest(param[12], Newtonsoft.Json.JsonConvert.SerializeObject(author), SelriLia.Utils.HttpRequestType.POST);
+            if (string.IsNullOrEmpty(str))
+            {
+                return "AI检测接口是否激活request发送没有返回";
+            }
+            var response = Newtonsoft.Json.JsonConvert.DeserializeObject<Models.WebSocket.AICheckActivateResponse>(str);
+            if (response != null && response.success && response.active)
+            {
+                return null;
+            }
+            return response?.msg ?? str;
+        }
+
+        /// <summary>
+        /// 连接websocket代理，断开后重连，最多maxConnectTimes次
+        /// </summary>
+        public void build()
+        {
+            websocketClient = new WebSocket(url);
+            websocketClient.OnOpen += AsrWebsocket_OnOpen;
+            websocketClient.OnMessage += AsrWebsocket_OnMessage;
+            websocketClient.OnError += AsrWebsocket_OnError;
+            websocketClient.OnClose += AsrWebsocket_OnClose;
+            websocketClient.OnOpen += (sender, e) => connectTimes = 0;
+            websocketClient.OnClose += (sender, e) =>
+            {
+                if (isStart && connectTimes++ < maxConnectTimes)
+                {
+                    websocketClient.ConnectAsync();
+                }
+            };
+            isStart = true;
+            connectTimes = 0;
+            websocketClient.ConnectAsync();
+        }
+
+        //发送语音数据
+        public bool sendData(byte[] data, Action<bool> isComplete)
+        {
+            if (isStart && websocketClient != null && websocketClient.ReadyState == WebSocketState.Open)
+            {
+                try
+                {
+                    websocketClient.Send(data);
+                    return true;
+                }
+                catch (Exception e)
+                {
+                    GalriRel.WriteLog("websocket 发送失败 " + e.ToString());
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// 停止：不再发送并关闭连接
         /// </summary>

@@ -1,4 +1,6 @@
 using SelriLia.LawDiscipline;
+using SelriLia.src.Managers.AsrWebSocket;
+using System.Linq;
 using System.Windows;
 using SelriLia.Enum;
 
@@ -126,7 +128,18 @@ namespace SelriLia.src.Managers.Page
         /// <summary>
         /// 向AI服务设置热词
         /// </summary>
-        public void setHotwords2AI(System.Collections.Generic.List<SelriLia.User.RoomUser> ListRoomUser) { }
+        public void setHotwords2AI(System.Collections.Generic.List<SelriLia.User.RoomUser> ListRoomUser)
+        {
+            AsrWebSocketService.GetInstance().aiHotwordAddOrUpdate(ListRoomUser.Select(u => u.name).ToArray());
+        }
+
+        /// <summary>
+        /// 语音识别文字交给订阅者（开庭窗口）
+        /// </summary>
+        public void sendVoiceSocketMsg(string text)
+        {
+            onReciveVoiceWords?.Invoke(text);
+        }
 
         public void clearAIVoiceList() { }
 

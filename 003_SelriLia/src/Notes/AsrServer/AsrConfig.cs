@@ -1,14 +1,12 @@
 using System.Windows;
 using System.Windows.Resources;
 
-using SelriLia.Paths;
-
 namespace SelriLia.Notes.AsrServer
 {
     public class AsrConfig
     {
         public static string AsrServerPath;
-        public static string ConfigPath;
+        public static string ConfigPath = System.AppDomain.CurrentDomain.BaseDirectory + "asr.cfg";
         public static string AsrPath;
         public static string AudioConfigPath;
 

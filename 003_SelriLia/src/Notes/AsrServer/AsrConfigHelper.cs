@@ -1,5 +1,7 @@
 using log4net;
 using System;
+using System.Collections.Generic;
+using SelriLia.Notes.DevSettings;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 using System.Windows;
@@ -43,7 +45,48 @@ namespace SelriLia.Notes.AsrServer
         /// </summary>
         [DllImport("winmm")]
         public static extern int waveInGetDevCaps(int hwo, ref WAVEINCAPS lpCaps, int uSize);
+
+        [DllImport("kernel32")]
+        private static extern bool WritePrivateProfileString(string section, string key, string value, string filePath);
         #endregion
+
+        /// <summary>
+        /// 录音设备名称列表
+        /// </summary>
+        public static List<string> GetDevNames()
+        {
+            List<string> names = new List<string>();
+            uint count = waveInGetNumDevs();
+            for (int i = 0; i < count; i++)
+            {
+                WAVEINCAPS caps = new WAVEINCAPS();
+                waveInGetDevCaps(i, ref caps, Marshal.SizeOf(typeof(WAVEINCAPS)));
+                names.Add(caps.szPname);
+            }
+            return names;
+        }
+
+        /// <summary>
+        /// 设置声道的角色；防串音模式下devName为麦克风序号
+        /// </summary>
+        public static void SetUserName(string devName, string userId, UserNameType type)
+        {
+            switch (type)
+            {
+                case UserNameType.SingleChannelUser:
+                    WritePrivateProfileString(devName, AsrConfig.STR_USERNAME_SIGNLE_KEY, userId, AsrConfig.ConfigPath);
+                    break;
+                case UserNameType.MultiChannelLeftUser:
+                    WritePrivateProfileString(devName, AsrConfig.STR_USERNAME_LEFT_KEY, userId, AsrConfig.ConfigPath);
+                    break;
+                case UserNameType.MultiChannelRightUser:
+                    WritePrivateProfileString(devName, AsrConfig.STR_USERNAME_RIGHT_KEY, userId, AsrConfig.ConfigPath);
+                    break;
+                default:
+                    WritePrivateProfileString(AsrConfig.STR_ANTICROSSTALK_SETTINGS, devName + AsrConfig.STR_ANTICROSSTALK_NAME, userId, AsrConfig.ConfigPath);
+                    break;
+            }
+        }
 
         /// <summary>
         /// 释放所有麦克风设备 
@@ -61,6 +104,7 @@ namespace SelriLia.Notes.AsrServer
         /// <param name="type"></param>
         public static void SetMicOption(string devName, ChannelType type)
         {
+            WritePrivateProfileString(devName, AsrConfig.STR_CHANNELTYPE_KEY, ((int)type).ToString(), AsrConfig.ConfigPath);
         }
 
         public static bool CheckIP(SelriLia.src.Models.WebSocket.AIActivateRequest param)

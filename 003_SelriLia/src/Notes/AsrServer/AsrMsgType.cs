@@ -8,12 +8,9 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using SelriLia.src.Managers.AsrWebSocket;
-using ASRSOCKET;
-using SelriLia.Components;
 using AsrProvider.Model;
 using Action = System.Action;
 using SelriLia.src.Common;
-using SelriLia.src.Manager.Notification;
 
 
 namespace SelriLia.Notes.AsrServer

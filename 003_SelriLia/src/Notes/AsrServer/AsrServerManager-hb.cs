@@ -1,9 +1,6 @@
-using ASRSOCKET;
 using AsrProvider.Model;
-using SelriLia.Components;
 using SelriLia.Meeting;
 using SelriLia.src.Common;
-using SelriLia.src.Manager.Notification;
 using SelriLia.src.Managers.AsrWebSocket;
 using log4net.Config;
 using log4net.Repository;
@@ -14,6 +11,8 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using SelriLia.Log;
+using SelriLia.User;
+using System.Collections.Generic;
 using Action = System.Action;
 
 namespace SelriLia.Notes.AsrServer
@@ -28,7 +27,7 @@ namespace SelriLia.Notes.AsrServer
         private MeetingInfo mtgInfo;
 
         /// <summary>
-        /// A public flag that nothing in this file sets or reads.
+        /// Set by SetDefaultConfigStart; the meeting window reads and clears it when it leaves.
         /// </summary>
         public bool IsOpen = false; // 是否开启语音识别
         /// <summary>
@@ -98,6 +97,23 @@ namespace SelriLia.Notes.AsrServer
         /// </summary>
         public void SetDefaultConfig(string devName, string userId)
         {
+            // 单声道，角色为当前用户
+            WritePrivateProfileString(devName, AsrConfig.STR_CHANNELTYPE_KEY, AsrConfig.STR_CHANNELTYPE_SINGLE, AsrConfig.ConfigPath);
+            WritePrivateProfileString(devName, AsrConfig.STR_USERNAME_SIGNLE_KEY, userId, AsrConfig.ConfigPath);
+        }
+
+        /// <summary>
+        /// 以默认参数（第一个麦克风、当前用户）启动语音识别
+        /// </summary>
+        public void SetDefaultConfigStart()
+        {
+            List<string> devNames = AsrConfigHelper.GetDevNames();
+            if (devNames.Count > 0)
+            {
+                SetDefaultConfig(devNames[0], UserManager.GetInstance().GetCurrentUserId());
+            }
+            Start();
+            IsOpen = true;
         }
 
         /// <summary>
@@ -111,7 +127,7 @@ namespace SelriLia.Notes.AsrServer
                 AsrProvider.AsrNamePipe.stop(AsrMsgType.StopAsr);
             }
             SelriLia.src.Models.WebSocket.AIActivateRequest param = AsrWebSocketService.GetInstance().AiParam;
-            if (param != null)
+            if (!string.IsNullOrEmpty(param.app_id))
             {
                 // The result of the check is ignored, and start goes ahead either way.
                 AsrConfigHelper.CheckIP(param);
@@ -152,6 +168,12 @@ namespace SelriLia.Notes.AsrServer
                 OnAsrReceivedSuccess(obj);
             }
         }
+        private void myErrorHandle(AsrProvider.ErrorModel obj)
+        {
+            GalriRel.WriteLog("语音识别出错：" + obj?.ErrorCode + " " + obj?.ErrorMsg);
+            this.Restart();
+        }
+
         private void infoErrorHandle(AsrProvider.ErrorModel obj)
         {
             this.Restart();
@@ -164,6 +186,7 @@ namespace SelriLia.Notes.AsrServer
 
         private void OnAsrReceivedSuccess(AsrProvider.SucessModel successModel)
         {
+            textEventHandler?.Invoke(new TestEventArgs { text = successModel.CurrentWord });
         }
 
         #endregion

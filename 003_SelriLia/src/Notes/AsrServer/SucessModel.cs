@@ -66,13 +66,22 @@ namespace SelriLia.Notes.AsrServer
         [Newtonsoft.Json.JsonIgnore]
         public object nbest { get; set; }
 
-        /// <summary>
-        /// The parsed entity stays in a local variable, so this constructor fills none of this
-        /// instance's properties.
-        /// </summary>
+        public SucessModel()
+        {
+        }
+
         public SucessModel(JObject jsonObj)
         {
             SucessModel model = JsonToEntityUtil.ToEntity<SucessModel>(jsonObj);
+            SoundPath = model.SoundPath;
+            Name = model.Name;
+            m_AsrType = model.m_AsrType;
+            CurrentWord = model.CurrentWord;
+            StatusCode = model.StatusCode;
+            SentenceId = model.SentenceId;
+            BeginTime = model.BeginTime;
+            EndTime = model.EndTime;
+            MsgType = model.MsgType;
         }
 
     }

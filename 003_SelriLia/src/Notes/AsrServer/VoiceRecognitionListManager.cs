@@ -46,8 +46,7 @@ namespace SelriLia.Notes.AsrServer
 
         public bool LoadVoiceRecognitionList(string mtgId, string currentUserId)
         {
-            LogManager recoPrint = LogManager.GetInstance();
-            recoPrint.WriteLog(LogType.INFO, LogModelID.MID_ASR, this.GetType().Name, System.Reflection.MethodBase.GetCurrentMethod().Name, "LoadVoiceRecognitionList");
+            GalriRel.WriteLog(this.GetType().Name + " " + System.Reflection.MethodBase.GetCurrentMethod().Name + " LoadVoiceRecognitionList");
             return true;
         }
         
@@ -76,7 +75,22 @@ namespace SelriLia.Notes.AsrServer
         /// than from a stale cached value.
         /// </summary>
         private static volatile VoiceRecognitionListManager _instance;
-        private static readonly object _lockHelper;
+        private static readonly object _lockHelper = new object();
+
+        public static VoiceRecognitionListManager GetInstance()
+        {
+            if (_instance == null)
+            {
+                lock (_lockHelper)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new VoiceRecognitionListManager();
+                    }
+                }
+            }
+            return _instance;
+        }
         #endregion
     }
 }

@@ -1,0 +1,109 @@
+// Stand-in for AsrProvider.AsrNamePipe, the speech engine's named-pipe client: runs in-process, starts no engine,
+// keeps the session and microphone state, and delivers the engine messages handed to Receive to the session's callbacks.
+using System;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using AsrProvider.Model;
+
+namespace AsrProvider
+{
+    public static class AsrNamePipe
+    {
+        public static bool isStarted;
+        public static bool isDebug;
+
+        public static Author CurrentAuthor { get; private set; }
+        public static string StartBy { get; private set; }
+        public static string MicNum { get; private set; }
+        public static string AntiCrosstalkDevNum { get; private set; }
+        public static string LastStopCode { get; private set; }
+
+        private static Action<SucessModel> onSuccess;
+        private static Action<ErrorModel> onError;
+        private static Action<VolumeMode> onVolume;
+
+        [DataContract]
+        private class Envelope
+        {
+            [DataMember(Name = "msgType")] public string msgType { get; set; }
+        }
+
+        /// <summary>
+        /// Starts a session; the engine's results arrive through the three callbacks. The last flag is passed on as the caller gives it.
+        /// </summary>
+        public static void start(Author author, string startBy, Action<SucessModel> success, Action<ErrorModel> error, Action<VolumeMode> volume, bool flag)
+        {
+            CurrentAuthor = author;
+            StartBy = startBy;
+            onSuccess = success;
+            onError = error;
+            onVolume = volume;
+            isStarted = true;
+        }
+
+        public static void stop(string code)
+        {
+            LastStopCode = code;
+            isStarted = false;
+        }
+
+        /// <summary>
+        /// The licence host check: the stand-in has no licence server and accepts every host.
+        /// </summary>
+        public static bool CheckIP(string pub_key, string license_id, string app_id, string hardwareinfo)
+        {
+            return true;
+        }
+
+        public static void CloseAllDev()
+        {
+            MicNum = null;
+            AntiCrosstalkDevNum = null;
+        }
+
+        public static void InitAntiCrosstalkUserName(string devNum)
+        {
+            AntiCrosstalkDevNum = devNum;
+        }
+
+        public static void SetMicNum(string devNum)
+        {
+            MicNum = devNum;
+        }
+
+        /// <summary>
+        /// Test hook: one engine message (JSON with msgType success|error|volume), delivered to the running session's callback.
+        /// Returns false when no session runs or the type is unknown.
+        /// </summary>
+        public static bool Receive(string json)
+        {
+            if (!isStarted)
+            {
+                return false;
+            }
+            switch (Parse<Envelope>(json).msgType)
+            {
+                case "success":
+                    onSuccess?.Invoke(Parse<SucessModel>(json));
+                    return true;
+                case "error":
+                    onError?.Invoke(Parse<ErrorModel>(json));
+                    return true;
+                case "volume":
+                    onVolume?.Invoke(Parse<VolumeMode>(json));
+                    return true;
+            }
+            return false;
+        }
+
+        private static T Parse<T>(string json)
+        {
+            using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(json)))
+            {
+                return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(stream);
+            }
+        }
+    }
+}
