@@ -147,6 +147,8 @@ namespace SelriLia
 			operationMonitor = OperationMonitor.OperationMonitor.GetInstance();
 			// The list loads on a worker thread; an expired token sends the user back to login.
 			MeetingListManager.GetInstance().TokeninvalidEvent += () => Dispatcher.BeginInvoke((Action)HandleConnectionLost);
+			// AI语音识别：激活检测后连接websocket代理（阻塞的http请求放在后台），退出时MainWindowClose停止
+			Task.Run(() => AsrWebSocketService.GetInstance().initSocketService());
 		}
 
 		/// <summary>
