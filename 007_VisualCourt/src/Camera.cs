@@ -137,6 +137,12 @@ namespace VisualCourt
                         webSocket.OnClose += WebSocket_OnClose;
                         webSocket.OnError += WebSocket_OnError;
                         webSocket.Connect();
+                        // Connect does not throw while nothing listens yet: only an open socket ends the attempts.
+                        if (webSocket.ReadyState != WebSocketState.Open)
+                        {
+                            Thread.Sleep(1000);
+                            continue;
+                        }
                         isStart = true;
                         break;
                     }
@@ -192,6 +198,7 @@ namespace VisualCourt
             }
             else if (e.IsBinary)
             {
+                previewData = e.RawData;
                 // The buffer must hold Width*4*Height bytes of 32-bit pixels. The product is
                 // computed as long so large sizes do not wrap. For example, 640x480 needs
                 // 1,228,800 bytes.
@@ -210,9 +217,6 @@ namespace VisualCourt
                         OnData?.Invoke(this, currentVideoInfo, previewData, bitmap);
                     }
                 }
-                // previewData is assigned after the callback. The data argument is therefore the
-                // previous binary message's bytes, and null for the first one.
-                previewData = e.RawData;
             }
         }
         /// <summary>
@@ -242,7 +246,7 @@ namespace VisualCourt
 
         }
         /// <summary>
-        /// data is the previous binary message; the bitmap shares the current message's buffer.
+        /// data is the frame's bytes; the bitmap shares that buffer.
         /// </summary>
         public delegate void VideoCalllBack(Camera camera, VideoInfo videoInfo, byte[] data, Bitmap bitmap);
         /// <summary>
@@ -255,7 +259,11 @@ namespace VisualCourt
             {
                 VideoInfoMsg<object> videoInfoMsg = new VideoInfoMsg<object>();
                 videoInfoMsg.Code = MsgType.CLOSE;
-                webSocket.Send(JsonConvert.SerializeObject(videoInfoMsg));
+                // A socket the service already closed cannot send; the service is still ended below.
+                if (webSocket.ReadyState == WebSocketState.Open)
+                {
+                    webSocket.Send(JsonConvert.SerializeObject(videoInfoMsg));
+                }
                 webSocket.Close();
                 killProcess("VisualBackground");
                 isStart = false;
