@@ -136,13 +136,10 @@ namespace SelriLia.Service
             return (Task<Response<UserInfo>>) __method(Client, arguments);
         }
 
-        public virtual Task<Response<JObject>> Logout(string account)
+        public virtual Task<Response<JObject>> Logout(string account, string authorization)
         {
-            // Logout is the only member shown that takes no authorization argument. Its key and
-            // Type array hold a single String, and adding a token parameter would require changing
-            // the interface, the key and the array together.
-            var arguments = new object[] { account };
-            var __method = methodImpls.GetOrAdd("Logout(string account)", key0 => requestBuilder.BuildRestResultFuncForMethod("Logout", new Type[] { typeof(System.String) } ));
+            var arguments = new object[] { account, authorization };
+            var __method = methodImpls.GetOrAdd("Logout(string account,string authorization)", key0 => requestBuilder.BuildRestResultFuncForMethod("Logout", new Type[] { typeof(System.String), typeof(System.String) } ));
           
             return (Task<Response<JObject>>) __method(Client, arguments);
         }
@@ -507,14 +504,14 @@ namespace SelriLia.Service
             return (Task<Response<JObject>>) __method(Client, arguments);
         }
 
-        public virtual Task<Response<JObject>> GetRedis(string key, string authorization)
+        public virtual Task<Response<JToken>> GetRedis(string key, string authorization)
         {
             var arguments = new object[] { key, authorization };
             // The cache key for this method begins with "GetRedis", not "Redis", so it does not
             // collide with the Redis member below.
             var __method = methodImpls.GetOrAdd("GetRedis(string key,string authorization)", key0 => requestBuilder.BuildRestResultFuncForMethod("GetRedis", new Type[] { typeof(System.String), typeof(System.String) } ));
           
-            return (Task<Response<JObject>>) __method(Client, arguments);
+            return (Task<Response<JToken>>) __method(Client, arguments);
         }
 
         public virtual Task<Response<JObject>> Redis(JObject param, string authorization)

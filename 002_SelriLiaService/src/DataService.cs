@@ -137,7 +137,7 @@ namespace SelriLia.Service
             catch (System.Exception e)
             {
                 Debug.WriteLine($"fail to get data {e}");
-                return null;
+                return Task.FromResult<TokenModel>(null);
             }
         }
 
@@ -177,14 +177,14 @@ namespace SelriLia.Service
             catch (ApiException ex)
             {
                 // The error body must parse as TokenErrorModel. Its msg becomes the WebException
-                // message.
+                // message; with no body, the ApiException's own message does.
                 var error = ex.GetContentAs<TokenErrorModel>();
 
-                throw new WebException(error.msg);
+                throw new WebException(error?.msg ?? ex.Message);
             }
             catch (System.Exception e)
             {
-                throw e;
+                throw;
             }
         }
 
@@ -423,15 +423,14 @@ namespace SelriLia.Service
         }
 
         /// <summary>
-        /// No authorization argument is passed from here. Any code other than 200, or an exception,
-        /// returns false.
+        /// Any code other than 200, or an exception, returns false.
         /// </summary>
         public async Task<Boolean> Logout(String account)
         {
             try
             {
                 // exit接口Authorization必须为Client端的token
-                var resp = await RestApi.Logout(account);
+                var resp = await RestApi.Logout(account, "Bearer " + ClientToken);
 
                 if (resp.Code != 200)
                 {
@@ -693,7 +692,7 @@ namespace SelriLia.Service
             catch (System.Exception e)
             {
                 Debug.WriteLine($"fail to get data {e}");
-                return null;
+                return Task.FromResult<Response<JsonNemoServerInfo>>(null);
             }
         }
 
@@ -708,7 +707,7 @@ namespace SelriLia.Service
             catch (System.Exception e)
             {
                 Debug.WriteLine($"fail to get data {e}");
-                return null;
+                return Task.FromResult<Response<JsonVersionInfo>>(null);
             }
         }
 
@@ -818,8 +817,9 @@ namespace SelriLia.Service
 
                 var authorization = "Bearer " + PasswordToken;
                 // participantId and participantName are passed to RestApi apart from the JSON
-                // body. time is sent as the given Int64.
-                var resp = await RestApi.SendMessage(param, authorization, participantId, participantName);
+                // body, the name percent-encoded (a header carries ASCII only). time is sent as the
+                // given Int64.
+                var resp = await RestApi.SendMessage(param, authorization, participantId, Uri.EscapeDataString(participantName));
 
                 if (resp.Code == 401)
                 {
@@ -1544,14 +1544,14 @@ namespace SelriLia.Service
             {
                 var authorization = "Bearer " + PasswordToken;
                 var resp = await RestApi.GetRedis(key, authorization);
-                // On code 200 the Data comes back as a plain Object. On other codes the result is
-                // null.
+                // On code 200 the Data comes back as a JToken (a string or JSON value). On other
+                // codes, and on an exception, the result is null.
                 return resp.Code == 200 ? resp.Data : null;
             }
             catch (System.Exception e)
             {
                 Debug.WriteLine($"fail to get data {e}");
-                return false;
+                return null;
             }
         }
 

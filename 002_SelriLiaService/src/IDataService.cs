@@ -389,12 +389,12 @@ namespace SelriLia.Service
         /// <summary>
         /// 统计客户端登录日志
         /// </summary>
-        /// <param name="source"></param>
-        /// <param name="userId"></param>
-        /// <param name="ainemoId"></param>
+        /// <param name="xfCourtid"></param>
+        /// <param name="audioCard"></param>
+        /// <param name="message"></param>
         /// <param name="reserveid"></param>
         /// <returns></returns>
-        Task<bool> ClientAccountLog(String source, String userId, String ainemoId, String reserveid);
+        Task<bool> ClientAccountLog(String xfCourtid, String audioCard, String message, String reserveid);
 
         /// <summary>
         /// 我的文件

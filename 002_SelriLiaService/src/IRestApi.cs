@@ -106,9 +106,10 @@ namespace SelriLia.Service
         /// 登出
         /// </summary>
         /// <param name="account"></param>
+        /// <param name="authorization"></param>
         /// <returns></returns>
         [Post("/user/api/v1/users/{account}/actions/logout")]
-        Task<Response<JObject>> Logout([AliasAs("account")] string account);
+        Task<Response<JObject>> Logout([AliasAs("account")] string account, [Header("Authorization")] string authorization);
 
 
         /// <summary>
@@ -180,7 +181,7 @@ namespace SelriLia.Service
         /// <param name="storageId"></param>
         /// <param name="model"></param>
         /// <param name="authorization"></param>
-        [Post("/mark/api/v1/marks?storageI={storageId}")]
+        [Post("/mark/api/v1/marks?storageId={storageId}")]
         Task<Response<JObject>> IssueAnnotationCoordinates([AliasAs("storageId")]string storageId, [Body] AnnotationCoordinateModel model, [Header("Authorization")] string authorization);
 
         /// <summary>
@@ -512,7 +513,7 @@ namespace SelriLia.Service
         /// <param name="authorization"></param>
         /// <returns></returns>
         [Get("/ots/api/v1/redis?key={key}")]
-        Task<Response<JObject>> GetRedis([AliasAs("key")]string key, [Header("Authorization")] string authorization);
+        Task<Response<JToken>> GetRedis([AliasAs("key")]string key, [Header("Authorization")] string authorization);
 
         /// <summary>
         /// 存储redis数据
