@@ -50,12 +50,20 @@ namespace SelriLia.Tests
             server = Process.Start(start);
             server.OutputDataReceived += (sender, e) => { lock (output) output.Add(e.Data ?? ""); };
             server.BeginOutputReadLine();
-            WaitForLine("CourtServer listening");
-
-            Service = new DataService();
-            Service.GetClientToken(ClientId, ClientSecret).Wait();
-            ClientToken = DataService.ClientToken;
-            UserToken = PasswordGrant(Account, Password).Result.AccessToken;
+            try
+            {
+                WaitForLine("CourtServer listening");
+                Service = new DataService();
+                Service.GetClientToken(ClientId, ClientSecret).Wait();
+                ClientToken = DataService.ClientToken;
+                UserToken = PasswordGrant(Account, Password).Result.AccessToken;
+            }
+            catch
+            {
+                // xunit does not dispose a fixture whose constructor threw.
+                Dispose();
+                throw;
+            }
         }
 
         /// <summary>
