@@ -178,18 +178,19 @@ namespace SelriLia
                 // The rotation angle is read before the children are cleared, because the group is
                 // rebuilt in the order scale, translate, rotate.
                 double num1 = group.Children.OfType<RotateTransform>().First<RotateTransform>().Angle;
+                ScaleTransform oldScale = group.Children.OfType<ScaleTransform>().First<ScaleTransform>();
+                TranslateTransform oldTranslate = group.Children.OfType<TranslateTransform>().First<TranslateTransform>();
                 group.Children.Clear();
                 ScaleTransform scaleTransform = new ScaleTransform();
-                // The new ScaleTransform starts at 1, so the resulting scale equals delta itself
-                // and does not build on the previous one.
-                scaleTransform.ScaleX *= delta;
-                scaleTransform.ScaleY *= delta;
+                // The new scale builds on the previous one.
+                scaleTransform.ScaleX = oldScale.ScaleX * delta;
+                scaleTransform.ScaleY = oldScale.ScaleY * delta;
                 group.Children.Add((Transform)scaleTransform);
                 TranslateTransform translateTransform = new TranslateTransform();
-                // The translate starts at 0, so X = point.X * (1 - delta). For example, point.X =
-                // 100 and delta = 1.1 give X = -10, which keeps the point under the cursor fixed.
-                translateTransform.X = point.X - (point.X - translateTransform.X) * delta;
-                translateTransform.Y = point.Y - (point.Y - translateTransform.Y) * delta;
+                // Zooming about the point keeps it fixed: for example, point.X = 100, an old X of 0
+                // and delta = 1.1 give X = -10.
+                translateTransform.X = point.X - (point.X - oldTranslate.X) * delta;
+                translateTransform.Y = point.Y - (point.Y - oldTranslate.Y) * delta;
                 group.Children.Add((Transform)translateTransform);
                 RotateTransform rotateTransform = new RotateTransform();
                 double num2 = num1;

@@ -114,8 +114,8 @@ namespace SelriLia
                             if (fileFromSuffix.Length > 0 && String.CompareOrdinal(suffix, fileFromSuffix) != 0)  //如果后缀名不同则不相等
                             {
                                 // Replace changes every occurrence of the suffix text in the name,
-                                // not only the extension.
-                                FileName = FileName.Replace(suffix, fileFromSuffix);    //把后缀名替换
+                                // not only the extension. A name without a suffix gets the list's one.
+                                FileName = suffix.Length > 0 ? FileName.Replace(suffix, fileFromSuffix) : FileName + fileFromSuffix;    //把后缀名替换
                             }
                         }
                         // The cache name is storageId#index#FileName. For example,
@@ -233,9 +233,13 @@ namespace SelriLia
                     Data = null     //额外需要保存的数据类型
                 };
                 item.Tag = fileEvidenceArgs;           //用来装载一些额外的数据
-                // The queue result is not checked. Completion is reported through
-                // HttpFileEventHandler, which receives the HttpEvidenceArgs placed in Tag.
+                // Completion is reported through HttpFileEventHandler, which receives the
+                // HttpEvidenceArgs placed in Tag; a task that cannot start is reported as failed.
                 int addTask = httpSerialFile.StartTask(item); //开始下载 返回是否成功加入到下载任务队列中
+                if (addTask < 0)
+                {
+                    HttpFileEventHandler(new HttpEvidenceFileEventArgs { type = HttpEvidenceFileEventType.ERRORDOWNLOAD, Tag = fileEvidenceArgs });
+                }
             }
             catch (Exception e)
             {
@@ -255,7 +259,7 @@ namespace SelriLia
             string[] parts = Path.GetFileName(evidenceArgs.FilePath).Split(new[] { '#' }, 3);
             string storageId = parts[0];
             int index = int.Parse(parts[1]);
-            isLoadingFile = false;
+            Dispatcher.BeginInvoke(new Action(() => isLoadingFile = false));
             if (args.type == HttpEvidenceFileEventType.FINISHTransfer)
             {
                 EvManager.SetFileState(storageId, index, true, evidenceArgs.FilePath);
