@@ -36,6 +36,7 @@ namespace SelriLia.Mediation
         public string userId;
         public MediationConfirmResult confirmResult;
         public string reasonContent;   // 具体原因
+        public string mediationCode;   // 调解结果代码
 
         /// <summary>
         /// Maps a confirmation result to the code the server interface expects: agree is 1,
@@ -67,6 +68,15 @@ namespace SelriLia.Mediation
     /// </summary>
     internal class MediationConfirmListItemInfo : INotifyPropertyChanged
     {
+        public enum State
+        {
+            NONE = 0,
+            CONFIRMING = 1,
+            MEDIATION_COMPLETE = 2
+        }
+
+        public int state;
+
         public MediationConfirmListItemInfo(MediationConfirmInfo info)
         {
             DataConvert(info);
@@ -97,14 +107,15 @@ namespace SelriLia.Mediation
         private void DataConvert(MediationConfirmInfo info)
         {
             this._userId = info.userId;
-            this._userName = SelriLia.GlobalVariables.UsersManager.GetInstance()
-                .getUserDisplayNameByID(info.userId);
-            this._userTitle = SelriLia.GlobalVariables.UsersManager.GetInstance()
-                .getUserJobTitleByID(info.userId);
+            this._userName = SelriLia.User.UserManager.GetInstance()
+                .ConvertUserId2UserDisName(info.userId);
+            SelriLia.User.RoomUser roomUser = null;
+            this._userTitle = SelriLia.User.UserManager.GetInstance()
+                .GetRoomUser(info.userId, ref roomUser) ? roomUser.title : null;
             this._confirmResult = MediationHelper.ConfirmResult2String(info.confirmResult);
             // The dictionary indexer throws KeyNotFoundException when the result has no entry in
             // Foregrounds.
-            this._resultForeground = SelriLia.MVVM.View.Control.MediationConfirmList.Foregrounds[info.confirmResult];
+            this._resultForeground = MediationHelper.Foregrounds[info.confirmResult];
             // No handler is attached yet while the constructor runs, so these notifications fire
             // only if DataConvert is called again later.
             NotifyPropertyChanged("UserName");

@@ -8,6 +8,30 @@ namespace SelriLia.Mediation
         private int hintTimerCount = 0;
         private const string STR_LABEL_HINT_PREFIX = "提醒";
 
+        public MediationConfirmWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void OnButtonDisagreeClicked(object sender, RoutedEventArgs e)
+        {
+            MediationConfirm(false);
+        }
+
+        /// <summary>
+        /// 本方当事人的确认结果交给MediationManager（确认列表与事件），然后关闭
+        /// </summary>
+        private void MediationConfirm(bool agree)
+        {
+            MediationManager manager = MediationManager.GetInstance();
+            MediationConfirmInfo info = new MediationConfirmInfo();
+            info.userId = manager.ParticipantId;
+            info.confirmResult = agree ? MediationConfirmResult.CONFIRM_RESULT_AGREE : MediationConfirmResult.CONFIRM_RESULT_DISAGREE;
+            SelriLia.Log.GalriRel.WriteLog("调解确认 " + info.userId + " result=" + MediationConfirmInfo.Result2InterfaceParam(info.confirmResult));
+            manager.UserConfirm(info);
+            Close();
+        }
+
         private void OnTitleBarMouseMove(object sender, MouseEventArgs e)
         {
             // DragMove only works while the left button is held, so the drag starts only when this

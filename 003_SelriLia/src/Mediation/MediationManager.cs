@@ -71,6 +71,53 @@ namespace SelriLia.Mediation
             set { _isInit = value; }
         }
 
+        private MediationWindow mediationWindow;
+
+        public static MediationManager GetInstance()
+        {
+            if (_instance == null)
+            {
+                lock (_lockHelper)
+                {
+                    if (_instance == null)
+                    {
+                        _instance = new MediationManager();
+                    }
+                }
+            }
+            return _instance;
+        }
+
+        private MediationManager()
+        {
+            // 调解界面发起确认、提交结果
+            EventManager.GetInstance().MediationConfirmInfoFired += info =>
+            {
+                MediationStatus = MediationStatus.Confirm;
+                OnMediationEvent(new MediationEventArgs { eventType = MediationEvent.Start, data = info });
+            };
+            EventManager.GetInstance().MediationResultFired += () =>
+            {
+                MediationStatus = MediationStatus.Result;
+                OnMediationEvent(new MediationEventArgs { eventType = MediationEvent.Finish });
+            };
+        }
+
+        public void SetMediationWindow(MediationWindow window)
+        {
+            mediationWindow = window;
+        }
+
+        /// <summary>
+        /// 当事人确认结果：记入确认列表（每人一条）并通知
+        /// </summary>
+        public void UserConfirm(MediationConfirmInfo info)
+        {
+            listMediationConfirmInfo.RemoveAll(i => i.userId == info.userId);
+            listMediationConfirmInfo.Add(info);
+            OnMediationEvent(new MediationEventArgs { eventType = MediationEvent.UserConfirm, data = info });
+        }
+
         public void Init(string meetingId, string participantId)
         {
             // Both IDs are set on the main thread, so code that reads them right after Init
@@ -103,7 +150,13 @@ namespace SelriLia.Mediation
 
         private void OnMediationEvent(MediationEventArgs args)
         {
-            
+            // 带结果代码的确认交给调解界面显示
+            if (args.eventType == MediationEvent.UserConfirm && mediationWindow != null
+                && !string.IsNullOrEmpty((args.data as MediationConfirmInfo)?.mediationCode))
+            {
+                mediationWindow.SetMediationConfirmInfo((MediationConfirmInfo)args.data);
+            }
+            eventHandler?.Invoke(args);
         }
 
         private MediationStatus InterfaceParam2MediationStatus(string param)

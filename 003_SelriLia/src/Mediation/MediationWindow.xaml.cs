@@ -1,5 +1,4 @@
 using log4net;
-using NS_MESSAGE;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -57,6 +56,9 @@ namespace SelriLia.Mediation
             if (e.LeftButton == MouseButtonState.Pressed)
                 this.DragMove();
         }
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
+        {
+        }
         private void OnBtnCloseClicked(object sender, RoutedEventArgs e)
         {
             this.Close();
@@ -75,157 +77,39 @@ namespace SelriLia.Mediation
             listMediationItemInfo = new List<MediationConfirmListItemInfo>();
             listMediationConfirm.ItemsSource = listMediationItemInfo;
 
-            //根据情形判别
-            switch (info.mediationCode.Substring(0, 1))
+            //根据情形判别：情况按Tag选中；有对应结果选项时显示并选中结果
+            foreach (ComboBoxItem item in ComboMediationSituation.Items)
             {
-                case "1": //药物治疗
-                    // Matches on Tag, not the displayed text. If no Tag matches, the current
-                    // selection stays as it was.
-                    foreach(ComboBoxItem item in ComboMediationSituation.Items)
-                    {
-                        if (item.Tag.ToString() == situationCode)
-                            ComboMediationSituation.SelectedItem = item;
-                    }
+                if (item.Tag.ToString() == situationCode)
+                    ComboMediationSituation.SelectedItem = item;
+            }
+            ComboMediationResult.Visibility = Visibility.Hidden;
+            LabelHint.Visibility = Visibility.Hidden;
+            // The result item is matched against the whole code, not the derived situation code.
+            foreach (ComboBoxItem item in ComboMediationResult.Items)
+            {
+                if (item.Tag.ToString() == resultCode)
+                {
+                    ComboMediationResult.SelectedItem = item;
                     ComboMediationResult.Visibility = Visibility.Visible;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    // The result item is matched against the whole code, not the derived situation
-                    // code.
-                    foreach (ComboBoxItem item in ComboMediationResult.Items)
-                    {
-                        if (item.Tag.ToString() == resultCode)
-                            ComboMediationResult.SelectedItem = item;
-                    }
-                    break;
-                case "2": // 转诊
-                    foreach (ComboBoxItem item in ComboMediationSituation.Items)
-                    {
-                        if (item.Tag.ToString() == situationCode)
-                            ComboMediationSituation.SelectedItem = item;
-                    }
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                case "3": // 其他治疗
-                    foreach (ComboBoxItem item in ComboMediationSituation.Items)
-                    {
-                        if (item.Tag.ToString() == situationCode)
-                            ComboMediationSituation.SelectedItem = item;
-                    }
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                case "4": // 会诊
-                    foreach (ComboBoxItem item in ComboMediationSituation.Items)
-                    {
-                        if (item.Tag.ToString() == situationCode)
-                            ComboMediationSituation.SelectedItem = item;
-                    }
-                    ComboMediationResult.Visibility = Visibility.Visible;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    foreach (ComboBoxItem item in ComboMediationResult.Items)
-                    {
-                        if (item.Tag.ToString() == resultCode)
-                            ComboMediationResult.SelectedItem = item;
-                    }
-                    break;
-                case "5": // 辅助治疗
-                    foreach (ComboBoxItem item in ComboMediationSituation.Items)
-                    {
-                        if (item.Tag.ToString() == situationCode)
-                            ComboMediationSituation.SelectedItem = item;
-                    }
-
-                    ComboMediationResult.Visibility = Visibility.Visible;
-                    LabelHint.Visibility = Visibility.Visible;
-                    foreach (ComboBoxItem item in ComboMediationResult.Items)
-                    {
-                        if (item.Tag.ToString() == resultCode)
-                            ComboMediationResult.SelectedItem = item;
-                    }
-                    break;
-                case "6": // 其他处理
-                    foreach (ComboBoxItem item in ComboMediationSituation.Items)
-                    {
-                        if (item.Tag.ToString() == situationCode)
-                            ComboMediationSituation.SelectedItem = item;
-                    }
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                // An unknown leading character hides both extra controls and selects nothing.
-                default:
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
+                }
             }
             // Set only after the selections above are made.
             isResultSelected = true;
         }
         /// <summary>
-        /// Builds the start info from the displayed text of the selected items, because
-        /// SelectedValuePath is Content. It returns without firing when no situation is selected.
+        /// Builds the start info from the selected items (FillMediationStartInfo). It returns
+        /// without firing when no situation is selected.
         /// </summary>
         private void OnBtnStartMediation(object sender, RoutedEventArgs e)
         {
-            LogUtil.DebugInfo("调解按钮按下");
+            SelriLia.Log.GalriRel.WriteLog("调解按钮按下");
             MediationStartInfo msi = new MediationStartInfo();
             if (ComboMediationSituation.SelectedValue == null)
             {
                 return;
             }
-            // The drug and consultation branches read the result combo's SelectedValue, so an item
-            // must be selected there.
-            if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIATION_TYPE_DRUG_THERAPY)  // 药物治疗类
-            {
-                if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_PRIMARY)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_PRIMARY;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_PRIMARY;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_ADVANCED)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_ADVANCED;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_ADVANCED;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_DEPARTMENTS)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_DEPARTMENTS;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_DEPARTMENTS;
-                }
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAIOTN_SITUATION_REFERRAL) //转诊
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_REFERRAL;
-                msi.mediationText = mediationManager.MEDIAIOTN_SITUATION_REFERRAL;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_OTHER_THERAPY)   //其他治疗
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_OTHER_THERAPY;
-                msi.mediationText = mediationManager.MEDIAITON_OTHER_THERAPY;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAIOTN_SITUATION_CONSULTATION) // 会诊类
-            {
-                if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_CONSULTATION_RESULT_IMMEDIATE)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_CONSULTATION_IMMEDIATE;
-                    msi.mediationText = mediationManager.MEDIAITON_CONSULTATION_RESULT_IMMEDIATE;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_CONSULTATION_RESULT_REMOTE)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_CONSULTATION_REMOTE;
-                    msi.mediationText = mediationManager.MEDIAITON_CONSULTATION_RESULT_REMOTE;
-                }
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_AUXILIARY_THERAPY)    // 辅助治疗类
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_AUXILIARY_THERAPY_INSPECTION;
-                msi.mediationText = mediationManager.MEDIAITON_AUXILIARY_THERAPY_RESULT;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_OTHER_TREATMENT)
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_OTHER_TREATMENT;
-                msi.mediationText = mediationManager.MEDIAITON_OTHER_TREATMENT;
-            }
+            FillMediationStartInfo(msi);
             // Marks every confirm item with state 1 before the start info is sent.
             for (int i = 0; i < listMediationItemInfo.Count; i++)
             {
@@ -236,7 +120,6 @@ namespace SelriLia.Mediation
             listMediationConfirm.ItemsSource = null;
             listMediationConfirm.ItemsSource = listMediationItemInfo;
 
-            // If no branch matched, the info is still fired with its fields unset.
             EventManager.GetInstance().FireMediationConfirmInfo(msi);
         }
         /// <summary>
@@ -260,41 +143,18 @@ namespace SelriLia.Mediation
             listMediationConfirm.ItemsSource = listMediationItemInfo;
         }
         /// <summary>
-        /// Content is the displayed text and Tag is the code. The handlers switch on Content, and
-        /// SetMediationConfirmInfo matches on Tag.
+        /// Content is the displayed text and Tag is the code, both from the options MediationManager
+        /// holds. The start info takes the Tag as code, and SetMediationConfirmInfo matches on Tag.
         /// </summary>
         private void InitMediationSituationCombo()
         {
-            ComboBoxItem cbi;
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_SITUATION_DRUG_THERAPY;
-            cbi.Tag = MediationManager.MEDIATION_SITUATION_DRUG_THERAPY_CODE;
-            ComboMediationSituation.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_SITUATION_REFERRAL;
-            cbi.Tag = MediationManager.MEDIATION_SITUATION_REFERRAL_CODE;
-            ComboMediationSituation.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_SITUATION_OTHER_THERAPY;
-            cbi.Tag = MediationManager.MEDIATION_SITUATION_OTHER_THERAPY_CODE;
-            ComboMediationSituation.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_SITUATION_CONSULTATION;
-            cbi.Tag = MediationManager.MEDIATION_SITUATION_CONSULTATION_CODE;
-            ComboMediationSituation.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_SITUATION_AUXILIARY_THERAPY;
-            cbi.Tag = MediationManager.MEDIATION_SITUATION_AUXILIARY_THERAPY_CODE;
-            ComboMediationSituation.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_SITUATION_OTHER_TREATMENT;
-            cbi.Tag = MediationManager.MEDIATION_SITUATION_OTHER_TREATMENT_CODE;
-            ComboMediationSituation.Items.Add(cbi);
+            foreach (MediationSituationInfo info in mediationManager.GetMediationSituationList())
+            {
+                ComboBoxItem cbi = new ComboBoxItem();
+                cbi.Content = info.situation;
+                cbi.Tag = info.situationCode;
+                ComboMediationSituation.Items.Add(cbi);
+            }
         }
         private void InitMediationResultCombo()
         {
@@ -306,55 +166,39 @@ namespace SelriLia.Mediation
             cbi.Tag = "";
             ComboMediationResult.Items.Add(cbi);
 
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_RESULT_PRIMARY_READMISSION;
-            cbi.Tag = MediationManager.MEDIATION_RESULT_PRIMARY_READMISSION_CODE;
-            ComboMediationResult.Items.Add(cbi);
+            foreach (MediationResultInfo info in mediationManager.GetMediationResultList())
+            {
+                cbi = new ComboBoxItem();
+                cbi.Content = info.result;
+                cbi.Tag = info.resultCode;
+                ComboMediationResult.Items.Add(cbi);
+            }
+        }
 
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_RESULT_ADVANCED_READMISSION;
-            cbi.Tag = MediationManager.MEDIATION_RESULT_ADVANCED_READMISSION_CODE;
-            ComboMediationResult.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_RESULT_DEPARTMENTS_READMISSION;
-            cbi.Tag = MediationManager.MEDIATION_RESULT_DEPARTMENTS_READMISSION_CODE;
-            ComboMediationResult.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_RESULT_CONSULTATION_SUCCESS;
-            cbi.Tag = MediationManager.MEDIATION_RESULT_CONSULTATION_SUCCESS_CODE;
-            ComboMediationResult.Items.Add(cbi);
-
-            cbi = new ComboBoxItem();
-            cbi.Content = MediationManager.MEDIATION_RESULT_CONSULTATION_FAIL;
-            cbi.Tag = MediationManager.MEDIATION_RESULT_CONSULTATION_FAIL_CODE;
-            ComboMediationResult.Items.Add(cbi);
+        /// <summary>
+        /// The start info is the selected result option (a non-blank one, while the result combo
+        /// shows), otherwise the selected situation: code from Tag, text from Content.
+        /// </summary>
+        private void FillMediationStartInfo(MediationStartInfo msi)
+        {
+            ComboBoxItem item = ComboMediationSituation.SelectedItem as ComboBoxItem;
+            ComboBoxItem result = ComboMediationResult.SelectedItem as ComboBoxItem;
+            if (ComboMediationResult.Visibility == Visibility.Visible && result != null && result.Tag.ToString() != "")
+            {
+                item = result;
+            }
+            msi.mediationCode = item.Tag.ToString();
+            msi.mediationText = item.Content.ToString();
         }
 
         private void OnComboMediationResultSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Switches on the displayed text and stores the matching code with a trailing comma.
-            // Text that matches no case leaves resultCode unchanged.
-            switch (ComboMediationResult.SelectedValue.ToString())
+            // Stores the selected option's code with a trailing comma. The blank entry leaves
+            // resultCode unchanged.
+            string code = (ComboMediationResult.SelectedItem as ComboBoxItem)?.Tag?.ToString();
+            if (!string.IsNullOrEmpty(code))
             {
-                case MediationManager.MEDIATION_RESULT_PRIMARY_READMISSION:
-                    resultCode= MediationManager.MEDIATION_RESULT_PRIMARY_READMISSION_CODE + ",";
-                    break;
-                case MediationManager.MEDIATION_RESULT_ADVANCED_READMISSION:
-                    resultCode = MediationManager.MEDIATION_RESULT_ADVANCED_READMISSION_CODE + ",";
-                    break;
-                case MediationManager.MEDIATION_RESULT_DEPARTMENTS_READMISSION:
-                    resultCode = MediationManager.MEDIATION_RESULT_DEPARTMENTS_READMISSION_CODE + ",";
-                    break;
-                case MediationManager.MEDIATION_RESULT_CONSULTATION_SUCCESS:
-                    resultCode = MediationManager.MEDIATION_RESULT_CONSULTATION_SUCCESS_CODE + ",";
-                    break;
-                case MediationManager.MEDIATION_RESULT_CONSULTATION_FAIL:
-                    resultCode = MediationManager.MEDIATION_RESULT_CONSULTATION_FAIL_CODE + ",";
-                    break;
-                default:
-                    break;
+                resultCode = code + ",";
             }
 
             // The flag is not cleared here. Only the situation handler resets it, so result
@@ -366,61 +210,9 @@ namespace SelriLia.Mediation
             {
                 return;
             }
-            if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIATION_TYPE_DRUG_THERAPY)  // 药物治疗类
-            {
-                if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_PRIMARY)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_PRIMARY;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_PRIMARY;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_ADVANCED)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_ADVANCED;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_ADVANCED;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_DEPARTMENTS)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_DEPARTMENTS;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_DEPARTMENTS;
-                }
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAIOTN_SITUATION_REFERRAL) //转诊
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_REFERRAL;
-                msi.mediationText = mediationManager.MEDIAIOTN_SITUATION_REFERRAL;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_OTHER_THERAPY)   //其他治疗
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_OTHER_THERAPY;
-                msi.mediationText = mediationManager.MEDIAITON_OTHER_THERAPY;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAIOTN_SITUATION_CONSULTATION) // 会诊类
-            {
-                if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_CONSULTATION_RESULT_IMMEDIATE)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_CONSULTATION_IMMEDIATE;
-                    msi.mediationText = mediationManager.MEDIAITON_CONSULTATION_RESULT_IMMEDIATE;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_CONSULTATION_RESULT_REMOTE)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_CONSULTATION_REMOTE;
-                    msi.mediationText = mediationManager.MEDIAITON_CONSULTATION_RESULT_REMOTE;
-                }
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_AUXILIARY_THERAPY)    // 辅助治疗类
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_AUXILIARY_THERAPY;
-                msi.mediationText = mediationManager.MEDIAITON_AUXILIARY_THERAPY_RESULT;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_OTHER_TREATMENT)
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_OTHER_TREATMENT;
-                msi.mediationText = mediationManager.MEDIAITON_OTHER_TREATMENT;
-            }
-            // Keeps the first four characters and appends "0". For example, "12345" gives "12340".
-            // The code must have at least four characters, and if no branch matched above it may
-            // be unset.
-            situationCode = msi.mediationCode.Substring(0, 4) + "0";  //情形代码
+            FillMediationStartInfo(msi);
+            // Keeps the first character and appends "0", as SetMediationConfirmInfo does.
+            situationCode = msi.mediationCode.Substring(0, 1) + "0";  //情形代码
 
             for (int i = 0; i < listMediationItemInfo.Count; i++)
             {
@@ -434,40 +226,12 @@ namespace SelriLia.Mediation
 
         private void OnComboMediationSituationSelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            LogUtil.DebugInfo("调解模式下拉框值改变");
+            SelriLia.Log.GalriRel.WriteLog("调解模式下拉框值改变");
             MediationStartInfo msi = new MediationStartInfo();
-            // These visibility rules must stay in line with the switch in SetMediationConfirmInfo.
-            switch (ComboMediationSituation.SelectedValue.ToString())
-            {
-                case MediationManager.MEDIATION_SITUATION_DRUG_THERAPY:
-                    ComboMediationResult.Visibility = Visibility.Visible;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                case MediationManager.MEDIATION_SITUATION_REFERRAL:
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                case MediationManager.MEDIATION_SITUATION_OTHER_THERAPY:
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                case MediationManager.MEDIATION_SITUATION_CONSULTATION:
-                    ComboMediationResult.Visibility = Visibility.Visible;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                case MediationManager.MEDIATION_SITUATION_AUXILIARY_THERAPY:
-                    ComboMediationResult.Visibility = Visibility.Visible;
-                    LabelHint.Visibility = Visibility.Visible;
-                    break;
-                case MediationManager.MEDIATION_SITUATION_OTHER_TREATMENT:
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-                default:
-                    ComboMediationResult.Visibility = Visibility.Hidden;
-                    LabelHint.Visibility = Visibility.Hidden;
-                    break;
-            }
+            // These visibility rules must stay in line with SetMediationConfirmInfo: the result combo
+            // shows when there are result options.
+            ComboMediationResult.Visibility = ComboMediationResult.Items.Count > 1 ? Visibility.Visible : Visibility.Hidden;
+            LabelHint.Visibility = Visibility.Hidden;
             // The first situation change after confirm info is applied only adjusts visibility.
             // Clearing the flag lets later user changes fire confirm info.
             if (isResultSelected)
@@ -476,60 +240,7 @@ namespace SelriLia.Mediation
                 return;
             }
 
-            // This reads whatever the result combo currently shows, which may have been chosen
-            // under a different situation.
-            if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIATION_TYPE_DRUG_THERAPY)  // 药物治疗类
-            {
-                if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_PRIMARY)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_PRIMARY;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_PRIMARY;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_ADVANCED)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_ADVANCED;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_ADVANCED;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_DEPARTMENTS)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_DRUG_THERAPY_DEPARTMENTS;
-                    msi.mediationText = mediationManager.MEDIAITON_DRUG_THERAPY_RESULT_DEPARTMENTS;
-                }
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAIOTN_SITUATION_REFERRAL) //转诊
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_REFERRAL;
-                msi.mediationText = mediationManager.MEDIAIOTN_SITUATION_REFERRAL;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_OTHER_THERAPY)   //其他治疗
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_OTHER_THERAPY;
-                msi.mediationText = mediationManager.MEDIAITON_OTHER_THERAPY;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAIOTN_SITUATION_CONSULTATION) // 会诊类
-            {
-                if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_CONSULTATION_RESULT_IMMEDIATE)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_CONSULTATION_IMMEDIATE;
-                    msi.mediationText = mediationManager.MEDIAITON_CONSULTATION_RESULT_IMMEDIATE;
-                }
-                else if (ComboMediationResult.SelectedValue.ToString() == mediationManager.MEDIAITON_CONSULTATION_RESULT_REMOTE)
-                {
-                    msi.mediationCode = mediationManager.MEDIAITON_CONSULTATION_REMOTE;
-                    msi.mediationText = mediationManager.MEDIAITON_CONSULTATION_RESULT_REMOTE;
-                }
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_AUXILIARY_THERAPY)    // 辅助治疗类
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_AUXILIARY_THERAPY;
-                msi.mediationText = mediationManager.MEDIAITON_AUXILIARY_THERAPY_RESULT;
-            }
-            else if (ComboMediationSituation.SelectedValue.ToString() == mediationManager.MEDIAITON_OTHER_TREATMENT)
-            {
-                msi.mediationCode = mediationManager.MEDIAITON_OTHER_TREATMENT;
-                msi.mediationText = mediationManager.MEDIAITON_OTHER_TREATMENT;
-            }
-
+            FillMediationStartInfo(msi);
             // Uses the same state value as the start button before firing.
             for (int i = 0; i < listMediationItemInfo.Count; i++)
             {
