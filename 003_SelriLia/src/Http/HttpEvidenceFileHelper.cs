@@ -86,6 +86,7 @@ namespace SelriLia.Http
                 {
                     task.totalBytes = response.ContentLength;
                     Notify(task, HttpEvidenceFileEventType.STARTTransfer);
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(task.filePath)));
                     using (task.fileStream = new FileStream(tempPath, FileMode.Create, FileAccess.Write))
                     {
                         byte[] buffer = new byte[64 * 1024];
