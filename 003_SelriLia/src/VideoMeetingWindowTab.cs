@@ -270,6 +270,12 @@ namespace SelriLia
                 EvManager.SetFileState(storageId, index, false, null);
                 EvManager.SetEvidenceState(storageId, FileOperationState.FileState_DownloadFailed, index);
                 setPopMessage(parts[2] + " - 缓存失败");
+                // 选中同一文件（页）时可重新下载
+                Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    if (string.CompareOrdinal(Target.storageId, storageId) == 0 && Target.imageIndex == index)
+                        Target.storageId = null;
+                }));
             }
         }
 
