@@ -144,6 +144,7 @@ namespace SelriLia
 			mtgInfoManager = MeetingInfoManager.GetInstance();
 			nemoManager = NemoSdkManager.GetInstance();
 			socket = CSSocketService.GetInstance();
+			MessageBus.MessageBus.GetInstance().AddListener(OnSocketMessage,MessageBus.MessageListenerType.MSG_LISTENER_SOCKET);
 			operationMonitor = OperationMonitor.OperationMonitor.GetInstance();
 			// The list loads on a worker thread; an expired token sends the user back to login.
 			MeetingListManager.GetInstance().TokeninvalidEvent += () => Dispatcher.BeginInvoke((Action)HandleConnectionLost);
@@ -216,6 +217,8 @@ namespace SelriLia
 			if (e.Index == PageIndex.Page_AccountLogin_Skip_Guide)
 			{
 				StartHeartBeat();
+				// 登录后连接信令服务器（账号取自 LoginManager），退出时 MainWindowClose 停止
+				socket.StartSocket();
 				Hide();
 				mtgListPage?.Close();
 				mtgListPage = new MeetingListPage();
@@ -259,6 +262,25 @@ namespace SelriLia
 				default:
 					GalriRel.WriteLog("心跳恢复");
 					break;
+			}
+		}
+
+		/// <summary>
+		/// 信令：账号在别处登录时退出，网络断开时回到登录页（在 Socket 线程上收到）
+		/// </summary>
+		private void OnSocketMessage(MessageBus.MessageArgs args)
+		{
+			if (args.msgType == MessageBus.MessageType.MSG_Socket_ACCOUNT_REPEATED_LOGIN)
+			{
+				Dispatcher.BeginInvoke(new Action(() =>
+				{
+					isAccountRepeated = true;
+					HandleAccountRepeatedAndStopSocket();
+				}));
+			}
+			else if (args.msgType == MessageBus.MessageType.MSG_Socket_NetworkDisconnected)
+			{
+				Dispatcher.BeginInvoke(new Action(HandleConnectionLost));
 			}
 		}
 

@@ -75,6 +75,7 @@ namespace SelriLia
             player.evidenceErrorCallback = evidenceErrorCallback;
             PageLogicManager.GetInstance().onReciveVoiceWords = OnReciveVoiceWords;
             Closing += OnWindowClosing;
+            MessageBus.MessageBus.GetInstance().AddListener(OnSocketMessage, MessageBus.MessageListenerType.MSG_LISTENER_SOCKET);
         }
 
         /// <summary>
@@ -349,6 +350,7 @@ namespace SelriLia
             if (IsClosed)
                 return;
             IsClosed = true;
+            MessageBus.MessageBus.GetInstance().DeleteListener(OnSocketMessage);
             consentTimer.Stop();
             Timer.Stop();
             ResetMeetingState();

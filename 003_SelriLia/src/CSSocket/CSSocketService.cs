@@ -2,34 +2,21 @@ using SelriLia.Login;
 using SelriLia.Log;
 using System;
 using System.Collections.Generic;
+using System.Collections.Immutable;
 using System.Text;
 using System.Runtime.Serialization.Json;
-using SelriLia.CloudNetwork.CSFile;
+using System.Threading;
 using SelriLia.JsonParam;
 using SelriLia.JsonParser;
+using SelriLia.MessageBus;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SelriLia.JsonParser.DocSocketInfo;
-using SelriLia.JsonParser.PDFSocketInfo;
-using SelriLia.Control.ImageAndFlash;
-using SelriLia.Control.WebAndFlash;
-using SelriLia.src.Enums;
 using System.Runtime.InteropServices;
 using System.Net.NetworkInformation;
 using System.Windows;
 using SelriLia.src.Models.Socket;
-using SelriLia.Control.BaseAndFlash;
-using SelriLia.TXIM;
-using SelriLia.JsonParser.IMSocketResInfo;
 using SelriLia.src.Models;
-using SelriLia.src.Services;
-using SelriLia.src.Managers.Meet;
-using SelriLia.Control;
-using SelriLia.Control.DataAndFlash;
-using SelriLia.JsonParser.SHMeetSocketInfo;
-using SelriLia.Button;
-using SelriLia.src.Enums.ConfInfo;
-using SelriLia.src.Enums.UserInfo;
-using SelriLia.JsonParser.WBInfoJson;
+using Quobject.SocketIoClientDotNet.Client;
 
 namespace SelriLia.CSSocket
 {
@@ -82,7 +69,43 @@ namespace SelriLia.CSSocket
         /// <summary>
         /// Socket启动锁
         /// </summary>
-        private object _startLock;
+        private object _startLock = new object();
+
+        /// <summary>
+        /// 信令服务器连接（Socket.IO）
+        /// </summary>
+        private Socket _socket;
+
+        /// <summary>
+        /// 收发消息的 Socket.IO 事件名（两个方向相同）
+        /// </summary>
+        public const string SOCKET_EVENT_MESSAGE = "msg";
+
+        /// <summary>
+        /// 保护线程检查连接的间隔（毫秒）
+        /// </summary>
+        private const int SOCKET_PROTECT_INTERVAL = 5000;
+
+        private static readonly Random msgRandom = new Random();
+
+        /// <summary>
+        /// 收到的消息类型对应的消息体类型；不在表中的消息体以 JToken 投递
+        /// </summary>
+        private static readonly Dictionary<int, Type> socketDataTypes = new Dictionary<int, Type>
+        {
+            { MessageType.MSG_Socket_NEW_FILE_UPLOAD, typeof(JsonEvidenceFileInfo) },
+            { MessageType.MSG_Socket_REPLY_MARK_APPLY, typeof(JsonSocketCommentResParam) },
+            { MessageType.MSG_Socket_ORIENTATE_FILE, typeof(JsonSocketFileMarkTarget) },
+            { MessageType.MSG_Socket_POST_MARK, typeof(JsonSocketMarkPosParam) },
+            { MessageType.MSG_Socket_POST_CLEAR_MARK, typeof(JsonSocketCommentClearParam) },
+            { MessageType.MSG_Socket_VOICE_RECOGNIZE, typeof(JsonSocketReceiveMessageInfo) },
+            { MessageType.MSG_Socket_NetworkDisconnected, typeof(JsonNetworkInfoParamObject) },
+            { MessageType.MSG_Socket_JUDGE_SIGNATURE_SIGN, typeof(JsonSignatureSignParamObject) },
+            { MessageType.MSG_Socket_ATTESTOR_QUIT, typeof(JsonLitigantParamObject) },
+            { MessageType.MSG_Socket_REPLY_SHARE_APPLY, typeof(JsonSocketCommentResParam) },
+            { MessageType.MSG_Socket_JUDGE_CALL_ATTESTOR, typeof(JsonJudgeCallAttestorParamObject) },
+            { MessageType.MSG_Socket_END_SCREEN_SHARE, typeof(JsonSocketCommentClearParam) }
+        };
 
         /// <summary>
         /// 登录管理
@@ -107,11 +130,15 @@ namespace SelriLia.CSSocket
         /// <returns></returns>
         public static CSSocketService GetInstance()
         {
-            // The check and the assignment are not done under _lockHelper, so two threads arriving
-            // together can each create an instance and one reference replaces the other.
             if (null == _instance)
             {
-                _instance = new CSSocketService();
+                lock (_lockHelper)
+                {
+                    if (null == _instance)
+                    {
+                        _instance = new CSSocketService();
+                    }
+                }
             }
             return _instance;
         }
@@ -138,6 +165,116 @@ namespace SelriLia.CSSocket
             {
                 loginManager = LoginManager.GetInstance();
             }
+            string url = ReadSocketConfig("Url");
+            string account = loginManager.GetAccount();
+            GalriRel.WriteLog("Socket 连接 " + url + " 账号 " + account);
+            IO.Options options = new IO.Options
+            {
+                ForceNew = true,
+                Reconnection = false,
+                Transports = ImmutableList.Create("websocket"),
+                Query = new Dictionary<string, string> { { "account", account } }
+            };
+            Socket socket = IO.Socket(url, options);
+            socket.On(Socket.EVENT_CONNECT, () =>
+            {
+                GalriRel.WriteLog(_isReConnecting ? "Socket 重连成功" : "Socket 已连接");
+                _isReConnecting = false;
+                _connectTime = 0;
+                _isConnected = true;
+            });
+            socket.On(Socket.EVENT_DISCONNECT, (data) =>
+            {
+                GalriRel.WriteLog("Socket 断开：" + data);
+                _isConnected = false;
+            });
+            socket.On(Socket.EVENT_CONNECT_ERROR, (data) =>
+            {
+                GalriRel.WriteLog("Socket 连接失败：" + data);
+            });
+            socket.On(SOCKET_EVENT_MESSAGE, (data) => RecvMsg(data as string));
+            _socket = socket;
+        }
+
+        /// <summary>
+        /// 信令服务器地址在 ip.ini 的 [socket] 段
+        /// </summary>
+        private static string ReadSocketConfig(string key)
+        {
+            StringBuilder temp = new StringBuilder(255);
+            GetPrivateProfileString("socket", key, "", temp, 255, AppDomain.CurrentDomain.BaseDirectory + "ip.ini");
+            return temp.ToString();
+        }
+
+        /// <summary>
+        /// 启动Socket：登录后连接，并由保护线程在断开时重连
+        /// </summary>
+        public void StartSocket()
+        {
+            lock (_startLock)
+            {
+                if (_isStart)
+                {
+                    return;
+                }
+                _isStart = true;
+                isRecvMsg = true;
+                _connectTime = 0;
+                ConnectSocket();
+                Thread thread = new Thread(SocketProtectTask);
+                thread.IsBackground = true;
+                thread.Start();
+            }
+        }
+
+        /// <summary>
+        /// 收到消息：去掉重复的消息，解析消息体，按类型投递到消息总线
+        /// </summary>
+        private void RecvMsg(string strMsg)
+        {
+            if (!isRecvMsg || string.IsNullOrEmpty(strMsg))
+            {
+                return;
+            }
+            try
+            {
+                SocketInfo socketInfo = JsonConvert.DeserializeObject<SocketInfo>(strMsg);
+                JObject body = JObject.Parse(socketInfo.data);
+                string msgId = (string)body["msgId"];
+                if (msgId != null && msgId == _lastMsgId)
+                {
+                    return;
+                }
+                _lastMsgId = msgId;
+                int type = int.Parse((string)body["content"]["type"]);
+                JToken data = body["content"]["data"];
+                MessageArgs args = new MessageArgs { msgType = type, data = data };
+                if (socketDataTypes.TryGetValue(type, out Type dataType))
+                {
+                    args.data = data?.ToObject(dataType);
+                }
+                GalriRel.WriteLog("Socket 收到消息 " + type + " 来自 " + socketInfo.fromAccount);
+                MessageBus.MessageBus.GetInstance().SendMessage(MessageListenerType.MSG_LISTENER_SOCKET, args);
+            }
+            catch (Exception ex)
+            {
+                GalriRel.WriteLog("Socket 消息处理失败：" + ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 发送消息给指定账号
+        /// </summary>
+        public void PostMsg(List<string> accounts, JsonParamObject jsonObjParam, SocketActionType type)
+        {
+            string data = CreateReqData(accounts, jsonObjParam, ((int)type).ToString());
+            Socket socket = _socket;
+            if (socket == null || !_isConnected)
+            {
+                GalriRel.WriteLog("Socket 未连接，消息未发送：" + type);
+                return;
+            }
+            socket.Emit(SOCKET_EVENT_MESSAGE, data);
         }
 
         /// <summary>
@@ -150,11 +287,19 @@ namespace SelriLia.CSSocket
         private string CreateReqData(List<string> Accounts, JsonParamObject jsonObjParam, string Type)
         {
             // Reads the current user, whose account serves as the message sender.
-            var userInfo = UserInfo.GetInstance();
+            string account = LoginManager.GetInstance().GetAccount();
+            JsonSocketParamBody body = new JsonSocketParamBody
+            {
+                msgId = Guid.NewGuid().ToString("N"),
+                fromAccount = account,
+                toAccounts = Accounts,
+                msgRandom = msgRandom.Next().ToString(),
+                content = new JsonSocketDataBody { type = Type, data = jsonObjParam }
+            };
             SocketInfo socketInfo = new SocketInfo();
-            // Callers receive null from this method, never a request string, so they must handle a
-            // null result.
-            return null;
+            socketInfo.fromAccount = account;
+            socketInfo.data = JsonConvert.SerializeObject(body);
+            return JsonConvert.SerializeObject(socketInfo);
         }
 
         /// <summary>
@@ -162,6 +307,17 @@ namespace SelriLia.CSSocket
         /// </summary>
         private void SocketProtectTask()
         {
+            while (_isStart)
+            {
+                Thread.Sleep(SOCKET_PROTECT_INTERVAL);
+                lock (_startLock)
+                {
+                    if (_isStart && !_isConnected && NetworkInterface.GetIsNetworkAvailable())
+                    {
+                        ManualStartSocket();
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -169,6 +325,11 @@ namespace SelriLia.CSSocket
         /// </summary>
         private void ManualStartSocket()
         {
+            _isReConnecting = true;
+            _connectTime++;
+            GalriRel.WriteLog("Socket 重连，第 " + _connectTime + " 次");
+            _socket?.Close();
+            ConnectSocket();
         }
 
         /// <summary>
@@ -186,6 +347,13 @@ namespace SelriLia.CSSocket
         {
             // Records the stop request so socket shutdowns can be traced in the log.
             GalriRel.WriteLog("Socket StopSocket");
+            lock (_startLock)
+            {
+                _isStart = false;
+                _isConnected = false;
+                _socket?.Close();
+                _socket = null;
+            }
         }
 
         /// <summary>
@@ -204,6 +372,7 @@ namespace SelriLia.CSSocket
         /// <param name="jsonObjParam"></param>
         public void PostMsgPostMarkPos(List<string> accounts, JsonSocketMarkPosParam jsonObjParam)
         {
+            PostMsg(accounts, jsonObjParam, SocketActionType.POST_MARK);
         }
 
         /// <summary>
@@ -213,6 +382,7 @@ namespace SelriLia.CSSocket
         /// <param name="jsonObjParam"></param>
         public void PostMsgPostClearMark(List<string> accounts, JsonSocketCommentClearParam jsonObjParam)
         {
+            PostMsg(accounts, jsonObjParam, SocketActionType.POST_CLEAR_MARK);
         }
     }
 }

@@ -181,6 +181,15 @@ namespace SelriLia.JsonParam
     {
     }
 
+    /// <summary>
+    /// 麦克风/摄像头状态信令的消息体
+    /// </summary>
+    class JsonMeetingControlParam : JsonParamObject
+    {
+        public string reserveId = "";
+        public string mark = "";
+    }
+
     class SecurityInfoObject
     {
         public string SessionId;

@@ -7,8 +7,10 @@ namespace SelriLia.JsonParser
             // Deserializes into a separate instance first, then copies its code and msg into this
             // object.
             JsonAudioDemuteObject obj = ConvertToObejct<JsonAudioDemuteObject>(strJson);
+            if (obj == null)
+                return false;
             Copy(obj);
-            return false;
+            return true;
         }
 
         private void Copy(JsonAudioDemuteObject obj)

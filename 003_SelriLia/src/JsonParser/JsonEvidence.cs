@@ -175,6 +175,20 @@ namespace SelriLia.JsonParser
 
     }
 
+    class JsonFileInfo
+    {
+        public string fileId;
+        public string changedFileName;
+        public string originalFileName;
+        public string suffix;
+        public uint fileSize;
+        public string uploaderId;
+        public string uploaderName;
+        public long uploadTime;
+        public string downloadUrl;
+        public string status;
+    }
+
     //历史证据列表
     class JsonFileListData
     {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SelriLia.Service.Model;
 
 namespace SelriLia.JsonParser
 {

@@ -15,7 +15,18 @@ namespace SelriLia.JsonParser
         /// <summary>
         /// Each subclass supplies its own parsing of the reply string.
         /// </summary>
-        public abstract Boolean ParseObject(String strJson);
+        public virtual Boolean ParseObject(String strJson)
+        {
+            try
+            {
+                Newtonsoft.Json.JsonConvert.PopulateObject(strJson, this);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
     }
 
     class JsonGuideParserObject : JsonGudieParser

@@ -249,13 +249,6 @@ namespace SelriLia.JsonParser
             public string participantId;
 
             /// <summary>
-            /// This field hides the inherited operationType. Json.NET fills this one, and code that
-            /// reads the object through an OperationmeetingdInfo reference sees the base field
-            /// instead, which stays 0.
-            /// </summary>
-            public int operationType;
-
-            /// <summary>
             /// Defaults to false when the key is missing, which makes an incomplete notice look
             /// like a failed operation.
             /// </summary>
@@ -326,6 +319,10 @@ namespace SelriLia.JsonParser
         }
     }
 
+
+    class JsonFaceParser : JsonParserObject
+    {
+    }
 
     class JsonPersonVerifyParserObject : JsonFaceParser
     {

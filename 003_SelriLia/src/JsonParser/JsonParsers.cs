@@ -182,6 +182,10 @@ namespace SelriLia.JsonParser
         }
     }
 
+    public class SearchInfo
+    {
+    }
+
     public class JsonMeetingSearchInfoObjct : JsonParser
     {
         /// <summary>

@@ -7,8 +7,10 @@ namespace SelriLia.JsonParser
             // Deserializes into a separate instance, then takes that instance's code and msg over
             // into this object.
             JsonQuitMeetingObject obj = this.ConvertToObejct<JsonQuitMeetingObject>(strJson);
+            if (obj == null)
+                return false;
             this.Copy(obj);
-            return false;
+            return true;
         }
 
         private void Copy(JsonQuitMeetingObject obj)

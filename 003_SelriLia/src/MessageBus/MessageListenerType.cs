@@ -18,8 +18,13 @@ namespace SelriLia.MessageBus
 
         public const int MSG_LISTENER_USERINFO_CHANGED = 0x0020;
 
-        public const int MSG_LISTENER_VOICERECOGNITION = 0X0030;
+        public const int MSG_LISTENER_VOICERECOGNITION = 0X0080;
 
         public const int MSG_LISTENER_MEETINGLIST = 0x0040;
+
+        /// <summary>
+        /// 信令（CSSocketService 收到的庭审消息）
+        /// </summary>
+        public const int MSG_LISTENER_SOCKET = 0x0100;
     }
 }

@@ -64,5 +64,19 @@ namespace SelriLia.OperationMonitor
         private void VoiceRecognitionSwitchDeliver(int type, string strInfo)
         {
         }
+
+        /// <summary>
+        /// 不带类型的语音识别通知：类型取自通知本身
+        /// </summary>
+        private bool VoiceRecognition(string strInfo)
+        {
+            JsonParser.JsonVoiceRecognitionMonitorObject obj = new JsonParser.JsonVoiceRecognitionMonitorObject();
+            if (!obj.ParseObject(strInfo) || obj.data == null)
+            {
+                return false;
+            }
+            VoiceRecognitionDeliver(obj.data.operationType, strInfo);
+            return true;
+        }
     }
 }

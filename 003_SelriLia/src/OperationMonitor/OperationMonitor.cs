@@ -1,5 +1,4 @@
 using System.Threading;
-using SelriLia.UI.Models.Room;
 
 
 namespace SelriLia.OperationMonitor
