@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Threading;
 
 using log4net;
-using Nemo;
 
 namespace SelriLia.Browser
 {
@@ -17,6 +16,23 @@ namespace SelriLia.Browser
     public partial class WebBrowser : System.Windows.Controls.UserControl, IRequestHandler
     {
         private CefSharp.Wpf.WebView _view;
+
+        public WebBrowser(string url)
+        {
+            InitializeComponent();
+            _view = new CefSharp.Wpf.WebView(url);
+            _view.RequestHandler = this;
+            MainGrid.Children.Add(_view);
+        }
+
+        /// <summary>
+        /// 释放浏览器控件
+        /// </summary>
+        public void Dispose()
+        {
+            MainGrid.Children.Remove(_view);
+            _view.Dispose();
+        }
 
         /// <summary>
         /// The script's result is discarded; use EvaluateJS when the value is needed.

@@ -1,13 +1,8 @@
 using log4net;
 using Microsoft.Win32;
-using CommonTools;
-using CommonTools.Tools;
 using System.IO;
-using SelriLia.UI.Commons;
 using log4net.Appender;
 using log4net.Core;
-using SelriLia.Notes.Models;
-using SelriLia.UI.Util.Helpers;
 
 namespace SelriLia.Notes
 {

@@ -1,16 +1,17 @@
-using CefSharp;
 using SelriLia.Browser;
 using SelriLia.Meeting;
 using SelriLia.Notes.AsrServer;
 using SelriLia.Notes.DevSettings;
 using SelriLia.src.Common;
 using SelriLia.User;
-using CommonLib.依赖注入;
-using CommonTools.src.Events;
 using log4net;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using Microsoft.Win32;
+using SelriLia.Log;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows;
@@ -25,7 +26,6 @@ namespace SelriLia.Notes
     {
         private double NormalHeight = 80;
         private double WindowWidth;
-        private double MaxWidth;
         private string _noteUrl = null;
 
         public string NoteUrl { get { return _noteUrl; } set { _noteUrl = value; } }
@@ -96,10 +96,7 @@ namespace SelriLia.Notes
             {
                 try
                 {
-                    // A new transaction id groups the teardown log entries.
-                    Logger.transactionId = Guid.NewGuid().ToString();
                     DestroyAsrServer();
-                    ClassBinder.DestoryAllObject();
                     if (browser != null)
                     {
                         browser.Dispose();
@@ -112,7 +109,7 @@ namespace SelriLia.Notes
                 {
                     // Any failure is only logged. Steps after the failing one, including Hide, are
                     // skipped.
-                    Logger.Info("CloseWindow-异常", new { Exception = ex.ToString() });
+                    GalriRel.WriteLog("CloseWindow-异常" + JsonConvert.SerializeObject(new { Exception = ex.ToString() }));
                 }
             }
         #endregion
@@ -120,16 +117,15 @@ namespace SelriLia.Notes
         #region 设置窗口显示
             private void ShowDevSettingsWindow()
             {
-                // Only one settings window exists at a time. Its managers are bound to that
-                // window's controls and are rebuilt with each new window; the Closed handler
-                // clears the field.
+                // Only one settings window exists at a time; the Closed handler clears the field.
+                // The managers are the program's singletons (the settings save on change).
                 if (devSettingsWindow == null)
                 {
                     devSettingsWindow = new DevSettingsWindow();
-                    settingsItemListManager = new SettingsItemListManager(devSettingsWindow.LVSettingsItem);
-                    asrServerManager = new AsrServerManager(devSettingsWindow.BtnSaveAsrServer);
-                    userManager = new UserManager(devSettingsWindow.BtnSaveUser);
-                    meetingInfoManager = new MeetingInfoManager(devSettingsWindow.BtnSaveMeeingInfo);
+                    settingsItemListManager = SettingsItemListManager.GetInstance();
+                    asrServerManager = AsrServerManager.GetInstance();
+                    userManager = UserManager.GetInstance();
+                    meetingInfoManager = MeetingInfoManager.GetInstance();
                     devSettingsWindow.Closed += OnDevSettingsWindowClosed;
                 }
                 devSettingsWindow.Show();
@@ -145,7 +141,7 @@ namespace SelriLia.Notes
                     // The timestamp becomes a script number literal, e.g. 12345 gives
                     // "handleOnAsrResult(12345)". Script errors are swallowed.
                     string func = "handleOnAsrResult(" + timeStamp + ")";
-                    browser.ExcuteScript(func);
+                    browser.ExecuteJS(func);
 
                 } catch { }
             } 
@@ -167,6 +163,17 @@ namespace SelriLia.Notes
             private void OnBtnMinClicked(object sender, RoutedEventArgs e)
             {
                 WindowState = WindowState.Minimized;
+            }
+            private void OnBtnMaxClicked(object sender, RoutedEventArgs e)
+            {
+                // Restore goes back to this width.
+                WindowWidth = Width;
+                BtnMax.Visibility = Visibility.Collapsed;
+                BtnRestore.Visibility = Visibility.Visible;
+                Left = SystemParameters.WorkArea.Left;
+                Top = SystemParameters.WorkArea.Top;
+                Width = SystemParameters.WorkArea.Width;
+                Height = SystemParameters.WorkArea.Height;
             }
             private void OnBtnRestoreClicked(object sender, RoutedEventArgs e)
             {
@@ -194,9 +201,6 @@ namespace SelriLia.Notes
             {
             switch (type){
               case TipEventType.SetAsr:
-                  // A new transaction id groups the log entries of this ASR initialisation.
-                  Logger.transactionId = Guid.NewGuid().ToString();
-
                   InitAsrServer();
                   break;
             }
@@ -224,6 +228,80 @@ namespace SelriLia.Notes
             private void UpdateAsrBtn_StartClick()
             {
                 ShowTipWindow(TipEventType.SetAsr);
+            }
+            private void OnBtnStartAsrClicked(object sender, RoutedEventArgs e)
+            {
+                UpdateAsrBtn_StartClick();
+            }
+            private void ShowTipWindow(TipEventType type)
+            {
+                tipWindow = new TipWindow(type, OnTipWindowConfirmBtnClicked);
+                tipWindow.Owner = this;
+                tipWindow.ShowDialog();
+                tipWindow = null;
+            }
+            private void UpdateSwitchBtn(VoiceRecognitionState state)
+            {
+                if (state == VoiceRecognitionState.Close)
+                {
+                    DestroyAsrServer();
+                }
+                else
+                {
+                    InitAsrServer();
+                }
+            }
+            /// <summary>
+            /// 开始语音识别：订阅识别结果，显示已有结果
+            /// </summary>
+            private void InitAsrServer()
+            {
+                voiceRecognitionListManager = VoiceRecognitionListManager.GetInstance();
+                voiceRecognitionListManager.receivedEventHandler -= OnVoiceRecognitionReceived;
+                voiceRecognitionListManager.receivedEventHandler += OnVoiceRecognitionReceived;
+                List<VoiceRecognitionInfo> list = voiceRecognitionListManager.GetVoiceRecognitionList();
+                if (list != null)
+                {
+                    ThreadFunc_ShowVoiceRecognitionResult(list);
+                }
+                AsrServerManager.GetInstance().Start();
+                UpdateAsrBtn_Start();
+            }
+            private void DestroyAsrServer()
+            {
+                if (voiceRecognitionListManager != null)
+                {
+                    voiceRecognitionListManager.receivedEventHandler -= OnVoiceRecognitionReceived;
+                }
+                AsrServerManager.GetInstance().Stop();
+                UpdateAsrBtn_Stop();
+            }
+            private void OnVoiceRecognitionReceived(VoiceRecognitionEventArgs args)
+            {
+                ThreadFunc_VoiceRecognitionResult((VoiceRecognitionInfo)args.data);
+            }
+            /// <summary>
+            /// 导出识别结果为文本文件，一条一行
+            /// </summary>
+            private void ExportVoiceNote()
+            {
+                SaveFileDialog dialog = new SaveFileDialog();
+                dialog.Filter = "文本文件|*.txt";
+                dialog.FileName = "语音笔录.txt";
+                if (dialog.ShowDialog(this) != true)
+                {
+                    return;
+                }
+                StringBuilder text = new StringBuilder();
+                foreach (object o in LVDistinguishResult.Items)
+                {
+                    VoiceRecognitionInfo info = (o as ListViewItem)?.DataContext as VoiceRecognitionInfo;
+                    if (info != null)
+                    {
+                        text.AppendLine(info.Text);
+                    }
+                }
+                File.WriteAllText(dialog.FileName, text.ToString(), Encoding.UTF8);
             }
 
             private void OnLVVoiceRecKeyDown(object sender, KeyEventArgs e)

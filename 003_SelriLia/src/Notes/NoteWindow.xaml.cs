@@ -5,5 +5,9 @@ namespace SelriLia.Notes
     /// </summary>
     public partial class NoteWindow
     {
+        public NoteWindow()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -21,7 +21,22 @@ namespace SelriLia.Notes
         /// </summary>
         private TipWindowConfirmBtnClickHandler ConfirmBtnClick;
 
+        public TipWindow(TipEventType type, TipWindowConfirmBtnClickHandler confirmBtnClick)
+        {
+            InitializeComponent();
+            TipType = type;
+            ConfirmBtnClick = confirmBtnClick;
+            TbTipTitle.Text = STR_TIP_TITLE;
+            TbTipContent.Text = type == TipEventType.StopAsr ? STR_TIP_CONTENT_STOPASR : STR_TIP_CONTENT_SETASR;
+        }
+
         #region 窗口事件处理
+            private void OnBtnConfirmClicked(object sender, RoutedEventArgs e)
+            {
+                ConfirmBtnClick?.Invoke(TipType);
+                Close();
+            }
+
             private void OnWindowLoaded(object sender, RoutedEventArgs e)
             {
             }

@@ -129,7 +129,7 @@ namespace SelriLia.Notes.AsrServer
             {
                 textBackground = "#cd4b31";
             }
-            else if (titleNumer == UserConfig.JurorGroup)
+            else if (titleNumer == UserConfig.JurorTitleNumber)
             {
                 textBackground = "#cd4b31";
             }

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using SelriLia.Notes.AsrServer;
 
 namespace SelriLia.Notes.DevSettings
 {
@@ -13,6 +14,17 @@ namespace SelriLia.Notes.DevSettings
     {
         private SettingsItemListManager settingsItemListManager;
         private System.Collections.ObjectModel.Collection<SettingsItem> settingsItemList;
+
+        public DevSettingsWindow()
+        {
+            InitializeComponent();
+        }
+
+        private void OnWindowLoaded(object sender, RoutedEventArgs e)
+        {
+            InitDevSettinsList();
+            InitAntiCrosstalkDevSettinsList();
+        }
 
         #region 初始化设备管理数据
         /// <summary>
@@ -25,8 +37,8 @@ namespace SelriLia.Notes.DevSettings
             this.BtnAntiCrosstalkClose.Tag = "0";
 
             //添加设备管理条目的数据
-            this.settingsItemListManager = new SettingsItemListManager();
-            this.settingsItemList = this.settingsItemListManager.SettingsItemList;
+            this.settingsItemListManager = SettingsItemListManager.GetInstance();
+            this.settingsItemList = this.settingsItemListManager.GetSettingsItemList();
 
             this.ListViewDevSettings.ItemsSource = this.settingsItemList;
         }
@@ -36,7 +48,7 @@ namespace SelriLia.Notes.DevSettings
         /// </summary>
         private void InitAntiCrosstalkDevSettinsList()
         {
-            this.ListViewAntiCrosstalkDevSettings.ItemsSource = this.settingsItemList;
+            this.ListViewAntiCrosstalkDevSettings.ItemsSource = this.settingsItemListManager.GetAntiCrosstalkSettingsItemList();
         }
         #endregion
 
@@ -118,6 +130,12 @@ namespace SelriLia.Notes.DevSettings
             {
                 ComboBox cb = (ComboBox)sender;
                 this.UpdateSettingsGrid(cb);
+                // 选项顺序为关闭、单声道、多声道，与ChannelType一致
+                SettingsItem item = cb.DataContext as SettingsItem;
+                if (item != null && cb.SelectedIndex >= 0)
+                {
+                    AsrConfigHelper.SetMicOption(item.DevName, (ChannelType)cb.SelectedIndex);
+                }
             }
         }
 
@@ -148,7 +166,44 @@ namespace SelriLia.Notes.DevSettings
         /// <param name="e"></param>
         private void OnBtnAntiCrosstalkCloseClicked(object sender, RoutedEventArgs e)
         {
-            this.Hide();
+            this.settingsItemListManager.IsAntiCrosstalkOpen = false;
+            this.ListViewAntiCrosstalkDevSettings.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// 压制模式开启按钮
+        /// </summary>
+        private void OnBtnAntiCrosstalkOpenClicked(object sender, RoutedEventArgs e)
+        {
+            this.settingsItemListManager.IsAntiCrosstalkOpen = true;
+            this.ListViewAntiCrosstalkDevSettings.Visibility = Visibility.Visible;
+            AsrConfigHelper.InitAntiCrosstalkUserName(this.settingsItemListManager.GetAntiCrosstalkSettingsItemList().Count.ToString());
+        }
+
+        /// <summary>
+        /// 角色下拉框改变：Tag为声道的角色键（单声道/左声道/右声道）
+        /// </summary>
+        private void OnCbUserChanged(object sender, SelectionChangedEventArgs e)
+        {
+            ComboBox cb = sender as ComboBox;
+            SettingsItem item = cb?.DataContext as SettingsItem;
+            UserTitleInfo userTitleInfo = cb?.SelectedItem as UserTitleInfo;
+            if (item == null || userTitleInfo == null)
+                return;
+
+            this.settingsItemListManager.UpdateSettingsItemList(item.DevName, userTitleInfo, cb.Tag as string);
+        }
+
+        /// <summary>
+        /// 粘贴也只接受一位0-8的偶数
+        /// </summary>
+        private void OnTBMicNumPasting(object sender, DataObjectPastingEventArgs e)
+        {
+            string text = e.DataObject.GetData(typeof(string)) as string;
+            if (text == null || text.Length != 1 || text[0] < '0' || text[0] > '8' || (text[0] - '0') % 2 == 1)
+            {
+                e.CancelCommand();
+            }
         }
 
         /// <summary>
@@ -175,10 +230,10 @@ namespace SelriLia.Notes.DevSettings
                 this.ListViewDevSettings.ItemsSource = this.settingsItemList;
 
 
+                int zero = 0;
                 foreach (SettingsItem item in this.settingsItemList)
                 {
-                    int zero = (index - 4) / 2;
-                    item.DevName = "麦克风" + (zero + 1);
+                    item.DevName = "麦克风" + (++zero);
                 }
             }
         }
@@ -202,10 +257,10 @@ namespace SelriLia.Notes.DevSettings
             this.InitDevSettinsList();
             this.InitAntiCrosstalkDevSettinsList();
 
+            int zero = 0;
             foreach (SettingsItem item in this.settingsItemList)
             {
-                int zero = (index - 4) / 2;
-                item.DevName = "麦克风" + (zero + 1);
+                item.DevName = "麦克风" + (++zero);
             }
         }
 

@@ -31,6 +31,42 @@ namespace SelriLia.Notes.DevSettings
         private SettingsItemListManager()
         {
             userTitleCollectionManager = UserTitleCollectionManager.GetInstance();
+            settingsItemList = new Collection<SettingsItem>();
+            antiCrosstalkSettingsItemList = new Collection<SettingsItem>();
+        }
+
+        /// <summary>
+        /// 列表为空时按录音设备建立条目（防串音列表为一个麦克风），角色取当前会议的用户
+        /// </summary>
+        private void BuildSettingsItemList()
+        {
+            ObservableCollection<UserTitleInfo> userTitleCollection = userTitleCollectionManager.GetUserTitleCollection();
+            if (settingsItemList.Count == 0)
+            {
+                foreach (string devName in AsrConfigHelper.GetDevNames())
+                {
+                    settingsItemList.Add(new SettingsItem(devName, userTitleCollection));
+                }
+            }
+            if (antiCrosstalkSettingsItemList.Count == 0)
+            {
+                antiCrosstalkSettingsItemList.Add(new SettingsItem("麦克风1", userTitleCollection));
+            }
+        }
+
+        private UserNameType ConvertUserNameType(string userType)
+        {
+            switch (userType)
+            {
+                case AsrConfig.STR_USERNAME_SIGNLE_KEY:
+                    return UserNameType.SingleChannelUser;
+                case AsrConfig.STR_USERNAME_LEFT_KEY:
+                    return UserNameType.MultiChannelLeftUser;
+                case AsrConfig.STR_USERNAME_RIGHT_KEY:
+                    return UserNameType.MultiChannelRightUser;
+                default:
+                    return UserNameType.None;
+            }
         }
 
         /// <summary>
@@ -45,6 +81,7 @@ namespace SelriLia.Notes.DevSettings
 
         public Collection<SettingsItem> GetSettingsItemList()
         {
+            BuildSettingsItemList();
             return settingsItemList;
         }
 
@@ -287,6 +324,7 @@ namespace SelriLia.Notes.DevSettings
 
         public Collection<SettingsItem> GetAntiCrosstalkSettingsItemList()
         {
+            BuildSettingsItemList();
             return antiCrosstalkSettingsItemList;
         }
 

@@ -53,6 +53,15 @@ namespace SelriLia.Notes.DevSettings
         private List<MicOptionInfo> _micOptionList;
         #endregion
 
+        public SettingsItem(string devName, ObservableCollection<UserTitleInfo> userTitleCollection)
+        {
+            this.DevName = devName;
+            this.DisDevName = devName;
+            this.CompleteDevName = devName;
+            InitMicOption();
+            InitCollections(userTitleCollection);
+        }
+
         #region 公开属性
         public string DevName
         {

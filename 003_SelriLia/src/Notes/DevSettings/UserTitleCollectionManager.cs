@@ -30,9 +30,29 @@ namespace SelriLia.Notes.DevSettings
             userManager = UserManager.GetInstance();
         }
 
+        /// <summary>
+        /// 角色列表：“无”在前，然后是当前会议的每个用户
+        /// </summary>
+        public ObservableCollection<UserTitleInfo> GetUserTitleCollection()
+        {
+            userTitleCollection = new ObservableCollection<UserTitleInfo>();
+            userTitleCollection.Add(UserTitleInfo.GetEmptyUserTitleInfo());
+            foreach (RoomUser user in userManager.GetUserList() ?? new System.Collections.Generic.List<RoomUser>())
+            {
+                userTitleCollection.Add(new UserTitleInfo(user.id, user.title, user.name));
+            }
+            return userTitleCollection;
+        }
+
         public UserTitleInfo GetUserTitleInfo(string userTitle)
         {
-            // Always returns null, whatever userTitle is passed.
+            if (userTitleCollection == null)
+                return null;
+            foreach (UserTitleInfo info in userTitleCollection)
+            {
+                if (info.UserTitle == userTitle)
+                    return info;
+            }
             return null;
         }
 
