@@ -50,7 +50,7 @@ namespace SelriLia
             mtgInfoManager = MeetingInfoManager.GetInstance();
             videoWindowManager = VideoWindowManager.GetInstance();
             videoMeetingManager = new VideoMeetingManager();
-            voiceRecognitionListManager = new VoiceRecognitionListManager();
+            voiceRecognitionListManager = VoiceRecognitionListManager.GetInstance();
             listDisplayUserInfo = new List<VideoDisplayUserInfo>();
 
             YgAllListData = new ObservableCollection<EvidenceItem>();
@@ -217,6 +217,8 @@ namespace SelriLia
             OnPropertyChanged("UserName");
             // 非庭审（Source 不为 1，调解）显示笔录/协议签名
             MediationRecordVisible = mtgInfo.Source != 1;
+            // 调解的会议号与本方参与人
+            Mediation.MediationManager.GetInstance().Init(mtgInfo.ReserveId, mtgInfo.currentId);
         }
 
         /// <summary>
