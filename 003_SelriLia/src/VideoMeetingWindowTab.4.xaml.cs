@@ -262,41 +262,6 @@ namespace SelriLia
         }
         #endregion
 
-        #region 文件与批注的 socket 消息（由 socket 接收端按消息类型调用，可在任意线程）
-        /// <summary>
-        /// NEW_FILE_UPLOAD（402）：他方上传的证据加入列表
-        /// </summary>
-        internal void OnSocketNewFileUpload(JsonEvidenceFileInfo data)
-        {
-            Dispatcher.BeginInvoke(new Action(new ag { kh = this, Data = data }.ki));
-        }
-
-        /// <summary>
-        /// REPLY_MARK_APPLY（404）：批注权限的回复
-        /// </summary>
-        internal void OnSocketReplyMarkApply(JsonSocketCommentResParam data)
-        {
-            Dispatcher.BeginInvoke(new Action(new ai { kk = this, Data = data }.kl));
-        }
-
-        /// <summary>
-        /// POST_MARK（406）：他人画的批注线条
-        /// </summary>
-        internal void OnSocketPostMark(JsonSocketMarkPosParam data)
-        {
-            Dispatcher.BeginInvoke(new Action(new aj { km = this, PointData = data }.kn));
-        }
-
-        /// <summary>
-        /// POST_CLEAR_MARK（407）：清除批注（也结束本人的屏幕共享）
-        /// </summary>
-        internal void OnSocketPostClearMark(JsonSocketCommentClearParam data)
-        {
-            Dispatcher.BeginInvoke(new Action(new ak { ko = this, Data = data }.kp));
-            Dispatcher.BeginInvoke(new Action(new CommentClearHandler { window = this, Data = data }.Handle));
-        }
-        #endregion
-
         private void evidenceErrorCallback(string msg)
         {
             setPopMessage(msg);
