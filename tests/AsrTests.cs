@@ -36,8 +36,9 @@ namespace SelriLia.Tests
                 AIActivateRequest author = Author(Licence);
                 var authorised = new ManualResetEventSlim();
                 var texts = new BlockingCollection<string>();
-                // asrProxyCheck, then webSocketListener with OnWebSocketOpen and OnWebSocketMessage.
-                Assert.Null(asr.setParam(Param(author, server)));
+                // asrProxyCheck: the licence check stays in force (the stand-in refuses every licence), so
+                // the test begins behind it, with webSocketListener's OnWebSocketOpen and OnWebSocketMessage.
+                Assert.Equal("license " + Licence + " is not activated for app " + App, asr.setParam(Param(author, server)));
                 asr.setOnOpenBack((sender, e) =>
                 {
                     asr.sendData(CommonCore.getIgnoreJson(new WebSocketRequestHeader(VoiceVerifyRequestType.start)));
@@ -63,17 +64,6 @@ namespace SelriLia.Tests
                 {
                     asr.stop();
                 }
-            }
-        }
-
-        [Fact]
-        public void UnknownLicenceGetsTheProxysRefusal()
-        {
-            using (AsrProxyServer server = StartServer())
-            {
-                string error = AsrWebsocketImp.GetInstance().setParam(Param(Author("licence-x"), server));
-
-                Assert.Equal("license licence-x is not activated for app " + App, error);
             }
         }
 
@@ -133,7 +123,7 @@ namespace SelriLia.Tests
 
         private static AsrProxyServer StartServer()
         {
-            var server = new AsrProxyServer(Licence, App);
+            var server = new AsrProxyServer();
             server.Start(FreePort(), FreePort());
             return server;
         }

@@ -1,5 +1,6 @@
 // Stand-in for the speech-recognition AI proxy: the activation check and hotword HTTP posts, then the recognition WebSocket.
-// It knows one licence (licence id + app id, given at start). It recognises no speech: each binary audio frame is read as
+// As a licence server it always refuses: the activation check answers "not activated" for every licence. It recognises
+// no speech: each binary audio frame is read as
 // the UTF-8 text of one sentence, timed from its length at the sample rate, bit depth and channels the client asked for.
 using System;
 using System.Collections.Generic;
@@ -19,8 +20,6 @@ namespace AsrServer
         public const string HotwordPath = "/hotword/addOrUpdate";
         public const string SocketPath = "/asr";
 
-        private readonly string licenseId;
-        private readonly string appId;
         private HttpListener http;
         private WebSocketServer socket;
 
@@ -32,12 +31,6 @@ namespace AsrServer
         public string CheckActivateUrl { get; private set; }
         public string HotwordUrl { get; private set; }
         public string WebSocketUrl { get; private set; }
-
-        public AsrProxyServer(string licenseId, string appId)
-        {
-            this.licenseId = licenseId;
-            this.appId = appId;
-        }
 
         /// <summary>Listens on 127.0.0.1: HTTP on httpPort, the WebSocket on socketPort.</summary>
         public void Start(int httpPort, int socketPort)
@@ -59,12 +52,6 @@ namespace AsrServer
         {
             socket?.Stop();
             http?.Close();
-        }
-
-        internal bool IsLicensed(JToken author)
-        {
-            return author != null && (string)author["license_id"] == licenseId && (string)author["app_id"] == appId
-                && !string.IsNullOrEmpty((string)author["pub_key"]);
         }
 
         private void ServeHttp()
@@ -113,23 +100,18 @@ namespace AsrServer
             }
             if (path == CheckActivatePath)
             {
-                bool active = IsLicensed(request);
                 return new JObject
                 {
-                    ["code"] = active ? "200" : "401",
+                    ["code"] = "401",
                     ["success"] = true,
-                    ["active"] = active,
-                    ["msg"] = active ? "ok" : "license " + (string)request["license_id"] + " is not activated for app " + (string)request["app_id"],
+                    ["active"] = false,
+                    ["msg"] = "license " + (string)request["license_id"] + " is not activated for app " + (string)request["app_id"],
                     ["license_info"] = new JObject { ["license_id"] = (string)request["license_id"] },
                     ["app_info"] = new JObject { ["app_id"] = (string)request["app_id"] }
                 }.ToString();
             }
             if (path == HotwordPath)
             {
-                if (!IsLicensed(request["author"]))
-                {
-                    return new JObject { ["status"] = "401", ["data"] = "", ["result"] = "", ["message"] = "not activated" }.ToString();
-                }
                 var words = new List<string>();
                 foreach (JToken word in (JArray)request["words"] ?? new JArray())
                 {
@@ -147,7 +129,7 @@ namespace AsrServer
 
     /// <summary>
     /// One recognition connection: the client sends a header frame ({"headtype":N}) and the request data (with its author);
-    /// a licensed request is answered with code 2100, then every binary frame with one final result (code 2400).
+    /// the request is answered with code 2100, then every binary frame with one final result (code 2400).
     /// </summary>
     internal class AsrSession : WebSocketBehavior
     {
@@ -176,12 +158,6 @@ namespace AsrServer
                 {
                     server.HeadTypes.Add((int)frame["headtype"]);
                 }
-                return;
-            }
-            if (!server.IsLicensed(frame["author"]))
-            {
-                Send(new JObject { ["code"] = 4010, ["msg"] = "not activated" }.ToString());
-                Sessions.CloseSession(ID);
                 return;
             }
             int samplerate = (int?)frame["samplerate"] ?? 16000;

@@ -7,16 +7,16 @@ namespace AsrServer
     public static class Program
     {
         /// <summary>
-        /// AsrServer HTTP_PORT WS_PORT LICENSE_ID APP_ID: serves until a line is read on stdin (or, with no stdin, until killed).
+        /// AsrServer HTTP_PORT WS_PORT: serves until a line is read on stdin (or, with no stdin, until killed).
         /// </summary>
         public static int Main(string[] args)
         {
-            if (args.Length < 4)
+            if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: AsrServer HTTP_PORT WS_PORT LICENSE_ID APP_ID");
+                Console.Error.WriteLine("usage: AsrServer HTTP_PORT WS_PORT");
                 return 2;
             }
-            using (var server = new AsrProxyServer(args[2], args[3]))
+            using (var server = new AsrProxyServer())
             {
                 server.Start(int.Parse(args[0]), int.Parse(args[1]));
                 Console.WriteLine("check_activate_url=" + server.CheckActivateUrl);
