@@ -11,6 +11,7 @@ using Refit;
 using SelriLia.Service;
 using SelriLia.Service.Common;
 using SelriLia.Service.Model;
+using Xunit;
 
 namespace SelriLia.Tests
 {
@@ -20,6 +21,12 @@ namespace SelriLia.Tests
     /// </summary>
     public class CourtServerFixture : IDisposable
     {
+        /// <summary>
+        /// The test classes that use the court server share one: 002's ServiceConfig reads ip.ini
+        /// once per process.
+        /// </summary>
+        public const string Collection = "CourtServer";
+
         public const string ClientId = "selrilia-client";
         public const string ClientSecret = "selrilia-secret";
         public const string Account = "13800000001";
@@ -39,7 +46,7 @@ namespace SelriLia.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            File.WriteAllText(Path.Combine(folder, "ip.ini"), "[server]\r\nUrl=http://127.0.0.1:" + port + "\r\n");
+            IpIni.Write("server", "Url=http://127.0.0.1:" + port, "ClientId=" + ClientId, "ClientSecret=" + ClientSecret);
 
             var start = new ProcessStartInfo(Path.Combine(folder, "CourtServer.exe"), "seed.json " + port)
             {
@@ -100,5 +107,10 @@ namespace SelriLia.Tests
             server.Kill();
             server.Dispose();
         }
+    }
+
+    [CollectionDefinition(CourtServerFixture.Collection)]
+    public class CourtServerCollection : ICollectionFixture<CourtServerFixture>
+    {
     }
 }

@@ -17,7 +17,8 @@ namespace SelriLia.Tests
     /// 002's DataService against stubs/CourtServer and its seed.json: account 13800000001 is
     /// participant P1 of hearing R1001 (video room 9001).
     /// </summary>
-    public class CourtServiceTests : IClassFixture<CourtServerFixture>
+    [Collection(CourtServerFixture.Collection)]
+    public class CourtServiceTests
     {
         private const string Account = CourtServerFixture.Account;
         private readonly CourtServerFixture server;

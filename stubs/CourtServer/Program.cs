@@ -68,6 +68,7 @@ namespace CourtServer
         static readonly Dictionary<string, string> codes = new Dictionary<string, string>();
         static readonly List<Route> routes = new List<Route>();
         static readonly Random random = new Random();
+        static string address;
 
         static void Main(string[] args)
         {
@@ -75,10 +76,11 @@ namespace CourtServer
             int port = args.Length > 1 ? Int32.Parse(args[1]) : 8090;
             DeclareRoutes();
 
+            address = "http://127.0.0.1:" + port;
             var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add(address + "/");
             listener.Start();
-            Console.WriteLine("CourtServer listening on http://127.0.0.1:" + port);
+            Console.WriteLine("CourtServer listening on " + address);
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
@@ -102,6 +104,11 @@ namespace CourtServer
             if (http.HttpMethod == "POST" && path == "/auth/oauth/token")
             {
                 Token(context, text);
+                return;
+            }
+            if (http.HttpMethod == "GET" && path.StartsWith("/files/"))
+            {
+                FileContent(context, path);
                 return;
             }
             foreach (Route route in routes.Where(r => r.Verb == http.HttpMethod))
@@ -177,6 +184,55 @@ namespace CourtServer
                 ["jti"] = Guid.NewGuid().ToString()
             });
         }
+
+        /// <summary>
+        /// An evidence file or page a list entry links to, for a user token: its bytes are the text
+        /// of its path; an unknown one is 404, a bad token 401.
+        /// </summary>
+        static void FileContent(HttpListenerContext context, string path)
+        {
+            try
+            {
+                Authorize(context.Request.Headers["Authorization"], Bearer.User);
+            }
+            catch (Refusal refusal)
+            {
+                Send(context, 401, new JObject { ["code"] = refusal.Code, ["msg"] = refusal.Message });
+                return;
+            }
+            if (!List("files").Select(WithLinks).Any(f => new[] { f["originalFileUrl"], f["basicFileUrl"] }.Concat(f["images"].Select(i => i["url"])).Any(u => u != null && new Uri((string)u).AbsolutePath == path)))
+            {
+                Send(context, 404, new JObject { ["code"] = 404, ["msg"] = "文件不存在" });
+                return;
+            }
+            byte[] body = Encoding.UTF8.GetBytes(Uri.UnescapeDataString(path));
+            context.Response.ContentType = "application/octet-stream";
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        /// <summary>
+        /// A stored file as a list gives it, with links on this server: the uploaded file, the pdf
+        /// of a Word file, and each page image by its index (from 1).
+        /// </summary>
+        static JObject WithLinks(JToken file)
+        {
+            JObject entry = (JObject)file.DeepClone();
+            string name = (string)file["uploadName"];
+            entry["originalFileUrl"] = FileUrl(file, name);
+            if (((string)file["suffix"] ?? "").StartsWith("doc"))
+            {
+                entry["basicFileUrl"] = FileUrl(file, Path.GetFileNameWithoutExtension(name) + ".pdf");
+            }
+            foreach (JToken image in entry["images"])
+            {
+                image["url"] = FileUrl(file, image["index"] + ".jpg");
+            }
+            return entry;
+        }
+
+        static string FileUrl(JToken file, string name) => address + "/files/" + Uri.EscapeDataString((string)file["storageId"]) + "/" + Uri.EscapeDataString(name);
 
         static string Issue(Bearer kind, JObject user)
         {
@@ -266,12 +322,13 @@ namespace CourtServer
                 file["uploadFileId"] = NewId();
                 file["status"] = "0";
                 file["time"] = Now();
-                file["uploadName"] = r.User["name"];
+                file["uploadName"] = r.Body["name"] + "." + r.Body["suffix"];
+                file["uploader"] = r.User["name"];
                 file["images"] = new JArray();
                 List("files").Add(file);
-                return file;
+                return WithLinks(file);
             });
-            Add("GET", "/testimony/api/v1/files", Bearer.User, r => new JArray(List("files").Where(f => Is(f["groupId"], r["groupId"]) && Is(f["ascription"], r["ascription"]) && (r["source"] == null || Is(f["source"], r["source"])))));
+            Add("GET", "/testimony/api/v1/files", Bearer.User, r => new JArray(List("files").Where(f => Is(f["groupId"], r["groupId"]) && Is(f["ascription"], r["ascription"]) && (r["source"] == null || Is(f["source"], r["source"]))).Select(WithLinks)));
             Add("POST", "/testimony/api/v1/files/{storageId}/actions/auditing", Bearer.User, r =>
             {
                 StoredFile(r["storageId"])["status"] = r.Body["auditingResult"];
