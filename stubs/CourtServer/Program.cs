@@ -294,7 +294,7 @@ namespace CourtServer
             });
             Add("POST", "/user/api/v1/users/login", Bearer.Client, r =>
             {
-                JObject user = Found(UserBy("login", (string)r.Body["account"], (string)r.Body["password"]), "账号或密码错误", 400);
+                JObject user = Found(UserBy("login", (string)r.Body["account"], (string)r.Body["password"]), "账号和密码不匹配", 400);
                 return new JObject { ["user"] = new JObject { ["name"] = user["name"], ["idcard"] = user["idcard"] }, ["token"] = Issue(Bearer.User, user) };
             });
             Add("GET", "/ots/api/v1/user/{account}", Bearer.User, r =>

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using HarmonyLib;
+using SelriLia.Login;
+using SelriLia.Service;
+using Xunit;
+
+namespace SelriLia.Tests
+{
+    /// <summary>
+    /// Account login through LoginManager, as LoginAccountPage calls it, against stubs/CourtServer.
+    /// </summary>
+    [Collection(CourtServerFixture.Collection)]
+    public class LoginTests
+    {
+        [Fact]
+        public void AccountLoginTakesTheUserAndTheUserToken()
+        {
+            LoginClient client = LoginClient.Start(out AppDomain domain);
+            Assert.Equal("张三 110101199001011234 Account 200", client.Login(CourtServerFixture.Account, CourtServerFixture.Password));
+            AppDomain.Unload(domain);
+        }
+
+        [Fact]
+        public void WrongPasswordGivesTheTextThePageMaps()
+        {
+            // LoginAccountPage shows this server text as "账号密码错误" (checked by reading).
+            LoginClient client = LoginClient.Start(out AppDomain domain);
+            Assert.Equal("账号和密码不匹配", client.Login(CourtServerFixture.Account, "wrong"));
+            AppDomain.Unload(domain);
+        }
+    }
+
+    /// <summary>
+    /// One client program in an AppDomain of the test folder, its base ending with a separator as
+    /// under Windows (LoginManager reads BaseDirectory + "ip.ini"), with the services MainLoginWindow
+    /// registers.
+    /// </summary>
+    public class LoginClient : MarshalByRefObject
+    {
+        public static LoginClient Start(out AppDomain domain)
+        {
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ApplicationBase = setup.ApplicationBase.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            domain = AppDomain.CreateDomain("login client", null, setup);
+            return (LoginClient)domain.CreateInstanceAndUnwrap(typeof(LoginClient).Assembly.FullName, typeof(LoginClient).FullName);
+        }
+
+        public LoginClient()
+        {
+            // The user-token request sends the MAC address WMI gives, and Mono has no WMI (checked
+            // by reading): the lookup answers as on a machine without an IP-enabled adapter.
+            new Harmony("SelriLia.Tests.Login").Patch(AccessTools.Method(typeof(DataService), "GetLocalMacAddr"), new HarmonyMethod(typeof(LoginClient), nameof(NoAdapter)));
+            IoContainer.Register<IDataService>(new DataService());
+            IoContainer.Register(LoginManager.GetInstance());
+        }
+
+        private static bool NoAdapter(ref string __result)
+        {
+            __result = "";
+            return false;
+        }
+
+        /// <summary>
+        /// The failure message, or the user's name, id card, login method and the code the user
+        /// token gets for the user's own record.
+        /// </summary>
+        public string Login(string account, string password)
+        {
+            LoginManager login = IoContainer.Get<LoginManager>();
+            string message = "";
+            if (!login.Login(account, password, login.GetNetType(), ref message))
+            {
+                return message;
+            }
+            return login.GetName() + " " + login.GetIdCard() + " " + login.GetLoginMethod() + " " + IoContainer.Get<IDataService>().GetUserInfo(account).Result.Code;
+        }
+    }
+}
