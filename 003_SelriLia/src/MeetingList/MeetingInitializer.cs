@@ -62,7 +62,20 @@ namespace SelriLia.MeetingList
                 IsCurrent = p == current
             }).ToList();
             listInfo.accountNumber = participants.Where(p => p.participantMetaList != null).Select(p => p.participantMetaList.VirtualNumber).ToList();
-            listInfo.Clerks = (reserve.clerk ?? new List<Service.Model.ClerkInfo>()).Select(c => new src.Models.User.ClerkInfo
+            listInfo.Clerks = ToClerks(reserve.clerk);
+            if (listInfo.SeriesCases == null)
+            {
+                listInfo.SeriesCases = new List<SeriesCase>();
+            }
+            return listInfo;
+        }
+
+        /// <summary>
+        /// 002's clerks as the meeting info holds them
+        /// </summary>
+        public static List<src.Models.User.ClerkInfo> ToClerks(List<Service.Model.ClerkInfo> clerks)
+        {
+            return (clerks ?? new List<Service.Model.ClerkInfo>()).Select(c => new src.Models.User.ClerkInfo
             {
                 juryReserveId = c.juryReserveId,
                 juryName = c.juryName,
@@ -70,11 +83,6 @@ namespace SelriLia.MeetingList
                 juryTitle = c.juryTitle,
                 juryMark = c.juryMark
             }).ToList();
-            if (listInfo.SeriesCases == null)
-            {
-                listInfo.SeriesCases = new List<SeriesCase>();
-            }
-            return listInfo;
         }
     }
 }

@@ -157,14 +157,7 @@ namespace SelriLia.MeetingList
                     ainemoNumber = mtg.AinemoMeta?.AinemoNumber,
                     ainemoPassword = mtg.AinemoMeta?.AinemoPassword
                 };
-                mtgInfo.Clerks = (mtg.Clerk ?? new List<Service.Model.ClerkInfo>()).Select(c => new src.Models.User.ClerkInfo
-                {
-                    juryReserveId = c.juryReserveId,
-                    juryName = c.juryName,
-                    juryId = c.juryId,
-                    juryTitle = c.juryTitle,
-                    juryMark = c.juryMark
-                }).ToList();
+                mtgInfo.Clerks = MeetingInitializer.ToClerks(mtg.Clerk);
                 mtgInfo.SeriesCases = new List<SeriesCase>();
                 listMtgInfo.Add(mtgInfo);
                 listCount++;
