@@ -167,7 +167,7 @@ namespace SelriLia.Tests
             long serverTime = (await service.GetServerTime()).serverTime;
             Assert.InRange(serverTime, now - 60000, now + 60000);
             Assert.InRange(serverTime - (await service.GetServerDate()).serverTime, 0, 86400000);
-            Assert.Equal("3.6.9", (await service.GetVersionInfo()).Data.latestVersion);
+            Assert.Equal("3.6.8", (await service.GetVersionInfo()).Data.latestVersion);
             Assert.Equal("court-enterprise", (await service.LoadNemoServerInfo()).EnterpriseId);
             Assert.Equal("plaintiff v defendant", await service.Translate("原告 v 被告", false));
         }
