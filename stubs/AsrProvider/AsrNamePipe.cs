@@ -50,11 +50,11 @@ namespace AsrProvider
         }
 
         /// <summary>
-        /// The licence host check: the stand-in has no licence server and accepts every host.
+        /// The licence host check: the stand-in has no licence server and refuses every host.
         /// </summary>
         public static bool CheckIP(string pub_key, string license_id, string app_id, string hardwareinfo)
         {
-            return true;
+            return false;
         }
 
         public static void CloseAllDev()
