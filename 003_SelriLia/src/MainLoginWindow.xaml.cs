@@ -371,7 +371,9 @@ namespace SelriLia
 				enterMtgWindow?.Close();
 				videoWindow.Show();
 			}
-			else if (state == SDKCallState.Disconnected)
+			// Only the first Disconnected fails the entry: the hang-up in OnEnterMeetingError is
+			// answered with Disconnected again, which would fail it once more.
+			else if (state == SDKCallState.Disconnected && connectTimer.IsEnabled)
 			{
 				OnEnterMeetingError(error);
 			}

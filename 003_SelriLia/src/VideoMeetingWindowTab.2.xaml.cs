@@ -111,7 +111,7 @@ namespace SelriLia
         }
 
         /// <summary>
-        /// Read-only; no notification is raised from this type when the checked state changes.
+        /// Read-only; CheckCondition raises its change notification on every timer tick.
         /// </summary>
         public bool RecordChecked
         {
