@@ -375,8 +375,8 @@ namespace SelriLia
 
         public void OnRepeatAccountClose()
         {
-            // Goes through the same Close path as the close button, so the usual closing events
-            // still fire when the account signs in elsewhere.
+            // Closes without the close button's question, through the same Closing handler, so the
+            // usual closing events still fire when the account signs in elsewhere.
             Close();
         }
 

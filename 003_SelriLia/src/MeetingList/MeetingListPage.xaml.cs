@@ -296,7 +296,10 @@ namespace SelriLia.MeetingList
 
         private void OnSearchTextPasting(object sender, DataObjectPastingEventArgs e)
         {
-            e.DataObject.GetDataPresent(typeof(string));
+            if (!e.DataObject.GetDataPresent(typeof(string)))
+            {
+                e.CancelCommand();
+            }
         }
         #endregion
 
