@@ -792,6 +792,8 @@ namespace SelriLia
 			GalriRel.WriteLog("网络连接已断开，返回登录页面");
 			if (ShowHintWindow("网络连接已断开，请重新登录。") == MessageBoxResult.IDYES)
 			{
+				// The list of the lost session gives way to the login page.
+				mtgListPage?.Hide();
 				Show();
 			}
 		}
