@@ -159,8 +159,13 @@ namespace SelriLia.MeetingList
                 };
                 mtgInfo.Clerks = MeetingInitializer.ToClerks(mtg.Clerk);
                 mtgInfo.SeriesCases = new List<SeriesCase>();
-                listMtgInfo.Add(mtgInfo);
-                listCount++;
+                // Cancelled meetings (status -2) are kept out of the list that GetList and
+                // GetMeetingInfoById search.
+                if (mtgInfo.status != -2) // 非取消的会议才显示
+                {
+                    listMtgInfo.Add(mtgInfo);
+                    listCount++;
+                }
             }
             // 对会议列表按会议开始时间排序
             listMtgInfo.Sort(compare);
