@@ -405,6 +405,8 @@ namespace SelriLia
 			connectTimer?.Stop();
 			if (videoWindow != null)
 			{
+				// The call may still be connecting; the window's own teardown hangs up a connected one only.
+				nemoManager.Handup();
 				videoWindow.OnClose();
 				videoWindow = null;
 				MeetingInfo info = mtgInfoManager.GetMeetingInfo();
