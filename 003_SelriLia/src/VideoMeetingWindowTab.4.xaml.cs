@@ -203,8 +203,9 @@ namespace SelriLia
         /// </summary>
         private void InitLineList()
         {
-            _lineList.Add(new EvidenceColorLine { UserType = UserType.Judge, RoleText = "法官", Color = Colors.Red, BgColor = Colors.Red.ToString() });
-            _lineList.Add(new EvidenceColorLine { UserType = UserType.Appellor, RoleText = "当事人", Color = Colors.Blue, BgColor = Colors.Blue.ToString() });
+            // 法官、当事人用语音列表里分组 1、2 的颜色；公检法（分组 5）在树中没有颜色
+            _lineList.Add(new EvidenceColorLine { UserType = UserType.Judge, RoleText = "法官", Color = (Color)ColorConverter.ConvertFromString("#cd4b31"), BgColor = "#cd4b31" });
+            _lineList.Add(new EvidenceColorLine { UserType = UserType.Appellor, RoleText = "当事人", Color = (Color)ColorConverter.ConvertFromString("#3389ff"), BgColor = "#3389ff" });
             _lineList.Add(new EvidenceColorLine { UserType = UserType.Assessor, RoleText = "公检法", Color = Colors.Green, BgColor = Colors.Green.ToString() });
         }
 
