@@ -175,7 +175,7 @@ namespace SelriLia
 
         /// <summary>
         /// 把 SDK 给出的视频流放入视频窗口：参会人按名称对应到会议成员的 mark（对应不上时用名称本身），
-        /// 取其视频元素放入该 mark 的窗口后重新分屏；共享内容的流交给 ShowScreenShareWindow
+        /// 取其视频元素与静音状态放入该 mark 的窗口后重新分屏；共享内容的流交给 ShowScreenShareWindow
         /// </summary>
         public void OnVideoStreams(NemoSDK.SDKVideoStreamInfo[] streams, int participantNumber)
         {
@@ -198,7 +198,16 @@ namespace SelriLia
                 }
                 window.VideoBorder.Child = nemoManager.GetVideoElement(stream.videoSourceId);
                 window.StreamState = stream.videoState == NemoSDK.SDKVideoState.VideoMute ? VideoStreamState.VideoMute : VideoStreamState.Received;
+                window.VoiceState = stream.audioMute ? VideoVoiceState.Mute : VideoVoiceState.None;
                 OnVideoStreamVideoMute(stream);
+            }
+            // 离开的参会人不再显示；本人的窗口不在布局中，由传唤显示
+            foreach (VideoWindow window in videoWindowManager.GetVideoWindows())
+            {
+                if (!listDisplayUserInfo.Any(i => Equals(window.Tag, i.UserMark)) && !Equals(window.Tag, mtgInfoManager.mtgInfo.currentMark))
+                {
+                    window.StreamState = VideoStreamState.None;
+                }
             }
             if (ssf != null && !streams.Any(s => s.isContent))
             {

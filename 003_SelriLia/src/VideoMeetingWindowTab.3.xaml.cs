@@ -12,6 +12,7 @@ using SelriLia.VideoWrapper;
 using SelriLia.Platform.Nemo;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Threading;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
@@ -212,6 +213,10 @@ namespace SelriLia
             mtgInfoManager.SetMeetingInfo(mtgInfo);
             // The meeting's participants are the room users that tiles and mute states are looked up in.
             userManager.listUsers = mtgInfo.ListRoomUser;
+            // 视频区在呼叫之前按与会人员布置：呼叫的第一个布局可能在窗口 Loaded 之前到达
+            ClearVideoWindows();
+            InitVideoWindows();
+            InitVideoLabels();
             CaptionName = mtgInfo.MtgName;
             _userName = mtgInfo.currentName;
             OnPropertyChanged("UserName");
@@ -252,6 +257,8 @@ namespace SelriLia
             // through untouched.
             if (streamInfo.videoState == SDKVideoState.VideoMute)
             {
+                // 关闭摄像头的参会人不留最后一帧画面（覆盖窗在分屏后由 ShowVideoWindow 显示）
+                videoWindowManager.GetVideoWindow(listDisplayUserInfo.Find(i => i.VideoSourceId == streamInfo.videoSourceId).UserMark).SetVideoMuteBackground();
             }
         }
 
@@ -304,9 +311,6 @@ namespace SelriLia
         {
             GalriRel.WriteLog(string.Format("Window Loaded:[width:{0}|height:{1}]", ActualWidth, ActualHeight));
 
-            // The video layout is reset before the state handlers run, so they always start from
-            // an empty set of video windows.
-            ClearVideoWindows();
             consentTimer.Start();
             StartAsrServer();
             UpdateEvidenceList(FileStage);
@@ -389,12 +393,22 @@ namespace SelriLia
             return MessageBoxResult.No;
         }
 
+        /// <summary>
+        /// 每位与会人员（含本人）一个视频窗口，Tag 为其 mark
+        /// </summary>
         public void InitVideoWindows()
         {
+            List<object> marks = userManager.listUsers.Select(u => (object)u.mark).ToList();
+            videoWindowManager.InitVideoWindow(this, marks.Count, marks);
         }
 
+        /// <summary>
+        /// 每个视频窗口的名称条（身份 姓名）
+        /// </summary>
         private void InitVideoLabels()
         {
+            List<object> marks = videoWindowManager.GetVideoWindows().Select(w => w.Tag).ToList();
+            videoWindowManager.InitVideoLabel(marks.Count, marks);
         }
 
         public void ClearVideoWindows()
@@ -417,6 +431,8 @@ namespace SelriLia
                 grid.Children.Add(window.VideoBorder);
             }
             BorderVideo.Child = grid;
+            // 名称条与静音覆盖窗在新布局排好之后放到各自的视频窗口上
+            Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(videoWindowManager.ShowVideoWindow));
         }
 
         /// <summary>
@@ -431,6 +447,11 @@ namespace SelriLia
                 {
                     own.VideoBorder.Child = nemoManager.GetVideoElement4Camera(SDKCameraOrdinal.First);
                 }
+                if (own != null && own.StreamState == VideoStreamState.None)
+                {
+                    own.StreamState = VideoStreamState.Received;
+                }
+                SpliteVideoDisplayArea(false);
                 videoWindowManager.ShowVideoWindow();
             }));
         }

@@ -49,7 +49,18 @@ namespace SelriLia.VideoWrapper
             this.Closing += new System.ComponentModel.CancelEventHandler(OnClosingHandler);
         }
 
-        private void UpdatePosition()
+        public void SetPosition(int x_offset, int y_offset, int w, int h, HorizontalAlignment ha, VerticalAlignment va, UIElement placementTarget)
+        {
+            _mOffsetX = x_offset;
+            _mOffsetY = y_offset;
+            _mW = w;
+            _mH = h;
+            _mVerticalAlignment = va;
+            _mHorizontalAlignment = ha;
+            _mPlacementTarget = placementTarget;
+        }
+
+        public void UpdatePosition()
         {
             OverlayPosition.Update(this, _mPlacementTarget, _parentwWindow, _mOffsetX, _mOffsetY, _mW, _mH, _mHorizontalAlignment, _mVerticalAlignment);
         }

@@ -108,6 +108,17 @@ namespace SelriLia.VideoWrapper
             mContent.Children.Add(child);
         }
 
+        public void SetPosition(int x_offset, int y_offset, int w, int h, HorizontalAlignment ha, VerticalAlignment va, UIElement placementTarget)
+        {
+            mOffsetX = x_offset;
+            mOffsetY = y_offset;
+            mW = w;
+            mH = h;
+            mVerticalAlignment = va;
+            mHorizontalAlignment = ha;
+            mPlacementTarget = placementTarget;
+        }
+
         /// <summary>
         /// 更新标签位置
         /// </summary>

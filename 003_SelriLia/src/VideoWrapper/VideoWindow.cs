@@ -80,6 +80,7 @@ namespace SelriLia.VideoWrapper
         public bool IsMin { get { return _isMin; } set { _isMin = value; } }//是否最小化窗口
         public bool IsVideoMute { get { return _isVideoMute; } set { _isVideoMute = value; } }//是否摄像头关闭窗口
         public VideoStreamState StreamState { get { return _streamState; } set { _streamState = value; } }
+        public VideoVoiceState VoiceState { get; set; }//麦克风是否关闭
         public bool IsBroadcast { get { return _isBroadcast; } set { _isBroadcast = value; } }
         public int ShowOrder { get { return _showorder; } set { _showorder = value; } }
         public VideoLabelWindow VideoDisplayLabel
@@ -118,6 +119,50 @@ namespace SelriLia.VideoWrapper
             _videoLabel?.Hide();
         }
 
+        /// <summary>
+        /// Shows the name label and the one mute notice that fits the stream, placed on this tile: a closed camera
+        /// shows VideoMute (VideoVoiceMute when the microphone is closed too), a closed microphone alone VoiceMute.
+        /// The notices are made the first time they are needed; a tile without a stream, or not on screen, shows none.
+        /// </summary>
+        public void ShowWindowControl()
+        {
+            HideWindowControl();
+            if (_streamState == VideoStreamState.None || !_videoBorder.IsVisible)
+            {
+                return;
+            }
+            bool voiceMute = VoiceState == VideoVoiceState.Mute || _streamState == VideoStreamState.VoiceMute;
+            if (_streamState == VideoStreamState.VideoMute && voiceMute)
+            {
+                _videovoiceMute = _videovoiceMute ?? new VideoVoiceMute(_parent);
+                _videovoiceMute.SetPosition(0, 0, (int)VideoVoiceMuteConfig.ContentAreaWidth, (int)VideoVoiceMuteConfig.ContentAreaHeight, HorizontalAlignment.Center, VerticalAlignment.Center, _videoBorder);
+                _videovoiceMute.Show();
+                _videovoiceMute.UpdatePosition();
+            }
+            else if (_streamState == VideoStreamState.VideoMute)
+            {
+                _videoMute = _videoMute ?? new VideoMute(_parent);
+                _videoMute.SetPosition(0, 0, (int)VideoMuteConfig.ContentAreaWidth, (int)VideoMuteConfig.ContentAreaHeight, HorizontalAlignment.Center, VerticalAlignment.Center, _videoBorder);
+                _videoMute.Show();
+                _videoMute.UpdatePosition();
+            }
+            else if (voiceMute)
+            {
+                _voiceMute = _voiceMute ?? new VoiceMute(_parent);
+                _voiceMute.SetPosition(0, 0, (int)VoiceMuteConfig.ContentAreaWidth, (int)VoiceMuteConfig.ContentAreaHeight, HorizontalAlignment.Center, VerticalAlignment.Center, _videoBorder);
+                _voiceMute.Show();
+                _voiceMute.UpdatePosition();
+            }
+            if (_videoLabel != null)
+            {
+                // The label is made before the meeting window is shown, so it is given its owner here.
+                _videoLabel.Owner = _parent;
+                _videoLabel.SetPosition(0, 0, (int)VideoLabelConfig.ContentAreaWidth, (int)VideoLabelConfig.ContentAreaHeight, HorizontalAlignment.Left, VerticalAlignment.Bottom, _videoBorder);
+                _videoLabel.Show();
+                _videoLabel.UpdatePosition();
+            }
+        }
+
         void OnVideoStreamStateVoiceMute()
         {
             
@@ -142,7 +187,7 @@ namespace SelriLia.VideoWrapper
         /// <summary>
         /// 普通参会人摄像头关闭以后的背景颜色
         /// </summary>
-        private void SetVideoMuteBackground()
+        public void SetVideoMuteBackground()
         {
             // Removing the child first makes the solid background visible in place of the last
             // video frame.

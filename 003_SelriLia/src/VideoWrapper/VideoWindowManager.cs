@@ -228,6 +228,10 @@ namespace SelriLia.VideoWrapper
         /// </summary>
         public void ShowVideoWindow()
         {
+            foreach (VideoWindow vw in listVideoWindow)
+            {
+                vw.ShowWindowControl();
+            }
         }
 
         /// <summary>
