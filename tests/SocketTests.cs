@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Newtonsoft.Json;
 using SelriLia.CSSocket;
+using SelriLia.JsonParam;
 using SelriLia.Login;
 using SelriLia.MessageBus;
 using SelriLia.src.Models.Socket;
@@ -98,6 +99,12 @@ namespace SelriLia.Tests
             CSSocketService.GetInstance().PostMsg(new List<string> { to }, new JsonLitigantParamObject { reserveId = reserveId, mark = mark }, SocketActionType.ATTESTOR_QUIT);
         }
 
+        /// <summary>A stroke as the hearing window sends the one it drew.</summary>
+        public void PostMark(string to, string stroke)
+        {
+            CSSocketService.GetInstance().PostMsgPostMarkPos(new List<string> { to }, JsonConvert.DeserializeObject<JsonSocketMarkPosParam>(stroke));
+        }
+
         /// <summary>The next message on the bus: its type, the body's class and the body as JSON.</summary>
         public string Take()
         {
@@ -139,6 +146,26 @@ namespace SelriLia.Tests
             finally
             {
                 SocketClient.Stop(witness, witnessDomain);
+                SocketClient.Stop(judge, judgeDomain);
+            }
+        }
+
+        [Fact]
+        public void StrokeReachesTheOtherClientAsTheReceivingSideReadsIt()
+        {
+            SocketClient judge = SocketClient.Start(Judge, out AppDomain judgeDomain);
+            SocketClient party = SocketClient.Start(Witness, out AppDomain partyDomain);
+            try
+            {
+                string stroke = "{\"memberId\":\"P1\",\"JudgeAssistant\":false,\"Points\":[{\"x\":12.5,\"y\":40.0},{\"x\":13.0,\"y\":41.5}],"
+                    + "\"target\":{\"storageId\":\"S1\",\"imageIndex\":2,\"fileWidth\":800.0,\"fileHeight\":600.0}}";
+                party.PostMark(Judge, stroke);
+
+                Assert.Equal(MessageType.MSG_Socket_POST_MARK + " JsonSocketMarkPosParam " + stroke, judge.Take());
+            }
+            finally
+            {
+                SocketClient.Stop(party, partyDomain);
                 SocketClient.Stop(judge, judgeDomain);
             }
         }

@@ -149,6 +149,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                     if (window.nemoManager.GetCallState() != SDKCallState.Connected)
                     {
                         window.ShareApply = false;
+                        window.EnableCommentsShare();
                         GalriRel.WriteLog("开启屏幕共享失败，小鱼断开连接");
                         window.setPopMessage("开启屏幕共享失败，请稍后再试！");
                         return;
@@ -187,6 +188,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
             // Every reply, including one for another id, clears the pending flag so a new request
             // can be made.
             window.ShareApply = false;
+            window.EnableCommentsShare();
         }
     }
 

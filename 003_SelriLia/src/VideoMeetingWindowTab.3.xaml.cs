@@ -491,6 +491,26 @@ namespace SelriLia
             WindowState = WindowState.Normal;
         }
 
+        /// <summary>
+        /// 申请屏幕共享：申请中 ShareApply 为真、按钮不可用；同意后由 ShareEmpowermentHandler 开始共享
+        /// </summary>
+        private async void OnCommentsShareClick(object sender, RoutedEventArgs e)
+        {
+            MeetingInfo info = mtgInfoManager.mtgInfo;
+            ShareApply = true;
+            DisableCommentsShare();
+            Service.Model.OperationApplyModel apply = await IoContainer.Get<Service.IDataService>().OperationApply(info.ReserveId, info.currentId, "share");
+            if (apply == null)
+            {
+                ShareApply = false;
+                EnableCommentsShare();
+                setPopMessage("屏幕共享申请失败，请稍后再试！");
+                return;
+            }
+            ShareEmpowermentId = apply.EmpowermentId;
+            setPopMessage("屏幕共享申请已发送，请等待同意。");
+        }
+
         private void SortVideoDisplayOrder()
         {
         }

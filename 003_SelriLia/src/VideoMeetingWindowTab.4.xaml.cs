@@ -248,6 +248,96 @@ namespace SelriLia
         }
 
         /// <summary>
+        /// 申请批注：向服务端申请授权，法官的回复（REPLY_MARK_APPLY，授权编号为 MarkEmpowermentId）由 ai.kl 处理
+        /// </summary>
+        private async void OnCommentsReqClick(object sender, RoutedEventArgs e)
+        {
+            MeetingInfo info = mtgInfoManager.mtgInfo;
+            CommentsReq.IsEnabled = false;
+            Service.Model.OperationApplyModel apply = await Login.IoContainer.Get<Service.IDataService>().OperationApply(info.ReserveId, info.currentId, "mark");
+            if (apply == null)
+            {
+                CommentsReq.IsEnabled = true;
+                setPopMessage("批注申请失败，请稍后再试！");
+                return;
+            }
+            MarkEmpowermentId = apply.EmpowermentId;
+            MarkApprovingReq = true;
+            setPopMessage("批注申请已发送，请等待同意。");
+        }
+
+        private void OnPenBtnClick(object sender, RoutedEventArgs e)
+        {
+            LineCanvas.Cursor = PenBtn.IsChecked == true && isCanDrawLine ? Cursors.Pen : Cursors.Arrow;
+        }
+
+        /// <summary>
+        /// 画笔选中且有批注权限时，在显示的图片上画一笔（不再拖动、缩放图片）
+        /// </summary>
+        private void OnLineCanvasMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            if (PenBtn.IsChecked != true || !isCanDrawLine || LineCanvas.Background == null)
+                return;
+            DrawLine = true;
+            drawingLine = new Polyline { Stroke = Brushes.Gray, StrokeThickness = 3.0 };
+            drawingLine.Points.Add(e.GetPosition(LineCanvas));
+            LineCanvas.Children.Add(drawingLine);
+            LineCanvas.CaptureMouse();
+            e.Handled = true;
+        }
+
+        private void OnLineCanvasMouseMove(object sender, MouseEventArgs e)
+        {
+            if (!DrawLine)
+                return;
+            drawingLine.Points.Add(e.GetPosition(LineCanvas));
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// 一笔画完：点换成图片大小的百分比，像收到的批注一样画出（aj），并发给与会各方（POST_MARK）
+        /// </summary>
+        private void OnLineCanvasMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            if (!DrawLine)
+                return;
+            DrawLine = false;
+            LineCanvas.ReleaseMouseCapture();
+            LineCanvas.Children.Remove(drawingLine);
+            e.Handled = true;
+            MeetingInfo info = mtgInfoManager.mtgInfo;
+            JsonSocketMarkPosParam mark = new JsonSocketMarkPosParam
+            {
+                memberId = info.currentMark,
+                JudgeAssistant = info.JudgeAssistant,
+                Points = drawingLine.Points.Select(p => new JsonSocketMarkPos { x = p.X * 100.0 / IMG_ORIGIN_SIZE.Width, y = p.Y * 100.0 / IMG_ORIGIN_SIZE.Height }).ToList(),
+                target = new JsonSocketFileMark { storageId = Target.storageId, imageIndex = Target.imageIndex, fileWidth = IMG_ORIGIN_SIZE.Width, fileHeight = IMG_ORIGIN_SIZE.Height }
+            };
+            new aj { km = this, PointData = mark }.kn();
+            CSSocket.CSSocketService.GetInstance().PostMsgPostMarkPos(info.accountNumber, mark);
+        }
+
+        /// <summary>
+        /// 撤销（ClearMode 0）或清除（ClearMode 1）本人在当前页的批注，并通知与会各方（POST_CLEAR_MARK）
+        /// </summary>
+        private void OnRevertOrEmptyBtnClick(object sender, RoutedEventArgs e)
+        {
+            MeetingInfo info = mtgInfoManager.mtgInfo;
+            uint clearMode = sender == EmptyBtn ? 1u : 0u;
+            if (clearMode == 1u)
+                EmptyLine(info.currentMark, Target.storageId, Target.imageIndex);
+            else
+                RevertLine(info.currentMark, Target.storageId, Target.imageIndex);
+            JsonSocketCommentClearParam clear = new JsonSocketCommentClearParam
+            {
+                memberId = info.currentMark,
+                ClearMode = clearMode,
+                target = new JsonSocketFileMark { storageId = Target.storageId, imageIndex = Target.imageIndex, fileWidth = IMG_ORIGIN_SIZE.Width, fileHeight = IMG_ORIGIN_SIZE.Height }
+            };
+            CSSocket.CSSocketService.GetInstance().PostMsgPostClearMark(info.accountNumber, clear);
+        }
+
+        /// <summary>
         /// 当前页的批注重新画到画布上
         /// </summary>
         private void ShowTargetLines()
@@ -267,6 +357,9 @@ namespace SelriLia
         {
             setPopMessage(msg);
         }
+
+        // 正在画的一笔
+        private Polyline drawingLine;
 
         private class PicLine
         {

@@ -270,6 +270,9 @@ namespace SelriLia
                   }
             };
 
+            // The zoom buttons scale IMG, so the next picture starts from its identity transform too.
+            this.IMG.RenderTransform = new TransformGroup { Children = { new ScaleTransform(), new TranslateTransform(), new RotateTransform() } };
+
             // The border rotation is reset separately, because it is not part of the window's
             // transform group.
             this.docImgBorder.RenderTransform = new RotateTransform(imgMouseInfo.Angle);
