@@ -53,8 +53,8 @@ namespace SelriLia.Tests
             const string phone = "13900000003";
             Assert.True(await service.GetVerificationCode(phone));
             string code = server.WaitForLine("SMS " + phone).Split(' ')[2];
-            Assert.Equal(0, (await service.CheckVerificationCode(phone, "000000")).Data.CheckResult);
-            Assert.Equal(1, (await service.CheckVerificationCode(phone, code)).Data.CheckResult);
+            Assert.Equal(2, (await service.CheckVerificationCode(phone, "000000")).Data.CheckResult);
+            Assert.Equal(0, (await service.CheckVerificationCode(phone, code)).Data.CheckResult);
 
             Assert.Equal(0, (await service.CheckAccount("wangwu")).Data.Status);
             Assert.Equal(200, (await service.RegisterUser("wangwu", "pw1", "110101199303033456", phone)).Code);

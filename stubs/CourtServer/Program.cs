@@ -280,7 +280,7 @@ namespace CourtServer
             Add("POST", "/verification-code/api/v1/verification-codes/{phone}/actions/check", Bearer.Client, r =>
             {
                 bool passed = codes.TryGetValue(r["phone"], out string code) && code == (string)r.Body["verificationCode"] && codes.Remove(r["phone"]);
-                return new JObject { ["checkResult"] = passed ? 1 : 0, ["description"] = passed ? "验证通过" : "验证码错误" };
+                return new JObject { ["checkResult"] = passed ? 0 : 2, ["description"] = passed ? "验证通过" : "验证码错误" };
             });
             Add("PUT", "/user/api/v1/users", Bearer.Client, r =>
             {
