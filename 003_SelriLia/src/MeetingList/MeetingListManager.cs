@@ -23,7 +23,7 @@ using SelriLia.JsonParser;
 
 namespace SelriLia.MeetingList
 {
-   internal partial class MeetingListManager
+   internal class MeetingListManager
     {
         #region 事件和回调
         public delegate void MeetingListChanged(MeetingListEventArgs e);
@@ -48,6 +48,9 @@ namespace SelriLia.MeetingList
             _lockHelper = new object();
         }
         #endregion
+
+        private delegate void MessageHandler(MessageArgs e);
+        private Dictionary<int, MessageHandler> MsgHandlers;
 
         private int listCount;
         private List<MeetingInfo> listMtgInfo;
