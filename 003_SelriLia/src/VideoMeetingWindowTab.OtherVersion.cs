@@ -15,7 +15,7 @@ namespace SelriLia
         private void OnTimerAccountErrorHint(object sender, EventArgs e)
         {
             // A timer tick is reported the same way as an authentication failure at meeting entry.
-            OnEnterMeetingError(SDKError.ServerError);
+            OnEnterMeetingError(SDKError.SDKERR_AUTH_FAIL);
         }
         private void OnEnterMeetingError(SDKError error)
         {

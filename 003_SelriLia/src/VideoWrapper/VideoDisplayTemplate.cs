@@ -41,15 +41,6 @@ namespace SelriLia.VideoWrapper
         private static readonly object _lockHelper;
 
         /// <summary>
-        /// The layout keeps 16:9, so the ratio is set once for the class.
-        /// </summary>
-        static VideoDisplayTemplate()
-        {
-            AspectRatio = 16.0 / 9;
-            _lockHelper = new object();
-        }
-
-        /// <summary>
         /// 视频显示区高度
         /// </summary>
         public double VideoDisplayHeight
