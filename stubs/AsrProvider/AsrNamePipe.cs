@@ -1,5 +1,5 @@
 // Stand-in for AsrProvider.AsrNamePipe, the speech engine's named-pipe client: runs in-process, starts no engine,
-// keeps the session and microphone state, and delivers the engine messages handed to Receive to the session's callbacks.
+// keeps the session, and delivers the engine messages handed to Receive to the session's callbacks.
 using System;
 using System.IO;
 using System.Runtime.Serialization;
@@ -15,10 +15,6 @@ namespace AsrProvider
         public static bool isDebug;
 
         public static Author CurrentAuthor { get; private set; }
-        public static string StartBy { get; private set; }
-        public static string MicNum { get; private set; }
-        public static string AntiCrosstalkDevNum { get; private set; }
-        public static string LastStopCode { get; private set; }
 
         private static Action<SucessModel> onSuccess;
         private static Action<ErrorModel> onError;
@@ -36,7 +32,6 @@ namespace AsrProvider
         public static void start(Author author, string startBy, Action<SucessModel> success, Action<ErrorModel> error, Action<VolumeMode> volume, bool flag)
         {
             CurrentAuthor = author;
-            StartBy = startBy;
             onSuccess = success;
             onError = error;
             onVolume = volume;
@@ -45,7 +40,6 @@ namespace AsrProvider
 
         public static void stop(string code)
         {
-            LastStopCode = code;
             isStarted = false;
         }
 
@@ -57,20 +51,19 @@ namespace AsrProvider
             return false;
         }
 
+        /// <summary>
+        /// The microphone calls reach no engine here: they change nothing.
+        /// </summary>
         public static void CloseAllDev()
         {
-            MicNum = null;
-            AntiCrosstalkDevNum = null;
         }
 
         public static void InitAntiCrosstalkUserName(string devNum)
         {
-            AntiCrosstalkDevNum = devNum;
         }
 
         public static void SetMicNum(string devNum)
         {
-            MicNum = devNum;
         }
 
         /// <summary>

@@ -5,12 +5,10 @@ namespace CefSharp
 {
     public interface IWebBrowser
     {
-        string Address { get; }
     }
 
     public interface IRequest
     {
-        string Url { get; }
     }
 
     public interface IRequestResponse

@@ -1,5 +1,5 @@
 // Stand-in for Vlc.DotNet.Wpf.VlcControl and its SourceProvider.MediaPlayer (the libvlc video player
-// control): it keeps the opened media, position and play state and raises the player events; it decodes
+// control): it keeps the opened media and position and raises the player events; it decodes
 // and renders nothing.
 using System;
 using System.Windows;
@@ -21,8 +21,6 @@ namespace Vlc.DotNet.Wpf
         public string[] Options { get; private set; }
 
         public Uri Media { get; private set; }
-
-        public bool IsPlaying { get; private set; }
 
         public float Position
         {
@@ -46,18 +44,15 @@ namespace Vlc.DotNet.Wpf
         {
             if (Media == null)
                 return;
-            IsPlaying = true;
             SourceProvider.MediaPlayer.OnPlaying();
         }
 
         public void Pause()
         {
-            IsPlaying = false;
         }
 
         public void Stop()
         {
-            IsPlaying = false;
             SourceProvider.MediaPlayer.Position = 0;
         }
 
