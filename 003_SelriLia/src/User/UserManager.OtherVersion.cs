@@ -27,12 +27,12 @@ namespace SelriLia.User
             RoomUser roomUser = null;
             // The room list is updated for any matching mark, own or remote. An unchanged state
             // returns early.
-            if (GetRoomUserByMark(mark, ref roomUser) == false || roomUser.IsVoiceMute == isAudioMute)
+            if (GetRoomUserByMark(mark, ref roomUser) == false || roomUser.isAudioMute == isAudioMute)
             {
                 return;
             }
 
-            roomUser.IsVoiceMute = isAudioMute;
+            roomUser.isAudioMute = isAudioMute;
         }
     }
 }

@@ -128,25 +128,25 @@ namespace SelriLia.VideoWrapper
                         if (judgeMarks.Contains(vw.Tag as string))
                         {
                             vw.IsSelf = false;
-                            vw.StreamState = VideoStreamState.VideoMute;
+                            vw.StreamState = VideoStreamState.Video_Mute;
                             vw.SetMuteVideoBorderVisible();
                         }
                         else
                         {
-                            vw.StreamState = VideoStreamState.Received;
+                            vw.StreamState = VideoStreamState.Video;
                             vw.SetNomalBorderVisible();
                         }
                     }
                     else
                     {
                         vw.IsSelf = false;
-                        vw.StreamState = VideoStreamState.VideoMute;
+                        vw.StreamState = VideoStreamState.Video_Mute;
                         vw.SetMuteVideoBorderVisible();
                     }
                 }
                 else
                 {
-                    vw.StreamState = VideoStreamState.VideoMute;
+                    vw.StreamState = VideoStreamState.Video_Mute;
                     vw.SetMuteVideoBorderVisible();
                 }
             }
