@@ -13,7 +13,6 @@ namespace CefSharp
 
     public interface IRequestResponse
     {
-        IRequest Request { get; }
     }
 
     public enum NavigationType

@@ -18,8 +18,6 @@ namespace Vlc.DotNet.Wpf
 
         public VlcVideoSourceProvider SourceProvider { get; private set; }
 
-        public string[] Options { get; private set; }
-
         public Uri Media { get; private set; }
 
         public float Position
@@ -30,7 +28,6 @@ namespace Vlc.DotNet.Wpf
 
         public void EndInit(string[] options)
         {
-            Options = options;
         }
 
         public void Play(Uri media)
