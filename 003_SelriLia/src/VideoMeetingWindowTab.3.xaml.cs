@@ -222,6 +222,7 @@ namespace SelriLia
             OnPropertyChanged("UserName");
             // 非庭审（Source 不为 1，调解）显示笔录/协议签名
             MediationRecordVisible = mtgInfo.Source != 1;
+            _mediationAgreementVisible = mtgInfo.Source != 1;
             // 调解的会议号与本方参与人
             Mediation.MediationManager.GetInstance().Init(mtgInfo.ReserveId, mtgInfo.currentId);
         }

@@ -93,16 +93,17 @@ namespace SelriLia.UserConrol
                 SetCanvasWithMedia(Path);
                 return;
             }
-            MediaPanel.Content = null;
+            // The panels are switched first: a player that is hidden stops, so the new media starts after.
+            SetVisibale(MediaPanel);
+            MediaPanel.ClearPlayer();
             MediaPanel.source = new Uri(Path);
             MediaPanel.MediaElement.LoadedBehavior = MediaState.Play;
-            SetVisibale(MediaPanel);
         }
 
         private void SetCanvasWithVideoMedia(string Path)
         {
-            VideoMediaPanel.Show(Path);
             SetVisibale(VideoMediaPanel);
+            VideoMediaPanel.Show(Path);
         }
 
         /// <summary>

@@ -26,8 +26,15 @@ namespace SelriLia.UserConrol
             }
         }
 
+        /// <summary>
+        /// 隐藏（换成别的证据或回到视频）时停止播放
+        /// </summary>
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if (!IsVisible)
+            {
+                Stop();
+            }
         }
 
         private void MediaElement_MediaOpened(object sender, RoutedEventArgs e)

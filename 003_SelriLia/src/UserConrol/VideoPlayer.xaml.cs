@@ -109,8 +109,15 @@ namespace SelriLia.UserConrol
             }
         }
 
+        /// <summary>
+        /// 隐藏（换成别的证据或回到视频）时停止播放；再显示视频时由 Show 重新播放
+        /// </summary>
         private void UserControl_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
+            if (!IsVisible)
+            {
+                vlcManager?.Stop();
+            }
         }
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
