@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 
-using log4net;                              // 日志Log库
-using log4net.Repository.Hierarchy;
+using SelriLia.Log;                         // 日志
 
 using SelriLia.Http;
 using SelriLia.User;
@@ -120,7 +119,7 @@ namespace SelriLia.MeetingList
                 // the previous list and its listeners stay untouched.
                 if (model == null)
                 {
-                    LogManager.GetLogger(typeof(MeetingListManager)).Error("Init Mtg List from HTTP Interface failed!");
+                    GalriRel.WriteLog("Init Mtg List from HTTP Interface failed!");
                     return false;
                 }
                 InitMeetingList(model);
@@ -132,7 +131,7 @@ namespace SelriLia.MeetingList
                 {
                     TokeninvalidEvent?.Invoke();
                 }
-                LogManager.GetLogger(typeof(MeetingListManager)).Error("Init Mtg List from HTTP Interface failed!---" + ex.Message);
+                GalriRel.WriteLog("Init Mtg List from HTTP Interface failed!---" + ex.Message);
                 return false;
             }
         }
