@@ -54,7 +54,7 @@ namespace SelriLia.MeetingList
         public string SearchText
         {
             get { return _searchText; }
-            set { _searchText = value; NotifyPropertyChanged("SearchText"); }
+            set { _searchText = value; NotifyPropertyChanged("SearchText"); OnSearchCommand(); }
         }
         private string _searchText = null;
 
@@ -243,8 +243,21 @@ namespace SelriLia.MeetingList
             MeetingListBoxVisible = true;
             foreach (var RowData in _allMeetingList)
             {
-                this.MeetingList.Add(RowData);
+                // 搜索框有内容时只显示案名或案号含该内容的卡片
+                if (string.IsNullOrEmpty(SearchText) || SearchMatches(RowData))
+                {
+                    this.MeetingList.Add(RowData);
+                }
             }
+            if (this.MeetingList.Count == 0)
+            {
+                SetHint("未查询到此数据");
+            }
+        }
+
+        private bool SearchMatches(MeetingListItem item)
+        {
+            return (item.MeetingName?.Contains(SearchText) ?? false) || (item.MeetingBianHao?.Contains(SearchText) ?? false);
         }
 
         private void SetCaptionInfo()
@@ -257,8 +270,12 @@ namespace SelriLia.MeetingList
 
         #region 预定会议相关
 
+        /// <summary>
+        /// 从保存的全部卡片中按搜索框重新筛选；为空时显示全部
+        /// </summary>
         private void OnSearchCommand()
         {
+            ReloadMeetingList();
         }
         private void SonMeetingListClose(object sender, RoutedEventArgs e)
         {
@@ -292,6 +309,12 @@ namespace SelriLia.MeetingList
 
         private void OnTextPreviewKeyDown(object sender, KeyEventArgs e)
         {
+            // 回车执行搜索，不进入输入框
+            if (e.Key == Key.Return)
+            {
+                OnSearchCommand();
+                e.Handled = true;
+            }
         }
 
         private void OnSearchTextPasting(object sender, DataObjectPastingEventArgs e)
