@@ -368,6 +368,8 @@ namespace SelriLia
 				connectTimer?.Stop();
 				isInEnterMeetingWindow = false;
 				IsInVideoWindow = true;
+				// 庭审时间：接通时刻，结束时补上结束时刻
+				mtgInfoManager.meetingTime = TimeUtils.GetDateStringHMS(DateTime.Now);
 				enterMtgWindow?.Close();
 				videoWindow.Show();
 			}
@@ -448,6 +450,7 @@ namespace SelriLia
 			endWindow.SetName(info.MtgName);
 			endWindow.SetNumber(info.ReserveId);
 			endWindow.SetStartTime(TimeUtils.GetDateTimeFromGMT(info.startTimeGMT));
+			mtgInfoManager.meetingTime += "-" + TimeUtils.GetDateStringHMS(DateTime.Now);
 			endWindow.SetTime(mtgInfoManager.meetingTime);
 			endWindow.SetJudgeName(string.Join("、",users.Where(u => u.group == RoleGroup.Group_Host).Select(u => u.name)));
 			endWindow.SetClientName(info.GetCurrentUserDisName());
