@@ -1,5 +1,8 @@
 using SelriLia.JsonParser;
+using System.Threading.Tasks;
 using System.Windows;
+using SelriLia.Login;
+using SelriLia.Service;
 using SelriLia.Utils;
 
 namespace SelriLia.SystemInfo
@@ -8,11 +11,28 @@ namespace SelriLia.SystemInfo
     internal class ServerConfigurationsHelper
     {
         //加载服务器配置信息
+        /// <summary>
+        /// 法院服务器的配置（客户端 token）；取不到时为 null。在后台线程等待，界面线程不阻塞在 await 上
+        /// </summary>
         public static JsonServerInfo LoadServerInfo()
         {
-            // This always returns null, so InitServerInfo always skips its setup block and returns
-            // false.
-            JsonServerInfo serverInfo = null;
+            IDataService dataService = IoContainer.Get<IDataService>();
+            Service.Model.JsonNemoServerInfo config = Task.Run(() => dataService.LoadNemoServerInfo()).Result;
+            if (config == null)
+            {
+                return null;
+            }
+            JsonServerInfo serverInfo = new JsonServerInfo
+            {
+                AinemoServerHost = config.AinemoServerHost,
+                AinemoServerPublicHost = config.AinemoServerPublicHost,
+                enterpriseId = config.EnterpriseId,
+                token = config.Token,
+                voiceServerUrl = config.VoiceServerUrl,
+                voiceServerPort = config.VoiceServerPort,
+                // 视频服务器的地址即 AinemoServerHost
+                nemo = new JsonNemoServerInfo { AinemoServerHost = config.AinemoServerHost, enterpriseId = config.EnterpriseId, token = config.Token, ip = config.AinemoServerHost }
+            };
             return serverInfo;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using SelriLia.JsonParser;
+using SelriLia.Platform.Nemo;
 using SelriLia.Security;
 using SelriLia.src.Utils;
 using SelriLia.Utils;
@@ -24,6 +25,8 @@ namespace SelriLia.SystemInfo
                 // This must follow SetNemoServerInfo so the shared instance already holds the
                 // copied values.
                 SystemInfo.nemoServerInfo = NemoServerInfoHelper.GetNemoServerInfo();
+                // 视频服务器与企业标识，进入会议时由 NemoSdkManager.Init 交给 SDK
+                NemoSdkManager.GetInstance().SetConfig(new NemoSdkConfig { ProductionID = serverInfo.enterpriseId, LoginServer = SystemInfo.nemoServerInfo.ip });
                 // This stores a reference to the shared MQ instance, not a copy.
                 SystemInfo.mqInfo = MQServerInfoHelper.GetMQServerInfo();
 
