@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Threading;
 using SelriLia.Log;
-using SelriLia.User;
 using System.Collections.Generic;
 using Action = System.Action;
 
@@ -110,7 +109,7 @@ namespace SelriLia.Notes.AsrServer
             List<string> devNames = AsrConfigHelper.GetDevNames();
             if (devNames.Count > 0)
             {
-                SetDefaultConfig(devNames[0], UserManager.GetInstance().GetCurrentUserId());
+                SetDefaultConfig(devNames[0], MeetingInfoManager.GetInstance().mtgInfo.currentId);
             }
             Start();
             IsOpen = true;
