@@ -769,6 +769,9 @@ namespace SelriLia
 		private void HandleConnectionLost()
 		{
 			CloseHintWindow();
+			// 信令连接随登录一起结束，重新登录时按新的账号连接
+			socket?.EndRecvMsg();
+			socket?.StopSocket();
 			if (IsInGuideWindow)
 			{
 				if (guidePage != null)
