@@ -71,6 +71,27 @@ namespace SelriLia.Tests
             Assert.Equal(-1, HttpEvidenceFileHelper.GetInstance().StartTask(new HttpEvidenceFileTaskInfo { filePath = path }));
         }
 
+        [Fact]
+        public void FilePushedMidHearingCanBeOpened()
+        {
+            // A defendant's upload as the relay hands it to ag.ki (NEW_FILE_UPLOAD), which lists it here.
+            var pushed = Newtonsoft.Json.JsonConvert.DeserializeObject<JsonParser.JsonEvidenceFileInfo>(
+                "{\"storageId\":\"S9\",\"ascription\":0,\"suffix\":\"jpg\",\"originalFileUrl\":\"/files/S9/a.jpg\",\"images\":[{\"index\":1,\"url\":\"/files/S9/1.jpg\"}]}");
+            Assert.True(evidence.AddEvidenceInfoListData(AscriptionType.Defendant, pushed));
+            string url = "", page = "";
+            Assert.True(evidence.FindBGEvidencePicUrl("S9", 0, ref url));
+            Assert.True(evidence.FindBGEvidencePicUrl("S9", 1, ref page));
+            Assert.Equal("/files/S9/1.jpg", page);
+            Assert.NotNull(evidence.GetFileState("S9", 1));
+
+            // A listed file sent again is listed once and keeps its cache state.
+            evidence.SetFileState("S1", 0, true, "cached");
+            JsonParser.JsonEvidenceFileInfo listed = evidence.GetYGEvidenceListData().Single(f => f.storageId == "S1");
+            Assert.True(evidence.AddEvidenceInfoListData(AscriptionType.Plaintiff, listed));
+            Assert.Single(evidence.GetYGEvidenceListData(), f => f.storageId == "S1");
+            Assert.True(evidence.GetFileState("S1", 0).isCache);
+        }
+
         /// <summary>
         /// DownLoadFile and HttpFileEventHandler's state steps: downloading, then cached or failed.
         /// </summary>

@@ -60,6 +60,7 @@ namespace SelriLia
                 bool flag = Data.ascription == 2u;
                 if (flag)
                 {
+                    kh.EvManager.AddEvidenceInfoListData(AscriptionType.Plaintiff, Data);
                     for (j = 0; j < kh.YgAllListData.Count; j++)
                     {
                         // Any entry with the same storageId is removed first, so that evidence
@@ -101,6 +102,7 @@ namespace SelriLia
                     bool flag3 = Data.ascription == 0u;
                     if (flag3)
                     {
+                        kh.EvManager.AddEvidenceInfoListData(AscriptionType.Defendant, Data);
                         for (j = 0; j < kh.BgAllListData.Count; j++)
                         {
                             bool flag2 = Data.storageId.Equals(kh.BgAllListData[j].storageId);

@@ -144,11 +144,7 @@ namespace SelriLia.EvidenceFile
 			   List<FileState> states = new List<FileState>();
 			   foreach (JsonEvidenceFileInfo info in yg.Concat(bg))
 			   {
-				   states.Add(NewFileState(info, 0, info.suffix, info.images.Count > 0, false));
-				   foreach (JsonEvidenceImageInfo image in info.images)
-				   {
-					   states.Add(NewFileState(info, (int)image.index, "", false, true));
-				   }
+				   AddFileStates(states, info);
 			   }
 			   lock (_stateLock)
 			   {
@@ -168,6 +164,18 @@ namespace SelriLia.EvidenceFile
 				   uploadFileId = d.uploadFileId, originalFileUrl = d.originalFileUrl, basicFileUrl = d.basicFileUrl, storageId = d.storageId,
 				   images = (d.images ?? new List<Service.Model.JsonEvidenceImageInfo>()).Select(i => new JsonEvidenceImageInfo { index = i.index, url = i.url }).ToList()
 			   };
+		   }
+
+		   /// <summary>
+		   /// 文件（index 0）及其每页图片的缓存状态
+		   /// </summary>
+		   private void AddFileStates(List<FileState> states, JsonEvidenceFileInfo info)
+		   {
+			   states.Add(NewFileState(info, 0, info.suffix, info.images.Count > 0, false));
+			   foreach (JsonEvidenceImageInfo image in info.images)
+			   {
+				   states.Add(NewFileState(info, (int)image.index, "", false, true));
+			   }
 		   }
 
 		   /// <summary>
@@ -287,9 +295,22 @@ namespace SelriLia.EvidenceFile
 		{
 			return FindEvidencePicUrl(storageId, index, BGEvidenceList, ref Url);
 		}
+            /// <summary>
+            /// 会中推送的新证据：加入原告或被告列表（同一 storageId 的旧项被替换），登记它的缓存状态（已有的沿用）
+            /// </summary>
             public bool AddEvidenceInfoListData(AscriptionType ascriptionType, JsonEvidenceFileInfo data)
             {
-                return false;
+                List<JsonEvidenceFileInfo> list = ascriptionType == AscriptionType.Plaintiff ? YGEvidenceList : BGEvidenceList;
+                list.RemoveAll(e => string.CompareOrdinal(e.storageId, data.storageId) == 0);
+                list.Add(data);
+                data.images = data.images ?? new List<JsonEvidenceImageInfo>();
+                List<FileState> states = new List<FileState>();
+                AddFileStates(states, data);
+                lock (_stateLock)
+                {
+                    FileStateList.AddRange(states.Except(FileStateList));
+                }
+                return true;
             }
 
             /// <summary>
