@@ -74,6 +74,10 @@ namespace SelriLia.UserConrol
                 case MediaEventType.MediaEventType_PositionChanged:
                     MediaTimeChanged(((VlcEventArgs<float>)data).Data);
                     break;
+                case MediaEventType.MediaEventType_TimeChanged:
+                    TimeSpan time = ((VlcEventArgs<TimeSpan>)data).Data;
+                    Dispatcher.Invoke(() => txtTime.Text = time.ToString(@"hh\:mm\:ss"));
+                    break;
                 case MediaEventType.MediaEventType_LengthChanged:
                     MediaLengthChanged(((VlcEventArgs<long>)data).Data);
                     break;
