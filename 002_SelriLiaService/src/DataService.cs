@@ -882,7 +882,10 @@ namespace SelriLia.Service
                     mo.Dispose();
                     break;
                 }
+                mo.Dispose();
             }
+            moc.Dispose();
+            mc.Dispose();
             return macAddr;
         }
 
