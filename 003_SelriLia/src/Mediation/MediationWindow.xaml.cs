@@ -76,6 +76,9 @@ namespace SelriLia.Mediation
             // Replaces and rebinds the list, so states set on earlier confirm items are dropped.
             listMediationItemInfo = new List<MediationConfirmListItemInfo>();
             listMediationConfirm.ItemsSource = listMediationItemInfo;
+            // Set before the selections below, so their SelectionChanged handlers fire no confirm
+            // info back (the situation handler clears it, so it is set again for the result).
+            isResultSelected = true;
 
             //根据情形判别：情况按Tag选中；有对应结果选项时显示并选中结果
             foreach (ComboBoxItem item in ComboMediationSituation.Items)
@@ -85,6 +88,7 @@ namespace SelriLia.Mediation
             }
             ComboMediationResult.Visibility = Visibility.Hidden;
             LabelHint.Visibility = Visibility.Hidden;
+            isResultSelected = true;
             // The result item is matched against the whole code, not the derived situation code.
             foreach (ComboBoxItem item in ComboMediationResult.Items)
             {
@@ -94,8 +98,6 @@ namespace SelriLia.Mediation
                     ComboMediationResult.Visibility = Visibility.Visible;
                 }
             }
-            // Set only after the selections above are made.
-            isResultSelected = true;
         }
         /// <summary>
         /// Builds the start info from the selected items (FillMediationStartInfo). It returns

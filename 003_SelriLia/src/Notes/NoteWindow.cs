@@ -45,9 +45,9 @@ namespace SelriLia.Notes
         #region 窗口事件处理
             private void OnWindowLoaded(object sender, RoutedEventArgs e)
             {
-                // Builds the browser only while none exists. CloseWindow sets it back to null, so
-                // a later Loaded creates a fresh one instead of adding a second browser to
-                // BrowserNote.
+                // Builds the browser only while none exists. CloseWindow takes it out of BrowserNote
+                // and sets it back to null, so showing the window again (IsVisibleChanged) creates
+                // a fresh one instead of adding a second browser to BrowserNote.
                 if (browser != null)
                 {
                     return;
@@ -99,6 +99,7 @@ namespace SelriLia.Notes
                     DestroyAsrServer();
                     if (browser != null)
                     {
+                        BrowserNote.Children.Remove(browser);
                         browser.Dispose();
                         browser = null;
                     }

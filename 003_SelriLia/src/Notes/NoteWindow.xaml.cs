@@ -8,6 +8,7 @@ namespace SelriLia.Notes
         public NoteWindow()
         {
             InitializeComponent();
+            IsVisibleChanged += (s, e) => { if (IsVisible) OnWindowLoaded(s, null); };
         }
     }
 }
