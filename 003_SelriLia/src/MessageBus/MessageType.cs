@@ -120,9 +120,9 @@ namespace SelriLia.MessageBus
         public const int MSG_Socket_All_VOICE_DEMUTE = 0x2021; //8225 麦克风全体开
         public const int MSG_Socket_All_VIDEO_DEMUTE = 0x2022; //8226 摄像头全体开
         /// <summary>
-        /// Stands outside every hex range here.
+        /// 8227 is 0x2023, between the 0x2022 all-camera code and the meeting-info code.
         /// </summary>
-        public const int MsgSocketJudgeOnline = 794659;
+        public const int MsgSocketJudgeOnline = 8227;
 
         /// <summary>
         /// 8228 is 0x2024, just past the 0x2022 all-camera code.

@@ -101,12 +101,12 @@ namespace SelriLia.src.Models
         /** 指定开庭，设置倒计时为零 */
         private void setCountDownZero()
         {
-            // Writes the backing fields directly, so no PropertyChanged is raised for these
-            // values.
-            this._days = ZERO;
-            this._hours = ZERO;
+            // minutes has no setter, so its change is raised here.
+            this.days = ZERO;
+            this.hours = ZERO;
             this._minutes = ZERO;
-            this._seconds = ZERO;
+            RaisePropertyChanged("minutes");
+            this.seconds = ZERO;
         }
     }
 }

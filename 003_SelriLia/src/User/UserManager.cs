@@ -231,8 +231,11 @@ namespace SelriLia.User
         {
             string disName = "";
 
-            // Unlike the other lookups, this loop has no null guard and returns an empty string
-            // when no user matches.
+            // Returns an empty string when no user matches or none has been added yet.
+            if (null == listUsers)
+            {
+                return disName;
+            }
             for (int i = 0; i < this.listUsers.Count; i++)
             {
                 string id = this.listUsers[i].id;
@@ -249,8 +252,8 @@ namespace SelriLia.User
         //获取会议中用户数量
         public int GetUserCount()
         {
-            // This throws when no user has been added yet, because listUsers is still null.
-            return listUsers.Count;
+            // 0 while no user has been added yet (listUsers is still null).
+            return null == listUsers ? 0 : listUsers.Count;
         }
 
         //判断用户是否有文档转换权限

@@ -17,8 +17,8 @@ namespace SelriLia.src.Utils
         {
             if (angle == ConvertAngleType.ANGLE_0)
             {
-                // At 0 degrees the input is copied without scaling, unlike the other angles.
-                point = bPoint;
+                point.X = bPoint.X * width;
+                point.Y = bPoint.Y * height;
             }
             else if (angle == ConvertAngleType.ANGLE_90)
             {
