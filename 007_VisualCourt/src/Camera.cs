@@ -207,14 +207,17 @@ namespace VisualCourt
                     && (long)currentVideoInfo.Width * 4 * currentVideoInfo.Height <= e.RawData.Length)
                 {
                     // The bitmap wraps the pinned message array without copying it. It is valid
-                    // only inside the callback, so subscribers must copy it before returning.
+                    // only inside the callback (it is disposed after it), so subscribers must copy
+                    // it before returning.
                     fixed (byte* val = e.RawData)
                     {
-                        Bitmap bitmap = new Bitmap(currentVideoInfo.Width, currentVideoInfo.Height,
+                        using (Bitmap bitmap = new Bitmap(currentVideoInfo.Width, currentVideoInfo.Height,
                     currentVideoInfo.Width * 4,
                     PixelFormat.Format32bppArgb,
-                    (IntPtr)val);
-                        OnData?.Invoke(this, currentVideoInfo, previewData, bitmap);
+                    (IntPtr)val))
+                        {
+                            OnData?.Invoke(this, currentVideoInfo, previewData, bitmap);
+                        }
                     }
                 }
             }
@@ -274,6 +277,7 @@ namespace VisualCourt
             var camera = new Camera(8709);
             var info = new VideoInfo();
             camera.OnDataCome += Camera_OnDataCome;
+            camera.OnError += Camera_OnError;
             info.CameraUrl = "0";
             info.BackImg = "beijing.jpg";
             info.Format = VIDEO_FORMAT.YUY2;
@@ -289,8 +293,6 @@ namespace VisualCourt
             camera.start(info);
             Console.Read();
             camera.stop();
-
-            camera.OnError += Camera_OnError;
 
         }
 
