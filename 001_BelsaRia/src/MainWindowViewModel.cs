@@ -36,8 +36,7 @@ namespace BelsaRia
             Process[] runningProcess = Process.GetProcessesByName("SelriLia");
             if (runningProcess == null)
                 return;
-            var get = runningProcess.FirstOrDefault();
-            if (get != null)
+            foreach (var get in runningProcess)
                 get.Kill();
         }
 
@@ -181,7 +180,7 @@ namespace BelsaRia
                     Console.WriteLine(fi.FullName + "  to " + aDestinationPath + "\\" + fi.Name);
                     if (Path.GetDirectoryName(fi.FullName).EndsWith("\\AutoUpdate"))//处理更新器自身更新的问题
                     {
-                        string fname = fi.Name.Insert(fi.Name.LastIndexOf('.'), DateTime.Now.Millisecond.ToString());
+                        string fname = Path.GetFileNameWithoutExtension(fi.Name) + DateTime.Now.Millisecond + Path.GetExtension(fi.Name);
                         File.Copy(fi.FullName, aDestinationPath + "\\" + fname, true);       //不是文件夹即复制文件，true表示可以覆盖同名文件  
                     }
                     else
