@@ -86,16 +86,20 @@ namespace SelriLia.src.Common
             Bitmap bitmap = barCodeWriter.Write(bitMatrix);
             MemoryStream ms = new MemoryStream();
             bitmap.Save(ms, ImageFormat.Bmp);
-            // The loaded logo is never drawn; the block below draws the QR image onto itself.
+            bitmap.Dispose();
+            // The block below draws the logo file over the centre of the code.
             BitmapImage bmp = CommonCore.getLocalBitmap(@"resource/img/logo/My.png");
             Bitmap image = new Bitmap(ms);
             try
             {
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image);
-                // Centres an 8x8 rectangle; with a 256-pixel image the corner is at (124,124). The
-                // integer division runs before the float cast.
-                System.Drawing.RectangleF rect = new System.Drawing.RectangleF((float)((image.Width - 8) / 2), (float)((image.Height - 8) / 2), 8, 8);
-                g.DrawImage(image, rect);
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image))
+                using (System.Drawing.Image logo = System.Drawing.Image.FromFile(@"resource/img/logo/My.png"))
+                {
+                    // Centres an 8x8 rectangle; with a 256-pixel image the corner is at (124,124).
+                    // The integer division runs before the float cast.
+                    System.Drawing.RectangleF rect = new System.Drawing.RectangleF((float)((image.Width - 8) / 2), (float)((image.Height - 8) / 2), 8, 8);
+                    g.DrawImage(logo, rect);
+                }
             }
             catch (Exception e)
             {
@@ -103,8 +107,12 @@ namespace SelriLia.src.Common
             }
             // Writes a file relative to the working directory on every call; an unwritable folder
             // makes this throw.
-            image.Save("resource/img/logo/ZMAPP.png", ImageFormat.Bmp);
-            return ConvertBitmap.BitmapConvert(image);
+            image.Save("resource/img/logo/ZMAPP.png", ImageFormat.Png);
+            // image reads its pixels from ms, so both are disposed only once converted.
+            BitmapImage qrImage = ConvertBitmap.BitmapConvert(image);
+            image.Dispose();
+            ms.Dispose();
+            return qrImage;
         }
 
         public static BitmapImage getLocalBitmap(string url)
