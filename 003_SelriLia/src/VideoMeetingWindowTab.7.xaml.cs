@@ -166,7 +166,7 @@ namespace SelriLia
                 // This branch runs for a reply that is not for this client's own pending request,
                 // or whenever no request is being approved. A different id with agree true ends
                 // this client's drawing right, and the id "Clear" with agree false does the same.
-                bool flag = string.CompareOrdinal(kk.MarkEmpowermentId, Data.empowerment.empowermentId) != 0 && !kk.MarkApprovingReq;
+                bool flag = string.CompareOrdinal(kk.MarkEmpowermentId, Data.empowerment.empowermentId) != 0 || !kk.MarkApprovingReq;
                 if (flag)
                 {
                     bool isAgree = Data.empowerment.agree;

@@ -245,6 +245,8 @@ namespace SelriLia
             {
                 string message = e.ToString();
                 GalriRel.WriteLog(message);
+                // A task that could not be queued is reported as failed too, so it can be chosen again.
+                HttpFileEventHandler(new HttpEvidenceFileEventArgs { type = HttpEvidenceFileEventType.ERRORDOWNLOAD, Tag = new HttpEvidenceArgs { Type = ascriptionType, FilePath = filePath, ID = FileNo } });
             }
         }
 
