@@ -386,8 +386,7 @@ namespace SelriLia.FileList
         }
 
         /// <summary>
-        /// Each load overwrites success, so the event reports only the result of the public-list
-        /// load; earlier failures are not reflected.
+        /// All three lists are loaded; the event reports success only when every load succeeded.
         /// </summary>
         void InitListProc()
         {
@@ -395,9 +394,9 @@ namespace SelriLia.FileList
 
             success = LoadUploadFileList();
 
-            success = LoadApprovingFileList();
+            success &= LoadApprovingFileList();
 
-            success = LoadPublicFileList();
+            success &= LoadPublicFileList();
 
             IsInitList = true;
 

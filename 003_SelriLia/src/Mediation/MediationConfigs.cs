@@ -167,11 +167,10 @@ namespace SelriLia.Mediation
             {
                 return _resultForeground;
             }
-            // The setter raises no PropertyChanged, so a bound view will not repaint after the
-            // colour changes.
             set
             {
                 _resultForeground = value;
+                NotifyPropertyChanged("ResultForeground");
             }
         }
     }

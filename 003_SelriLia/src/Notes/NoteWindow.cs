@@ -140,11 +140,14 @@ namespace SelriLia.Notes
                         return;
                     }
                     // The timestamp becomes a script number literal, e.g. 12345 gives
-                    // "handleOnAsrResult(12345)". Script errors are swallowed.
+                    // "handleOnAsrResult(12345)". Script errors are logged.
                     string func = "handleOnAsrResult(" + timeStamp + ")";
                     browser.ExecuteJS(func);
 
-                } catch { }
+                } catch (Exception ex)
+                {
+                    GalriRel.WriteLog("ExecuteInsertFunc-异常" + JsonConvert.SerializeObject(new { Exception = ex.ToString() }));
+                }
             } 
         #endregion
 

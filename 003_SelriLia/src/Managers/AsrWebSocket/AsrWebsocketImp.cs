@@ -130,25 +130,27 @@ namespace SelriLia.src.Managers.AsrWebSocket
         public void sendData(string txt, Action<bool> isComplete = null)
         {
             // When not started or not open, the text is not queued for later; it is dropped after
-            // logging, and the isComplete callback is never invoked.
+            // logging, and isComplete gets false.
             if (isStart && websocketClient.ReadyState == WebSocketState.Open)
             {
                 try
                 {
                     websocketClient.Send(txt);
+                    isComplete?.Invoke(true);
                 }
                 catch (Exception e)
                 {
-                    // Send failures are logged and swallowed, so callers get no signal that the
-                    // text was not delivered.
+                    // Send failures are logged and reported to isComplete as false.
                     var str = "websocket 发送失败 " + e.ToString();
                     GalriRel.WriteLog(str);
+                    isComplete?.Invoke(false);
                 }
             }
             else
             {
                 string text = "websocket 断开，不能发送消息";
                 GalriRel.WriteLog(text);
+                isComplete?.Invoke(false);
             }
         }
 
