@@ -749,7 +749,7 @@ namespace SelriLia
             public VideoMeetingWindowTab li;
             internal void lj()
             {
-                bool flag = this.li.SetItemShow(this.Tmp.Type, this.Tmp.FilePath, this.storageId, this.Tmp.ID, this.fileName, ConvertAngleType.ConvertAngleType_0, this.index);
+                bool flag = this.li.SetItemShow(this.Tmp.Type, this.Tmp.FilePath, this.storageId, this.Tmp.ID, this.fileName, this.li.Target.angle, this.index);
                 // The list selection is refreshed from Target whether or not the page loaded, and
                 // flag carries the result.
                 this.li.UpdateListItemSelected((AscriptionType)this.li.Target.type, this.li.Target.storageId, this.li.Target.imageIndex, this.li.Target.fileName, this.li.Target.fileNo, this.li.Target.childCount, flag, this.li.Target.angle);
