@@ -88,7 +88,7 @@ namespace SelriLia.src.Common
             bitmap.Save(ms, ImageFormat.Bmp);
             bitmap.Dispose();
             // The block below draws the logo file over the centre of the code.
-            BitmapImage bmp = CommonCore.getLocalBitmap(@"resource/img/logo/My.png");
+            BitmapImage bmp = CommonCore.getLocalBitmap(Path.GetFullPath(@"resource/img/logo/My.png"));
             Bitmap image = new Bitmap(ms);
             try
             {

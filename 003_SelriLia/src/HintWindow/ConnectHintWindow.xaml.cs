@@ -195,6 +195,8 @@ namespace SelriLia.HintWindow
         /// </summary>
         private void StartTimerResult()
         {
+            // A result reported after the hint countdown ended restarts the running countdown.
+            timerResult?.Stop();
             resultTimerCount = RESULT_TIMER_COUNT;
 
             timerResult = new DispatcherTimer();
