@@ -101,7 +101,7 @@ namespace SelriLia.JsonParser
             /// <summary>
             /// 标识庭审来源 Web('web'),MainControll('mc'),station('st');
             /// </summary>
-            public int Source;
+            public string Source;
             /// <summary>
             /// Each list below stays null when its key is missing from the reply. When a populate
             /// reuses an instance whose list is already set, Newtonsoft appends the new items to
