@@ -247,11 +247,13 @@ namespace SelriLia
             this.IMG1.Height /= this.IMG1.RenderTransform.Value.M22;
             this.imgMouseInfo.Angle = 0;
             nowTransIndex = 2;
+            // The scale is 1 again before the zoom below checks it, so a kept smaller scale does
+            // not bring the check back here.
+            nowScaleX = 1;
+            nowScaleY = 1;
             // A zoom of 1.0 at the origin runs the normal rebuild and bookkeeping without changing
             // the scale.
             DowheelZoom(renderTransform, new Point(0.0, 0.0), 1.0);
-            nowScaleX = 1;
-            nowScaleY = 1;
             if (tip != null) tip.IsOpen = false;
         }
 
