@@ -74,7 +74,7 @@ namespace SelriLia.Tests
         [Fact]
         public void FilePushedMidHearingCanBeOpened()
         {
-            // A defendant's upload as the relay hands it to ag.ki (NEW_FILE_UPLOAD), which lists it here.
+            // A defendant's upload as the relay hands it to NewFileUploadHandler.Handle (NEW_FILE_UPLOAD), which lists it here.
             var pushed = Newtonsoft.Json.JsonConvert.DeserializeObject<JsonParser.JsonEvidenceFileInfo>(
                 "{\"storageId\":\"S9\",\"ascription\":0,\"suffix\":\"jpg\",\"originalFileUrl\":\"/files/S9/a.jpg\",\"images\":[{\"index\":1,\"url\":\"/files/S9/1.jpg\"}]}");
             Assert.True(evidence.AddEvidenceInfoListData(AscriptionType.Defendant, pushed));

@@ -704,8 +704,7 @@ namespace SelriLia
 			}
 			catch (Exception ex)
 			{
-				string stackTrace = ex.StackTrace;
-				GalriRel.WriteLog(stackTrace);
+				GalriRel.WriteLog(ex.StackTrace);
 			}
 			return deletedNames;
 		}

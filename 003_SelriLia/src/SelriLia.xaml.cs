@@ -42,7 +42,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 GalriRel.WriteLog("收到发起签名消息");
                 // Record signing: a court session (Source 1) shows the main QR panel, otherwise
                 // the agreement QR panel is reused while the mediation record is on screen.
-                if (Data.noteType == 1)
+                if (Data.noteType == (int)Enum.MediationNoteType.Record)
                 {
                     window.mtgInfoManager.mtgInfo.IsSignature = true;
                     // A witness is prompted only once AttestorConnect is set; everyone else is
@@ -67,7 +67,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                         return;
                     }
                 }
-                else if (Data.noteType == 2)
+                else if (Data.noteType == (int)Enum.MediationNoteType.Agreement)
                 {
                     window.mtgInfoManager.mtgInfo.AgreementSignature = true;
                     if (!UserConfig.Witness_Title.Equals(window.userManager.currentUserTitleNumber) || window.mtgInfoManager.mtgInfo.AttestorConnect)
@@ -88,7 +88,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 GalriRel.WriteLog("收到撤销签名消息");
                 // Withdrawal mirrors the start branches: the flag is cleared first, so it stays
                 // false even when no panel is on screen.
-                if (Data.noteType == 1)
+                if (Data.noteType == (int)Enum.MediationNoteType.Record)
                 {
                     window.mtgInfoManager.mtgInfo.IsSignature = false;
                     if (window.mtgInfoManager.mtgInfo.Source == 1)
@@ -108,7 +108,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                         window.setPopMessage("笔录已撤销签名。");
                     }
                 }
-                else if (Data.noteType == 2)
+                else if (Data.noteType == (int)Enum.MediationNoteType.Agreement)
                 {
                     window.mtgInfoManager.mtgInfo.AgreementSignature = false;
                     if (window.MediationAgreementVisible)
@@ -138,7 +138,6 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
 
         internal void Handle()
         {
-            var empty = string.Empty;
             // Ordinal comparison, so ids must match exactly, with case counting.
             if (string.CompareOrdinal(window.ShareEmpowermentId, Data.empowerment.empowermentId) == 0)
             {
@@ -177,8 +176,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 }
                 else if (Data.empowerment.remark.Any())
                 {
-                    empty = Data.empowerment.remark;
-                    window.setPopMessage(empty);
+                    window.setPopMessage(Data.empowerment.remark);
                 }
                 else
                 {
@@ -192,7 +190,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
         }
     }
 
-    private sealed class CommentClearHandler
+    private sealed class EndScreenShareHandler
     {
         public VideoMeetingWindowTab window;
 
@@ -292,20 +290,20 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                         window.SPVideoMuteLabel2.Content = (window.mtgInfoManager.mtgInfo.JudgeAssistant ? "请等待传唤" : "请等待传唤");
                     }
                     window.OnVideoMeetingButtonClicked(null, null);
-                    VideoWindow videoWindow2 = window.videoWindowManager.GetVideoWindow(window.mtgInfoManager.mtgInfo.currentMark);
+                    VideoWindow ownWindow = window.videoWindowManager.GetVideoWindow(window.mtgInfoManager.mtgInfo.currentMark);
                     // The camera element is detached before the mute and then reattached, so the
                     // tile shows the interior camera as a voice-muted stream.
-                    if (videoWindow2 != null && VideoStreamState.VideoMute != videoWindow2.StreamState)
+                    if (ownWindow != null && VideoStreamState.VideoMute != ownWindow.StreamState)
                     {
-                        videoWindow2.VideoBorder.Child = null;
-                        videoWindow2.StreamState = VideoStreamState.VoiceMute;
+                        ownWindow.VideoBorder.Child = null;
+                        ownWindow.StreamState = VideoStreamState.VoiceMute;
                         GalriRel.WriteLog("设置自己静音13");
                         window.nemoManager.SetMicMute(mute: true);
-                        videoWindow2.VideoBorder.Child = window.nemoManager.GetVideoElement4Camera(SDKCameraOrdinal.First);
+                        ownWindow.VideoBorder.Child = window.nemoManager.GetVideoElement4Camera(SDKCameraOrdinal.First);
                     }
-                    foreach (VideoWindow item3 in window.videoWindowManager.GetVideoWindows())
+                    foreach (VideoWindow videoWindow in window.videoWindowManager.GetVideoWindows())
                     {
-                        item3.HideWindowControl();
+                        videoWindow.HideWindowControl();
                     }
                 }
                 else

@@ -53,8 +53,7 @@ namespace SelriLia
         public static string GetCurrentDate(string format = "yyyyMMdd")
         {
             DateTime dt = DateTime.Now;
-            string ymdNumber = format;
-            return dt.ToString(ymdNumber);
+            return dt.ToString(format);
         }
 
         /// <summary>

@@ -148,13 +148,13 @@ namespace SelriLia
             // carries over into a new filter. Items whose CheckBox is not found are skipped.
             foreach (var o in this.BgEvidenceList.Items)
             {
-                var isSelectedContainer = this.BgEvidenceList.ItemContainerGenerator.ContainerFromItem(o);
-                var a = this.FindVisualChild<CheckBox>(isSelectedContainer);
-                if (a == null || a.IsChecked == false)
+                var container = this.BgEvidenceList.ItemContainerGenerator.ContainerFromItem(o);
+                var checkBox = this.FindVisualChild<CheckBox>(container);
+                if (checkBox == null || checkBox.IsChecked == false)
                 {
                     continue;
                 }
-                a.IsChecked = false;
+                checkBox.IsChecked = false;
             }
         }
         /// <summary>

@@ -67,7 +67,7 @@ namespace SelriLia
             _bgSearchText = "";
             mState = SDKCallState.Disconnected;
 
-            // 消息提示 3 秒后隐藏（at.lf 设置间隔并启动）
+            // 消息提示 3 秒后隐藏（PopMessagePresenter.Show 设置间隔并启动）
             Timer = new DispatcherTimer();
             Timer.Tick += OnPopTimerTick;
             consentTimer = new DispatcherTimer { Interval = TimeSpan.FromSeconds(1) };
@@ -84,7 +84,7 @@ namespace SelriLia
         /// </summary>
         private void OnReciveVoiceWords(string msg)
         {
-            Dispatcher.BeginInvoke(new Action(new ay { ln = this, msg = msg }.lo));
+            Dispatcher.BeginInvoke(new Action(new OwnVoiceWordsHandler { window = this, msg = msg }.Handle));
         }
 
         private void OnPopTimerTick(object sender, EventArgs e)
@@ -98,7 +98,7 @@ namespace SelriLia
         /// </summary>
         public void setPopMessage(string str)
         {
-            Dispatcher.BeginInvoke(new Action(new at { le = this, str = str }.lf));
+            Dispatcher.BeginInvoke(new Action(new PopMessagePresenter { window = this, message = str }.Show));
         }
 
         /// <summary>
@@ -270,10 +270,9 @@ namespace SelriLia
         /// <returns></returns>
         private VideoDisplayUserInfo GetDisplayInfo(string mark)
         {
-            VideoDisplayUserInfo info = null;
            
 
-            return info;
+            return null;
         }
 
         //这个方法的作用是为了窗体最大化时，焦点不会是上次普通化的状态

@@ -95,7 +95,7 @@ namespace SelriLia
             else
                 EvManager.FindBGEvidencePicUrl(storageId, index, ref url);
             LineCanvas.Children.Clear();
-            new av { li = this, Tmp = new HttpEvidenceArgs { Type = ascriptionType, FilePath = url, ID = fileNo }, storageId = storageId, fileName = fileName, index = index }.lj();
+            new EvidencePagePresenter { window = this, evidenceArgs = new HttpEvidenceArgs { Type = ascriptionType, FilePath = url, ID = fileNo }, storageId = storageId, fileName = fileName, index = index }.Show();
             isLoadingFile = EvManager.GetFileState(storageId, index)?.state == EvidenceFile.FileOperationState.FileState_Downloading;
         }
 
@@ -132,11 +132,11 @@ namespace SelriLia
         }
 
         /// <summary>
-        /// 在工作线程上刷新原告、被告证据列表（al.ks 等待服务端返回，界面部分投递到界面线程）
+        /// 在工作线程上刷新原告、被告证据列表（EvidenceListUpdater.Update 等待服务端返回，界面部分投递到界面线程）
         /// </summary>
         private void UpdateEvidenceList(int state)
         {
-            System.Threading.Tasks.Task.Run(new Action(new al { kq = this, state = state }.ks));
+            System.Threading.Tasks.Task.Run(new Action(new EvidenceListUpdater { window = this, state = state }.Update));
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace SelriLia
         /// </summary>
         private VideoMeetingWindow.EvidenceItem SetEvidenceItem(JsonEvidenceFileInfo info, int number)
         {
-            SeriesCase seriesCase = mtgInfoManager.mtgInfo.SeriesCases?.FirstOrDefault(new ah { data = info }.kj);
+            SeriesCase seriesCase = mtgInfoManager.mtgInfo.SeriesCases?.FirstOrDefault(new SeriesCaseMatcher { data = info }.IsMatch);
             List<JsonEvidenceImageInfo> images = info.images ?? new List<JsonEvidenceImageInfo>();
             return new VideoMeetingWindow.EvidenceItem
             {
@@ -234,7 +234,7 @@ namespace SelriLia
         /// </summary>
         private bool CheckRole(User.RoomUser user)
         {
-            return user.group == 1;
+            return user.group == User.RoleGroup.Group_Host;
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace SelriLia
         }
 
         /// <summary>
-        /// 申请批注：向服务端申请授权，法官的回复（REPLY_MARK_APPLY，授权编号为 MarkEmpowermentId）由 ai.kl 处理
+        /// 申请批注：向服务端申请授权，法官的回复（REPLY_MARK_APPLY，授权编号为 MarkEmpowermentId）由 MarkEmpowermentHandler 处理
         /// </summary>
         private async void OnCommentsReqClick(object sender, RoutedEventArgs e)
         {
@@ -295,7 +295,7 @@ namespace SelriLia
         }
 
         /// <summary>
-        /// 一笔画完：点换成图片大小的百分比，像收到的批注一样画出（aj），并发给与会各方（POST_MARK）
+        /// 一笔画完：点换成图片大小的百分比，像收到的批注一样画出（PostMarkHandler），并发给与会各方（POST_MARK）
         /// </summary>
         private void OnLineCanvasMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
@@ -313,7 +313,7 @@ namespace SelriLia
                 Points = drawingLine.Points.Select(p => new JsonSocketMarkPos { x = p.X * 100.0 / IMG_ORIGIN_SIZE.Width, y = p.Y * 100.0 / IMG_ORIGIN_SIZE.Height }).ToList(),
                 target = new JsonSocketFileMark { storageId = Target.storageId, imageIndex = Target.imageIndex, fileWidth = IMG_ORIGIN_SIZE.Width, fileHeight = IMG_ORIGIN_SIZE.Height }
             };
-            new aj { km = this, PointData = mark }.kn();
+            new PostMarkHandler { window = this, PointData = mark }.Handle();
             CSSocket.CSSocketService.GetInstance().PostMsgPostMarkPos(info.accountNumber, mark);
         }
 
@@ -446,7 +446,7 @@ namespace SelriLia
             // drawing order.
             Polyline p = list.Last();
             LineCanvas.Children.Remove(p);
-            bool b = list.Remove(p);
+            list.Remove(p);
         }
 
         private void ShareComments_MouseLeave(object sender, MouseEventArgs e)

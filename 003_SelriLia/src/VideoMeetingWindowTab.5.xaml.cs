@@ -67,18 +67,18 @@ namespace SelriLia
         /// <summary>
         /// 移动开始
         /// </summary>
-        private Point original;
-        private Point offsetori;
+        private Point dragStart;
+        private Point dragStartOffset;
         /// <summary>
         /// 对象
         /// </summary>
-        private ContentControl cc;
+        private ContentControl draggedControl;
 
         bool isSetColor = false;
 
         private void IMG1_MouseMove(object sender, MouseEventArgs e)
         {
-            cc = (ContentControl)sender;
+            draggedControl = (ContentControl)sender;
             imgMouseInfo = new MouseInfo();
             imgMouseInfo.Sender = sender;
             imgMouseInfo.MouseArgs = e;
@@ -93,7 +93,7 @@ namespace SelriLia
             Domousemove((ContentControl)sender, e, this.IMG1.RenderTransform as TransformGroup, Target.angle);
             if (ismoving)
             {
-                cc.Cursor = System.Windows.Input.Cursors.ScrollAll;
+                draggedControl.Cursor = System.Windows.Input.Cursors.ScrollAll;
             }
         }
 
@@ -152,12 +152,12 @@ namespace SelriLia
             if (!ismoving)
             {
                 ismoving = true;
-                original = position;
-                offsetori = new Point(translate.X, translate.Y);
+                dragStart = position;
+                dragStartOffset = new Point(translate.X, translate.Y);
                 return;
             }
-            translate.X = offsetori.X + position.X - original.X;
-            translate.Y = offsetori.Y + position.Y - original.Y;
+            translate.X = dragStartOffset.X + position.X - dragStart.X;
+            translate.Y = dragStartOffset.Y + position.Y - dragStart.Y;
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace SelriLia
             {
                 // The rotation angle is read before the children are cleared, because the group is
                 // rebuilt in the order scale, translate, rotate.
-                double num1 = group.Children.OfType<RotateTransform>().First<RotateTransform>().Angle;
+                double angle = group.Children.OfType<RotateTransform>().First<RotateTransform>().Angle;
                 ScaleTransform oldScale = group.Children.OfType<ScaleTransform>().First<ScaleTransform>();
                 TranslateTransform oldTranslate = group.Children.OfType<TranslateTransform>().First<TranslateTransform>();
                 group.Children.Clear();
@@ -185,17 +185,16 @@ namespace SelriLia
                 // The new scale builds on the previous one.
                 scaleTransform.ScaleX = oldScale.ScaleX * delta;
                 scaleTransform.ScaleY = oldScale.ScaleY * delta;
-                group.Children.Add((Transform)scaleTransform);
+                group.Children.Add(scaleTransform);
                 TranslateTransform translateTransform = new TranslateTransform();
                 // Zooming about the point keeps it fixed: for example, point.X = 100, an old X of 0
                 // and delta = 1.1 give X = -10.
                 translateTransform.X = point.X - (point.X - oldTranslate.X) * delta;
                 translateTransform.Y = point.Y - (point.Y - oldTranslate.Y) * delta;
-                group.Children.Add((Transform)translateTransform);
+                group.Children.Add(translateTransform);
                 RotateTransform rotateTransform = new RotateTransform();
-                double num2 = num1;
-                rotateTransform.Angle = num2;
-                group.Children.Add((Transform)rotateTransform);
+                rotateTransform.Angle = angle;
+                group.Children.Add(rotateTransform);
                 caculateZoomCenter(group);
             }
         }
@@ -229,15 +228,15 @@ namespace SelriLia
         private void RevertZoom()
         {
             this.imgMouseInfo = new MouseInfo();
-            this.imgMouseInfo.Sender = (object)this.IMG1;
+            this.imgMouseInfo.Sender = this.IMG1;
             // A new group of identity transforms replaces any earlier scale, pan and rotation.
-            this.IMG1.RenderTransform = (Transform)new TransformGroup()
+            this.IMG1.RenderTransform = new TransformGroup()
             {
                 Children =
                   {
-                    (Transform) new ScaleTransform(),
-                    (Transform) new TranslateTransform(),
-                    (Transform) new RotateTransform()
+                    new ScaleTransform(),
+                    new TranslateTransform(),
+                    new RotateTransform()
                   }
             };
             TransformGroup renderTransform = this.IMG1.RenderTransform as TransformGroup;
@@ -262,13 +261,13 @@ namespace SelriLia
             imgMouseInfo = new MouseInfo();
             imgMouseInfo.Angle = 0;
             imgMouseInfo.Sender = this.IMG1;
-            this.IMG1.RenderTransform = (Transform)new TransformGroup()
+            this.IMG1.RenderTransform = new TransformGroup()
             {
                 Children =
                   {
-                    (Transform) new ScaleTransform(),
-                    (Transform) new TranslateTransform(),
-                    (Transform) new RotateTransform()
+                    new ScaleTransform(),
+                    new TranslateTransform(),
+                    new RotateTransform()
                   }
             };
 
@@ -301,13 +300,13 @@ namespace SelriLia
             nowTransIndex = 2;
             // The buttons zoom about the top-left corner (0, 0) by 1.1 or 0.9, the same factors as
             // one wheel notch.
-            DowheelZoom(((ContentControl)this.IMG).RenderTransform as TransformGroup, new Point(0.0, 0.0), 1.1);
+            DowheelZoom(this.IMG.RenderTransform as TransformGroup, new Point(0.0, 0.0), 1.1);
         }
 
         private void NarrowPic_Click(object sender, RoutedEventArgs e)
         {
             nowTransIndex = 2;
-            DowheelZoom(((ContentControl)this.IMG).RenderTransform as TransformGroup, new Point(0.0, 0.0), 0.9);
+            DowheelZoom(this.IMG.RenderTransform as TransformGroup, new Point(0.0, 0.0), 0.9);
         }
 
         private void PicTurnLeft_Click(object sender, RoutedEventArgs e)
@@ -315,7 +314,7 @@ namespace SelriLia
                 docStackPanel.Orientation = Orientation.Vertical;
                 // 向左旋转 90 度：角度序号减一（ANGLE_0..ANGLE_270），图片按序号 × 90 度旋转
                 Target.angle = (ConvertAngleType)(((int)Target.angle + 3) % 4);
-                (((ContentControl)this.IMG).RenderTransform as TransformGroup).Children.OfType<RotateTransform>().First().Angle = (int)Target.angle * 90;
+                (this.IMG.RenderTransform as TransformGroup).Children.OfType<RotateTransform>().First().Angle = (int)Target.angle * 90;
 
         }
 
@@ -323,7 +322,7 @@ namespace SelriLia
         {
             // 向右旋转 90 度：角度序号加一
             Target.angle = (ConvertAngleType)(((int)Target.angle + 1) % 4);
-            (((ContentControl)this.IMG).RenderTransform as TransformGroup).Children.OfType<RotateTransform>().First().Angle = (int)Target.angle * 90;
+            (this.IMG.RenderTransform as TransformGroup).Children.OfType<RotateTransform>().First().Angle = (int)Target.angle * 90;
         }
     }
 }

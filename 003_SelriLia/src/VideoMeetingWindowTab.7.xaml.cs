@@ -42,97 +42,90 @@ namespace SelriLia
     {
 
         #region 添加新的证据 将证据列表中的序号更换至最后 
-        private sealed partial class ag
+        private sealed class NewFileUploadHandler
         {
-            public VideoMeetingWindowTab kh;
+            public VideoMeetingWindowTab window;
 
             public JsonEvidenceFileInfo Data;
 
             private int index;
 
-            internal void ki()
+            internal void Handle()
             {
                 VideoMeetingWindow.EvidenceItem evidenceItem;
                 int j;
-                int i;
                 // An ascription of 2 goes to the plaintiff list and 0 goes to the defendant list.
                 // Any other value leaves both lists as they are.
-                bool flag = Data.ascription == 2u;
-                if (flag)
+                if ((AscriptionType)Data.ascription == AscriptionType.Plaintiff)
                 {
-                    kh.EvManager.AddEvidenceInfoListData(AscriptionType.Plaintiff, Data);
-                    for (j = 0; j < kh.YgAllListData.Count; j++)
+                    window.EvManager.AddEvidenceInfoListData(AscriptionType.Plaintiff, Data);
+                    for (j = 0; j < window.YgAllListData.Count; j++)
                     {
                         // Any entry with the same storageId is removed first, so that evidence
                         // sent again shows up once. Only the first match is removed.
-                        bool flag2 = Data.storageId.Equals(kh.YgAllListData[j].storageId);
-                        if (flag2)
+                        if (Data.storageId.Equals(window.YgAllListData[j].storageId))
                         {
-                            kh.YgAllListData.RemoveAt(j);
+                            window.YgAllListData.RemoveAt(j);
                             break;
                         }
                     }
 
-                    index = kh.YgAllListData.Count + 1;
-                    evidenceItem = kh.SetEvidenceItem(Data, index);
-                    kh.YgAllListData.Add(evidenceItem);
+                    index = window.YgAllListData.Count + 1;
+                    evidenceItem = window.SetEvidenceItem(Data, index);
+                    window.YgAllListData.Add(evidenceItem);
                     index = 0;
 
                     // Sort by Time and then renumber every item from 1, so the new evidence takes
                     // its place by time and not at the end. For example, with items A(9:00),
                     // B(9:10), C(9:20) and a new D(9:05), the order becomes A1, D2, B3, C4. The
                     // number Count + 1 given just above holds only until this pass.
-                    kh.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(
-                        kh.YgAllListData.OrderBy(o => o.Time).ToList());
+                    window.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(
+                        window.YgAllListData.OrderBy(o => o.Time).ToList());
 
                     List<VideoMeetingWindow.EvidenceItem> list = new List<VideoMeetingWindow.EvidenceItem>();
-                    foreach (VideoMeetingWindow.EvidenceItem current in kh.YgAllListData)
+                    foreach (VideoMeetingWindow.EvidenceItem current in window.YgAllListData)
                     {
-                        i = index;
-                        index = i + 1;
-                        list.Add(kh.SetEvidenceItem(current, index));
+                        index++;
+                        list.Add(window.SetEvidenceItem(current, index));
                     }
                     // The renumbered copies replace the whole collection rather than changing
                     // items in place. OnSearchCommand then rebuilds the shown list from it.
-                    kh.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list);
-                    kh.OnSearchCommand(AscriptionType.Plaintiff, false);
+                    window.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list);
+                    window.OnSearchCommand(AscriptionType.Plaintiff, false);
                 }
                 else
                 {
-                    bool flag3 = Data.ascription == 0u;
-                    if (flag3)
+                    if ((AscriptionType)Data.ascription == AscriptionType.Defendant)
                     {
-                        kh.EvManager.AddEvidenceInfoListData(AscriptionType.Defendant, Data);
-                        for (j = 0; j < kh.BgAllListData.Count; j++)
+                        window.EvManager.AddEvidenceInfoListData(AscriptionType.Defendant, Data);
+                        for (j = 0; j < window.BgAllListData.Count; j++)
                         {
-                            bool flag2 = Data.storageId.Equals(kh.BgAllListData[j].storageId);
-                            if (flag2)
+                            if (Data.storageId.Equals(window.BgAllListData[j].storageId))
                             {
-                                kh.BgAllListData.RemoveAt(j);
+                                window.BgAllListData.RemoveAt(j);
                                 break;
                             }
                         }
 
-                        index = kh.BgAllListData.Count + 1;
-                        VideoMeetingWindow.EvidenceItem item = kh.SetEvidenceItem(Data, index);
-                        kh.BgAllListData.Add(item);
+                        index = window.BgAllListData.Count + 1;
+                        VideoMeetingWindow.EvidenceItem item = window.SetEvidenceItem(Data, index);
+                        window.BgAllListData.Add(item);
                         index = 0;
 
                         // This is the same sort-then-renumber step as the plaintiff branch,
                         // applied to the defendant list.
-                        kh.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(
-                            kh.BgAllListData.OrderBy(o => o.Time).ToList());
+                        window.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(
+                            window.BgAllListData.OrderBy(o => o.Time).ToList());
 
-                        List<VideoMeetingWindow.EvidenceItem> list2 = new List<VideoMeetingWindow.EvidenceItem>();
-                        foreach (VideoMeetingWindow.EvidenceItem current2 in kh.BgAllListData)
+                        List<VideoMeetingWindow.EvidenceItem> list = new List<VideoMeetingWindow.EvidenceItem>();
+                        foreach (VideoMeetingWindow.EvidenceItem current in window.BgAllListData)
                         {
-                            i = index;
-                            index = i + 1;
-                            list2.Add(kh.SetEvidenceItem(current2, index));
+                            index++;
+                            list.Add(window.SetEvidenceItem(current, index));
                         }
 
-                        kh.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list2);
-                        kh.OnSearchCommand(AscriptionType.Defendant, false);
+                        window.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list);
+                        window.OnSearchCommand(AscriptionType.Defendant, false);
                     }
                 }
             }
@@ -140,14 +133,14 @@ namespace SelriLia
         #endregion
 
         #region 证据更新查询
-        private sealed class ah
+        private sealed class SeriesCaseMatcher
         {
             public JsonEvidenceFileInfo data;
 
             /// <summary>
             /// This matches a series case whose Id equals the evidence's groupId.
             /// </summary>
-            internal bool kj(SeriesCase a)
+            internal bool IsMatch(SeriesCase a)
             {
                 return a.Id == data.groupId;
             }
@@ -155,136 +148,120 @@ namespace SelriLia
         #endregion
 
         #region 接收端 更新证据列表的批注权限
-        private sealed class ai
+        private sealed class MarkEmpowermentHandler
         {
-            public VideoMeetingWindowTab kk;
+            public VideoMeetingWindowTab window;
 
             public JsonSocketCommentResParam Data;
 
-            internal void kl()
+            internal void Handle()
             {
                 // This branch runs for a reply that is not for this client's own pending request,
                 // or whenever no request is being approved. A different id with agree true ends
                 // this client's drawing right, and the id "Clear" with agree false does the same.
-                bool flag = string.CompareOrdinal(kk.MarkEmpowermentId, Data.empowerment.empowermentId) != 0 || !kk.MarkApprovingReq;
-                if (flag)
+                if (string.CompareOrdinal(window.MarkEmpowermentId, Data.empowerment.empowermentId) != 0 || !window.MarkApprovingReq)
                 {
-                    bool isAgree = Data.empowerment.agree;
-                    if (isAgree)
+                    if (Data.empowerment.agree)
                     {
-                        bool flag2 = kk.isCanDrawLine;
-                        if (flag2)
+                        if (window.isCanDrawLine)
                         {
-                            kk.isCanDrawLine = false;
-                            string str = "您的批注权限已被解除！";
-                            kk.CommentsReq.IsEnabled = true;
-                            kk.setPopMessage(str);
-                            kk.MarkApprovingReq = false;
+                            window.isCanDrawLine = false;
+                            window.CommentsReq.IsEnabled = true;
+                            window.setPopMessage("您的批注权限已被解除！");
+                            window.MarkApprovingReq = false;
                         }
                     }
                     else
                     {
-                        bool flag3 = string.CompareOrdinal(Data.empowerment.empowermentId, "Clear") == 0;
-                        if (flag3)
+                        if (string.CompareOrdinal(Data.empowerment.empowermentId, "Clear") == 0)
                         {
-                            kk.MarkApprovingReq = false;
-                            kk.CommentsReq.IsEnabled = true;
-                            bool flag4 = kk.isCanDrawLine;
-                            if (flag4)
+                            window.MarkApprovingReq = false;
+                            window.CommentsReq.IsEnabled = true;
+                            if (window.isCanDrawLine)
                             {
-                                kk.isCanDrawLine = false;
-                                string str4 = "您的批注权限已被解除！";
-                                kk.setPopMessage(str4);
+                                window.isCanDrawLine = false;
+                                window.setPopMessage("您的批注权限已被解除！");
                             }
                         }
                     }
-                    kk.UpdateImageBar();
-                    kk.PenBtn.IsEnabled = kk.isCanDrawLine;
-                    bool? isChecked = kk.PenBtn.IsChecked;
+                    window.UpdateImageBar();
+                    window.PenBtn.IsEnabled = window.isCanDrawLine;
 
                     // The zoom buttons are refreshed only when the pen is definitely unchecked. A
                     // null IsChecked is skipped.
-                    if (isChecked.GetValueOrDefault() == false && isChecked.HasValue)
+                    if (window.PenBtn.IsChecked == false)
                     {
-                        kk.UpdateZoomBtn();
+                        window.UpdateZoomBtn();
                     }
-                    isChecked = kk.PenBtn.IsChecked;
 
                     // The pen cursor needs both a checked pen button and a current drawing right.
                     // Any other state falls back to the arrow.
-                    if (isChecked.GetValueOrDefault() == true && isChecked.HasValue && kk.isCanDrawLine)
+                    if (window.PenBtn.IsChecked == true && window.isCanDrawLine)
                     {
-                        kk.LineCanvas.Cursor = Cursors.Pen;
+                        window.LineCanvas.Cursor = Cursors.Pen;
                         return;
                     }
-                    kk.LineCanvas.Cursor = Cursors.Arrow;
+                    window.LineCanvas.Cursor = Cursors.Arrow;
                 }
                 else
                 {
                     // This branch handles the reply to this client's own request: the ids match
                     // and an approval is pending.
-                    string str5 = "";
-                    bool flag5 = string.CompareOrdinal(kk.MarkEmpowermentId, Data.empowerment.empowermentId) == 0;
-                    if (flag5)
+                    string message = "";
+                    if (string.CompareOrdinal(window.MarkEmpowermentId, Data.empowerment.empowermentId) == 0)
                     {
-                        bool flag6 = Data.empowerment.agree;
-                        if (flag6)
+                        if (Data.empowerment.agree)
                         {
-                            kk.isCanDrawLine = true;
-                            kk.CommentsReq.IsEnabled = false;
-                            str5 = "批注申请通过，请开始批注！";
+                            window.isCanDrawLine = true;
+                            window.CommentsReq.IsEnabled = false;
+                            message = "批注申请通过，请开始批注！";
                         }
                         else
                         {
-                            kk.isCanDrawLine = false;
+                            window.isCanDrawLine = false;
                             // A non-empty remark from the approver is shown in place of the
                             // default refusal text.
-                            bool flag7 = Data.empowerment.remark.Any();
-                            if (flag7)
+                            if (Data.empowerment.remark.Any())
                             {
-                                str5 = Data.empowerment.remark;
+                                message = Data.empowerment.remark;
                             }
                             else
                             {
-                                str5 = "批注申请未通过！";
+                                message = "批注申请未通过！";
                             }
                         }
                         // Once the right is lost, the pen button is also unchecked, so drawing
                         // mode cannot stay active.
-                        kk.PenBtn.IsEnabled = kk.isCanDrawLine;
-                        bool flag8 = !kk.PenBtn.IsEnabled;
-                        if (flag8)
+                        window.PenBtn.IsEnabled = window.isCanDrawLine;
+                        if (!window.PenBtn.IsEnabled)
                         {
-                            kk.PenBtn.IsChecked = new bool?(false);
+                            window.PenBtn.IsChecked = false;
                         }
-                        kk.setPopMessage(str5);
-                        bool isCanDrawLine = kk.isCanDrawLine;
-                        if (isCanDrawLine)
+                        window.setPopMessage(message);
+                        if (window.isCanDrawLine)
                         {
-                            kk.CommentsReq.IsEnabled = false;
+                            window.CommentsReq.IsEnabled = false;
                         }
                         else
                         {
-                            kk.CommentsReq.IsEnabled = true;
+                            window.CommentsReq.IsEnabled = true;
                         }
                         // Clearing MarkApprovingReq here lets later replies go through the first
                         // branch again.
-                        kk.MarkApprovingReq = false;
-                        kk.UpdateImageBar();
-                        bool? isChecked = kk.PenBtn.IsChecked;
+                        window.MarkApprovingReq = false;
+                        window.UpdateImageBar();
 
-                        if (isChecked.GetValueOrDefault() == false && isChecked.HasValue)
+                        if (window.PenBtn.IsChecked == false)
                         {
-                            kk.UpdateZoomBtn();
+                            window.UpdateZoomBtn();
                         }
-                        isChecked = kk.PenBtn.IsChecked;
 
-                        if (isChecked.GetValueOrDefault() == true && isChecked.HasValue && kk.isCanDrawLine)
+                        if (window.PenBtn.IsChecked == true && window.isCanDrawLine)
                         {
-                            kk.LineCanvas.Cursor = Cursors.Pen;
+                            window.LineCanvas.Cursor = Cursors.Pen;
                             return;
                         }
-                        kk.LineCanvas.Cursor = Cursors.Arrow;
+                        window.LineCanvas.Cursor = Cursors.Arrow;
                     }
                 }
             }
@@ -293,71 +270,64 @@ namespace SelriLia
 
 
         #region 增加本地批注 增加批注 批注 
-        private sealed class aj
+        private sealed class PostMarkHandler
         {
-            public VideoMeetingWindowTab km;
+            public VideoMeetingWindowTab window;
 
             public JsonSocketMarkPosParam PointData;
 
-            internal void kn()
+            internal void Handle()
             {
                 Polyline polyline = new Polyline();
-                int num = 0;
+                int userGroup = 0;
                 // There is no break, so the last user whose mark matches decides the group. If
-                // none matches, num stays 0, which picks the Appellor colour below.
-                foreach (RoomUser user in km.userManager.listUsers)
+                // none matches, userGroup stays 0, which picks the Appellor colour below.
+                foreach (RoomUser user in window.userManager.listUsers)
                 {
-                    bool flag = PointData.memberId == user.mark;
-                    if (flag)
+                    if (PointData.memberId == user.mark)
                     {
-                        num = user.group;
-                        _ = user.title;
+                        userGroup = user.group;
                     }
                 }
 
                 // The first matching rule in LineList order sets the colour. Group 1 and judge
                 // assistants use the Judge colour, groups 0 and 2 use Appellor, and group 5 uses
                 // Assessor. If nothing matches, Stroke stays null and WPF draws no visible line.
-                foreach (EvidenceColorLine current in km.LineList)
+                foreach (EvidenceColorLine current in window.LineList)
                 {
-                    bool flag3 = num == 1 && current.UserType == UserType.Judge;
-                    if (flag3)
+                    if (userGroup == RoleGroup.Group_Host && current.UserType == UserType.Judge)
                     {
                         polyline.Stroke = new SolidColorBrush(current.Color);
                         break;
                     }
-                    bool flag5 = PointData.JudgeAssistant && current.UserType == UserType.Judge;
-                    if (flag5)
+                    if (PointData.JudgeAssistant && current.UserType == UserType.Judge)
                     {
                         polyline.Stroke = new SolidColorBrush(current.Color);
                         break;
                     }
-                    bool flag6 = num == 0 || num == 2;
-                    if (flag6)
+                    if (userGroup == 0 || userGroup == 2)
                     {
-                        bool flag7 = current.UserType == UserType.Appellor;
-                        if (flag7)
+                        if (current.UserType == UserType.Appellor)
                         {
                             polyline.Stroke = new SolidColorBrush(current.Color);
                             break;
                         }
                     }
-                    bool flag8 = num == 5 && current.UserType == UserType.Assessor;
-                    if (flag8)
+                    if (userGroup == 5 && current.UserType == UserType.Assessor)
                     {
                         polyline.Stroke = new SolidColorBrush(current.Color);
                         break;
                     }
                 }
 
-                foreach (JsonSocketMarkPos current2 in PointData.Points)
+                foreach (JsonSocketMarkPos point in PointData.Points)
                 {
                     // Points arrive as percentages of the page size and are scaled to the file's
                     // pixel size. For example, x = 50 on a page with fileWidth 800 gives X = 400.
                     polyline.Points.Add(new Point
                     {
-                        X = (double)current2.x * PointData.target.fileWidth / 100.0,
-                        Y = (double)current2.y * PointData.target.fileHeight / 100.0
+                        X = (double)point.x * PointData.target.fileWidth / 100.0,
+                        Y = (double)point.y * PointData.target.fileHeight / 100.0
                     });
                 }
                 polyline.StrokeThickness = 3.0;
@@ -370,27 +340,26 @@ namespace SelriLia
                 // The line is always stored under its file and page. It is only placed on the
                 // canvas when that same page is the one shown now; other pages get it when they
                 // are shown later.
-                km.AddLine(PointData.target.storageId, PointData.target.imageIndex, polyline, PointData.memberId);
-                bool flag10 = string.CompareOrdinal(km.Target.storageId, PointData.target.storageId) == 0 && km.Target.imageIndex == PointData.target.imageIndex;
-                if (flag10)
+                window.AddLine(PointData.target.storageId, PointData.target.imageIndex, polyline, PointData.memberId);
+                if (string.CompareOrdinal(window.Target.storageId, PointData.target.storageId) == 0 && window.Target.imageIndex == PointData.target.imageIndex)
                 {
-                    km.LineCanvas.Children.Add(polyline);
+                    window.LineCanvas.Children.Add(polyline);
                 }
             }
         }
         #endregion
 
         #region 清空批注  接收清空批注消息
-        private sealed class ak
+        private sealed class ClearMarkHandler
         {
 
-            public VideoMeetingWindowTab ko;
+            public VideoMeetingWindowTab window;
 
             public JsonSocketCommentClearParam Data;
 
-            internal void kp()
+            internal void Handle()
             {
-                foreach (RoomUser roomUser in ko.mtgInfoManager.mtgInfo.ListRoomUser)
+                foreach (RoomUser roomUser in window.mtgInfoManager.mtgInfo.ListRoomUser)
                 {
                     GalriRel.WriteLog("接收到清空批注消息,participantId是 ");
                     // Only the first user whose mark equals the sender is handled. The loop
@@ -400,50 +369,45 @@ namespace SelriLia
                         // When CheckRole passes, the sender may clear everything. Mode 1 empties
                         // every line, and mode 0 reverts only the sender's own line on the given
                         // page.
-                        bool flag = ko.CheckRole(roomUser);
-                        if (flag)
+                        if (window.CheckRole(roomUser))
                         {
-                            bool flag2 = Data.ClearMode == 1u;      //1，清空全部批注
-                            if (flag2)
+                            if (Data.ClearMode == 1u)      //1，清空全部批注
                             {
-                                ko.EmptyAllLine();
+                                window.EmptyAllLine();
 
-                                if (!ko.mtgInfoManager.mtgInfo.JudgeAssistant)
+                                if (!window.mtgInfoManager.mtgInfo.JudgeAssistant)
                                 {
-                                    ko.setPopMessage("收到法官发送的批注清空消息，批注消息已经清空！");
+                                    window.setPopMessage("收到法官发送的批注清空消息，批注消息已经清空！");
                                     return;
                                 }
                                 else
                                 {
-                                    ko.setPopMessage("收到法官助理发送的批注清空消息，批注消息已经清空！");
+                                    window.setPopMessage("收到法官助理发送的批注清空消息，批注消息已经清空！");
                                     return;
                                 }
                              
                             }
-                            bool flag3 = Data.ClearMode == 0u; //删除本批注
-                            if (!flag3)
+                            if (Data.ClearMode != 0u) //只有 0 删除本批注
                             {
                                 return;
                             }
-                            ko.RevertLine(Data.memberId, Data.target.storageId, Data.target.imageIndex);
+                            window.RevertLine(Data.memberId, Data.target.storageId, Data.target.imageIndex);
                         }
                         else
                         {
                             // For other senders, mode 1 clears only that member's lines on the
                             // given page. Any mode other than 0 or 1 does nothing.
-                            bool flag4 = Data.ClearMode == 1u; //清空他人批注
-                            if (flag4)
+                            if (Data.ClearMode == 1u) //清空他人批注
                             {
-                                ko.EmptyLine(Data.memberId, Data.target.storageId, Data.target.imageIndex);
+                                window.EmptyLine(Data.memberId, Data.target.storageId, Data.target.imageIndex);
 
                                 return;
                             }
-                            bool flag5 = Data.ClearMode == 0u; //删除指定批注
-                            if (!flag5)
+                            if (Data.ClearMode != 0u) //只有 0 删除指定批注
                             {
                                 return;
                             }
-                            ko.RevertLine(Data.memberId, Data.target.storageId, Data.target.imageIndex);
+                            window.RevertLine(Data.memberId, Data.target.storageId, Data.target.imageIndex);
                         }
                         return;
                     }
@@ -453,36 +417,33 @@ namespace SelriLia
         #endregion
 
         #region 更新证据列表数据
-        private sealed class al
+        private sealed class EvidenceListUpdater
         {
-            public VideoMeetingWindowTab kq;
+            public VideoMeetingWindowTab window;
 
             public int state;
 
             public bool Result;
-            public Action kr;
 
-            internal void ks()
+            internal void Update()
             {
                 // The loading indicator is queued to the UI thread. The list update below then
                 // runs on the calling thread and may block it.
-                kq.Dispatcher.BeginInvoke(new Action(kt));
-                MeetingInfo meetingInfo = kq.mtgInfoManager.mtgInfo;
-                kq.isYGEvidenceListUpdating = true;
-                kq.isBGEvidenceListUpdating = true;
+                window.Dispatcher.BeginInvoke(new Action(ShowLoading));
+                MeetingInfo meetingInfo = window.mtgInfoManager.mtgInfo;
+                window.isYGEvidenceListUpdating = true;
+                window.isBGEvidenceListUpdating = true;
                 List<string> list = new List<string>();
                 // For a series case, evidence is fetched for every case in the series, plus the
                 // reserve id only when this is the main case. Otherwise it is fetched for the
                 // reserve id alone.
-                bool flag = 1 == meetingInfo.IsSerialCase;      //是否为系列案件 
-                if (flag)
+                if (1 == meetingInfo.IsSerialCase)      //是否为系列案件 
                 {
                     foreach (SeriesCase current in meetingInfo.SeriesCases)
                     {
                         list.Add(current.Id);
                     }
-                    bool flag2 = meetingInfo.IsMainCase == 1;
-                    if (flag2)
+                    if (meetingInfo.IsMainCase == 1)
                     {
                         list.Add(meetingInfo.ReserveId);
                     }
@@ -493,154 +454,151 @@ namespace SelriLia
                 }
 
                 //--证据更新
-                bool ret = kq.EvManager.UpdateEvidenceFileList(state, list, kq.mtgInfoManager.mtgInfo.Source.ToString());
+                bool ret = window.EvManager.UpdateEvidenceFileList(state, list, window.mtgInfoManager.mtgInfo.Source.ToString());
 
                 //--刷新证据列表
-                kq.Dispatcher.BeginInvoke(new Action(() =>
+                window.Dispatcher.BeginInvoke(new Action(() =>
                 {
-                    bool flag3 = ret;
-                    if (flag3)
+                    if (ret)
                     {
-                        kq.UpdateEvidenceListData(kq.EvManager.GetYGEvidenceListData(), AscriptionType.Plaintiff);
-                        kq.UpdateEvidenceListData(kq.EvManager.GetBGEvidenceListData(), AscriptionType.Defendant);
-                        kq.YgHintTextVisible = false;
-                        kq.BgHintTextVisible = false;
-                        kq.BgHintGifVisible = false;
-                        kq.YgHintGifVisible = false;
+                        window.UpdateEvidenceListData(window.EvManager.GetYGEvidenceListData(), AscriptionType.Plaintiff);
+                        window.UpdateEvidenceListData(window.EvManager.GetBGEvidenceListData(), AscriptionType.Defendant);
+                        window.YgHintTextVisible = false;
+                        window.BgHintTextVisible = false;
+                        window.BgHintGifVisible = false;
+                        window.YgHintGifVisible = false;
                         Result = true;
                     }
                     else
                     {
-                        kq.YgHintText = "证据列表加载失败";
-                        kq.BgHintText = "证据列表加载失败";
-                        kq.YgHintTextVisible = true;
-                        kq.BgHintTextVisible = true;
-                        kq.YgEvidenceListVisible = false;
-                        kq.BgEvidenceListVisible = false;
-                        kq.BgHintGifVisible = false;
-                        kq.YgHintGifVisible = false;
+                        window.YgHintText = "证据列表加载失败";
+                        window.BgHintText = "证据列表加载失败";
+                        window.YgHintTextVisible = true;
+                        window.BgHintTextVisible = true;
+                        window.YgEvidenceListVisible = false;
+                        window.BgEvidenceListVisible = false;
+                        window.BgHintGifVisible = false;
+                        window.YgHintGifVisible = false;
                         Result = false;
                     }
                 }));
                 // These flags are reset right after the refresh is queued, not after it has run.
-                kq.isYGEvidenceListUpdating = false;
-                kq.isBGEvidenceListUpdating = false;
-                kq.YGEvidenceListUpdated = true;
-                kq.BGEvidenceListUpdated = true;
+                window.isYGEvidenceListUpdating = false;
+                window.isBGEvidenceListUpdating = false;
+                window.YGEvidenceListUpdated = true;
+                window.BGEvidenceListUpdated = true;
                 // The instance buttons are UI elements, so their state is set on the UI thread.
-                kq.Dispatcher.BeginInvoke(new Action(kq.SetRadioButtonState));
+                window.Dispatcher.BeginInvoke(new Action(window.SetRadioButtonState));
             }
             #region 显示加载中
 
-            internal void kt()
+            internal void ShowLoading()
             {
-                kq.YgEvidenceListVisible = false;
-                kq.YgHintTextVisible = false;
-                kq.BgEvidenceListVisible = false;
-                kq.BgHintTextVisible = false;
-                kq.BgHintGifVisible = true;
-                kq.YgHintGifVisible = true;
+                window.YgEvidenceListVisible = false;
+                window.YgHintTextVisible = false;
+                window.BgEvidenceListVisible = false;
+                window.BgHintTextVisible = false;
+                window.BgHintGifVisible = true;
+                window.YgHintGifVisible = true;
             }
             #endregion
         }
         #endregion
 
         #region 处理接收被告方上传证据的请求
-        private sealed class an
+        private sealed class DefendantUploadHandler
         {
-            public VideoMeetingWindowTab kw;
+            public VideoMeetingWindowTab window;
 
             public JsonEvidenceFileInfo item;
 
-            internal void kx()
+            internal void Handle()
             {
-                int num = kw.BgAllListData.Count + 1;
-                VideoMeetingWindow.EvidenceItem item = kw.SetEvidenceItem(this.item, num);
-                kw.BgAllListData.Add(item);
-                num = 0;
+                int number = window.BgAllListData.Count + 1;
+                VideoMeetingWindow.EvidenceItem item = window.SetEvidenceItem(this.item, number);
+                window.BgAllListData.Add(item);
+                number = 0;
                 // The new item gets Count + 1 for now. After sorting by Time, every item is
                 // renumbered 1..n, so the final number depends on its time and not on arrival
                 // order.
-                kw.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(kw.BgAllListData.OrderBy(o => o.Time).ToList());
+                window.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(window.BgAllListData.OrderBy(o => o.Time).ToList());
                 List<VideoMeetingWindow.EvidenceItem> list = new List<VideoMeetingWindow.EvidenceItem>();
-                foreach (VideoMeetingWindow.EvidenceItem current in kw.BgAllListData)
+                foreach (VideoMeetingWindow.EvidenceItem current in window.BgAllListData)
                 {
-                    num++;
-                    list.Add(kw.SetEvidenceItem(current, num));
+                    number++;
+                    list.Add(window.SetEvidenceItem(current, number));
                 }
-                kw.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list);
+                window.BgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list);
                 // After an upload is added, the list is shown and the empty-list hint is hidden.
-                kw.BgEvidenceListVisible = true;
-                kw.BgHintTextVisible = false;
-                kw.OnSearchCommand(AscriptionType.Defendant, false);
+                window.BgEvidenceListVisible = true;
+                window.BgHintTextVisible = false;
+                window.OnSearchCommand(AscriptionType.Defendant, false);
             }
         }
 
         #endregion
 
         #region 处理接收原告方上传证据的请求
-        private sealed class ao
+        private sealed class PlaintiffUploadHandler
         {
 
-            public VideoMeetingWindowTab ky;
+            public VideoMeetingWindowTab window;
 
             public JsonEvidenceFileInfo item;
 
-            internal void kz()
+            internal void Handle()
             {
-                int num = ky.YgAllListData.Count + 1;
-                VideoMeetingWindow.EvidenceItem item = ky.SetEvidenceItem(this.item, num);
-                ky.YgAllListData.Add(item);
-                num = 0;
+                int number = window.YgAllListData.Count + 1;
+                VideoMeetingWindow.EvidenceItem item = window.SetEvidenceItem(this.item, number);
+                window.YgAllListData.Add(item);
+                number = 0;
 
                 // This is the same sort-then-renumber step as the defendant handler, applied to
                 // the plaintiff list.
-                ky.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(
-                    ky.YgAllListData.OrderBy(o => o.Time).ToList());
+                window.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(
+                    window.YgAllListData.OrderBy(o => o.Time).ToList());
                 List<VideoMeetingWindow.EvidenceItem> list = new List<VideoMeetingWindow.EvidenceItem>();
-                foreach (VideoMeetingWindow.EvidenceItem current in ky.YgAllListData)
+                foreach (VideoMeetingWindow.EvidenceItem current in window.YgAllListData)
                 {
-                    num++;
-                    list.Add(ky.SetEvidenceItem(current, num));
+                    number++;
+                    list.Add(window.SetEvidenceItem(current, number));
                 }
-                ky.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list);
-                ky.YgEvidenceListVisible = true;
-                ky.YgHintTextVisible = false;
-                ky.OnSearchCommand(AscriptionType.Plaintiff, false);
+                window.YgAllListData = new ObservableCollection<VideoMeetingWindow.EvidenceItem>(list);
+                window.YgEvidenceListVisible = true;
+                window.YgHintTextVisible = false;
+                window.OnSearchCommand(AscriptionType.Plaintiff, false);
             }
         }
         #endregion
 
         #region 删除证据数据 
-        private sealed class ap
+        private sealed class PlaintiffPlaceholderRemover
         {
-            public VideoMeetingWindowTab la;
+            public VideoMeetingWindowTab window;
 
             public string RandomID;
 
-            internal void lb()
+            internal void Remove()
             {
                 // The search runs from the end of each list, and only an item still marked "上传中"
                 // with this RandomID is removed, so finished uploads are never touched. The shown
                 // list and the full list are each searched, removing at most one item from each.
-                for (int i = this.la.YgListData.Count - 1; i >= 0; i--)
+                for (int i = this.window.YgListData.Count - 1; i >= 0; i--)
                 {
-                    VideoMeetingWindow.EvidenceItem evidenceItem = this.la.YgListData.ElementAt(i);
-                    bool flag = string.Compare(evidenceItem.FileNo, "上传中") == 0 && string.Compare(evidenceItem.storageId, this.RandomID) == 0;
-                    if (flag)
+                    VideoMeetingWindow.EvidenceItem evidenceItem = this.window.YgListData.ElementAt(i);
+                    if (string.Compare(evidenceItem.FileNo, "上传中") == 0 && string.Compare(evidenceItem.storageId, this.RandomID) == 0)
                     {
-                        this.la.YgListData.RemoveAt(i);
+                        this.window.YgListData.RemoveAt(i);
                         break;
                     }
                 }
               
-                for (int j = this.la.YgAllListData.Count - 1; j >= 0; j--)
+                for (int j = this.window.YgAllListData.Count - 1; j >= 0; j--)
                 {
-                    VideoMeetingWindow.EvidenceItem evidenceItem2 = this.la.YgAllListData.ElementAt(j);
-                    bool flag2 = string.Compare(evidenceItem2.FileNo, "上传中") == 0 && string.Compare(evidenceItem2.storageId, this.RandomID) == 0;
-                    if (flag2)
+                    VideoMeetingWindow.EvidenceItem evidenceItem = this.window.YgAllListData.ElementAt(j);
+                    if (string.Compare(evidenceItem.FileNo, "上传中") == 0 && string.Compare(evidenceItem.storageId, this.RandomID) == 0)
                     {
-                        this.la.YgAllListData.RemoveAt(j);
+                        this.window.YgAllListData.RemoveAt(j);
                         return;
                     }
                 }
@@ -650,34 +608,32 @@ namespace SelriLia
         #endregion
 
         #region 删除证据数据 
-        private sealed class aq
+        private sealed class DefendantPlaceholderRemover
         {
-            public VideoMeetingWindowTab lc;
+            public VideoMeetingWindowTab window;
 
             public string RandomID;
 
-            internal void ld()
+            internal void Remove()
             {
                 // This is the same placeholder removal as for the plaintiff lists, applied to the
                 // defendant lists.
-                for (int i = this.lc.BgListData.Count - 1; i >= 0; i--)
+                for (int i = this.window.BgListData.Count - 1; i >= 0; i--)
                 {
-                    VideoMeetingWindow.EvidenceItem evidenceItem = this.lc.BgListData.ElementAt(i);
-                    bool flag = string.Compare(evidenceItem.FileNo, "上传中") == 0 && string.Compare(evidenceItem.storageId, this.RandomID) == 0;
-                    if (flag)
+                    VideoMeetingWindow.EvidenceItem evidenceItem = this.window.BgListData.ElementAt(i);
+                    if (string.Compare(evidenceItem.FileNo, "上传中") == 0 && string.Compare(evidenceItem.storageId, this.RandomID) == 0)
                     {
-                        this.lc.BgListData.RemoveAt(i);
+                        this.window.BgListData.RemoveAt(i);
                         break;
                     }
                 }
              
-                for (int j = this.lc.BgAllListData.Count - 1; j >= 0; j--)
+                for (int j = this.window.BgAllListData.Count - 1; j >= 0; j--)
                 {
-                    VideoMeetingWindow.EvidenceItem evidenceItem2 = this.lc.BgAllListData.ElementAt(j);
-                    bool flag2 = string.Compare(evidenceItem2.FileNo, "上传中") == 0 && string.Compare(evidenceItem2.storageId, this.RandomID) == 0;
-                    if (flag2)
+                    VideoMeetingWindow.EvidenceItem evidenceItem = this.window.BgAllListData.ElementAt(j);
+                    if (string.Compare(evidenceItem.FileNo, "上传中") == 0 && string.Compare(evidenceItem.storageId, this.RandomID) == 0)
                     {
-                        this.lc.BgAllListData.RemoveAt(j);
+                        this.window.BgAllListData.RemoveAt(j);
                         return;
                     }
                 }
@@ -687,32 +643,31 @@ namespace SelriLia
         #endregion
 
         #region 消息提示
-        private sealed class at
+        private sealed class PopMessagePresenter
         {
-            public VideoMeetingWindowTab le;
+            public VideoMeetingWindowTab window;
 
-            public string str;
+            public string message;
 
-            internal void lf()
+            internal void Show()
             {
-                this.le.PopStr.Text = this.str;
-                this.le.PopPage.Visibility = System.Windows.Visibility.Visible;
+                this.window.PopStr.Text = this.message;
+                this.window.PopPage.Visibility = System.Windows.Visibility.Visible;
                 // Each new message restarts the 3-second timer, so a notice always stays for the
                 // full 3 seconds after the latest one.
-                this.le.Timer.Interval = System.TimeSpan.FromSeconds(3.0);
-                bool isEnabled = this.le.Timer.IsEnabled;
-                if (isEnabled)
+                this.window.Timer.Interval = System.TimeSpan.FromSeconds(3.0);
+                if (this.window.Timer.IsEnabled)
                 {
-                    this.le.Timer.Stop();
+                    this.window.Timer.Stop();
                 }
-                this.le.Timer.IsEnabled = true;
-                this.le.Timer.Start();
+                this.window.Timer.IsEnabled = true;
+                this.window.Timer.Start();
             }
         }
         #endregion
 
         #region 远程显示证据结果返回
-        private sealed class au
+        private sealed class RemoteEvidenceShowHandler
         {
             public bool isNeedSetImage;
 
@@ -721,92 +676,88 @@ namespace SelriLia
             public int index;
 
             public string str;
-            public VideoMeetingWindowTab lg;
-            internal void lh()
+            public VideoMeetingWindowTab window;
+            internal void Handle()
             {
-                bool flag = this.isNeedSetImage;
-                if (flag)
+                if (this.isNeedSetImage)
                 {
                     // The image is selected only when the caller asks for it. The pop-up message
                     // is shown either way.
-                    this.lg.SetSelectedItem((AscriptionType)data.ascription, data.storageId, "", data.fileName, this.index, ConvertAngleType.ConvertAngleType_0, data.images.Count);
+                    this.window.SetSelectedItem((AscriptionType)data.ascription, data.storageId, "", data.fileName, this.index, ConvertAngleType.ANGLE_0, data.images.Count);
                 }
-                this.lg.setPopMessage(this.str);
+                this.window.setPopMessage(this.str);
             }
         }
         #endregion
 
         #region SetitemShow
-        private sealed class av
+        private sealed class EvidencePagePresenter
         {
-            public HttpEvidenceArgs Tmp;
+            public HttpEvidenceArgs evidenceArgs;
 
             public string storageId;
 
             public string fileName;
 
             public int index;
-            public VideoMeetingWindowTab li;
-            internal void lj()
+            public VideoMeetingWindowTab window;
+            internal void Show()
             {
-                bool flag = this.li.SetItemShow(this.Tmp.Type, this.Tmp.FilePath, this.storageId, this.Tmp.ID, this.fileName, this.li.Target.angle, this.index);
+                bool loaded = this.window.SetItemShow(this.evidenceArgs.Type, this.evidenceArgs.FilePath, this.storageId, this.evidenceArgs.ID, this.fileName, this.window.Target.angle, this.index);
                 // The list selection is refreshed from Target whether or not the page loaded, and
-                // flag carries the result.
-                this.li.UpdateListItemSelected((AscriptionType)this.li.Target.type, this.li.Target.storageId, this.li.Target.imageIndex, this.li.Target.fileName, this.li.Target.fileNo, this.li.Target.childCount, flag, this.li.Target.angle);
+                // loaded carries the result.
+                this.window.UpdateListItemSelected((AscriptionType)this.window.Target.type, this.window.Target.storageId, this.window.Target.imageIndex, this.window.Target.fileName, this.window.Target.fileNo, this.window.Target.childCount, loaded, this.window.Target.angle);
                 // Arrows appear only for a page that loaded and a file with more than one page.
                 // The left arrow is hidden on page 1 and the right arrow on the last page, which
                 // is childCount.
-                bool flag2 = flag && this.li.Target.childCount > 1;
-                if (flag2)
+                if (loaded && this.window.Target.childCount > 1)
                 {
-                    bool flag3 = this.index == 1;
-                    if (flag3)
+                    if (this.index == 1)
                     {
-                        this.li.LeftArrowBtn.Visibility = System.Windows.Visibility.Hidden;
+                        this.window.LeftArrowBtn.Visibility = System.Windows.Visibility.Hidden;
                     }
                     else
                     {
-                        this.li.LeftArrowBtn.Visibility = System.Windows.Visibility.Visible;
+                        this.window.LeftArrowBtn.Visibility = System.Windows.Visibility.Visible;
                     }
-                    bool flag4 = this.index < this.li.Target.childCount;
-                    if (flag4)
+                    if (this.index < this.window.Target.childCount)
                     {
-                        this.li.RightArrowBtn.Visibility = System.Windows.Visibility.Visible;
+                        this.window.RightArrowBtn.Visibility = System.Windows.Visibility.Visible;
                     }
                     else
                     {
-                        this.li.RightArrowBtn.Visibility = System.Windows.Visibility.Hidden;
+                        this.window.RightArrowBtn.Visibility = System.Windows.Visibility.Hidden;
                     }
                 }
                 else
                 {
-                    this.li.LeftArrowBtn.Visibility = System.Windows.Visibility.Hidden;
-                    this.li.RightArrowBtn.Visibility = System.Windows.Visibility.Hidden;
+                    this.window.LeftArrowBtn.Visibility = System.Windows.Visibility.Hidden;
+                    this.window.RightArrowBtn.Visibility = System.Windows.Visibility.Hidden;
                 }
             }
         }
         #endregion
 
         #region 处理收到被对方播放远程证据消息
-        private sealed class aw
+        private sealed class EvidenceStorageIdMatcher
         {
-            public string random;
+            public string storageId;
 
             /// <summary>
-            /// This matches an evidence item whose storageId equals random.
+            /// This matches an evidence item with this storageId.
             /// </summary>
-            internal bool lk(VideoMeetingWindow.EvidenceItem a)
+            internal bool IsMatch(VideoMeetingWindow.EvidenceItem a)
             {
-                return a.storageId == this.random;
+                return a.storageId == this.storageId;
             }
         }
         #endregion
 
         #region 如果开启语音识别助理功能，识别到语音文本后会触发这个消息
 
-        private sealed class ax
+        private sealed class VoiceRecognizeHandler
         {
-            public VideoMeetingWindowTab ll;
+            public VideoMeetingWindowTab window;
 
             public string title;
 
@@ -818,72 +769,72 @@ namespace SelriLia
 
             public bool judgeAssistant;
 
-            internal void lm()
+            internal void Handle()
             {
 
                 ListViewItem listViewItem = new ListViewItem();
-                listViewItem.Style = (this.ll.Resources["ResultListViewItem"] as Style);
+                listViewItem.Style = (this.window.Resources["ResultListViewItem"] as Style);
                 VoiceRecognitionInfo dataContext = new VoiceRecognitionInfo(title, name, content, usr.group, usr.titleNumber, judgeAssistant);
-                listViewItem.Width = ll.ListGridDistinguishResult.Width;
+                listViewItem.Width = window.ListGridDistinguishResult.Width;
                 listViewItem.DataContext = dataContext;
                 // While an ASR error row is shown, new lines go in at position 1 so that row stays
                 // on top.
-                if (ll.isAsrError)
+                if (window.isAsrError)
                 {
-                    ll.LVDistinguishResult.Items.Insert(1, listViewItem);
+                    window.LVDistinguishResult.Items.Insert(1, listViewItem);
                 }
                 else
                 {
-                    ll.LVDistinguishResult.Items.Insert(0, listViewItem);
+                    window.LVDistinguishResult.Items.Insert(0, listViewItem);
                 }
-                CommonCore.setListviewScrollToTop(ll.LVDistinguishResult);
+                CommonCore.setListviewScrollToTop(window.LVDistinguishResult);
             }
         }
         #endregion
 
         #region 语音识别助理文字
-        private sealed class ay
+        private sealed class OwnVoiceWordsHandler
         {
-            public VideoMeetingWindowTab ln;
+            public VideoMeetingWindowTab window;
 
             public string msg;
 
-            internal void lo()
+            internal void Handle()
             {
                 ListViewItem listViewItem = new ListViewItem();
-                listViewItem.Style = (this.ln.Resources["ResultListViewItem"] as Style);
+                listViewItem.Style = (this.window.Resources["ResultListViewItem"] as Style);
 
-                GalriRel.WriteLog("当前账号语音识别====> title:" + this.ln.mtgInfoManager.mtgInfo.currentTitle + " name:" + this.ln.mtgInfoManager.mtgInfo.currentName + " message:" + this.msg);
-                VoiceRecognitionInfo dataContext = new VoiceRecognitionInfo(MeetingInfoManager.GetInstance().mtgInfo.currentTitle, MeetingInfoManager.GetInstance().mtgInfo.currentName, this.msg, this.ln.mtgInfoManager.mtgInfo.currentGroup, this.ln.mtgInfoManager.mtgInfo.currentTitleNumber, false);
-                listViewItem.Width = this.ln.ListGridDistinguishResult.Width;
+                GalriRel.WriteLog("当前账号语音识别====> title:" + this.window.mtgInfoManager.mtgInfo.currentTitle + " name:" + this.window.mtgInfoManager.mtgInfo.currentName + " message:" + this.msg);
+                VoiceRecognitionInfo dataContext = new VoiceRecognitionInfo(MeetingInfoManager.GetInstance().mtgInfo.currentTitle, MeetingInfoManager.GetInstance().mtgInfo.currentName, this.msg, this.window.mtgInfoManager.mtgInfo.currentGroup, this.window.mtgInfoManager.mtgInfo.currentTitleNumber, false);
+                listViewItem.Width = this.window.ListGridDistinguishResult.Width;
                 listViewItem.DataContext = dataContext;
-                this.ln.LVDistinguishResult.Items.Insert(0, listViewItem);
-                CommonCore.setListviewScrollToTop(this.ln.LVDistinguishResult);
+                this.window.LVDistinguishResult.Items.Insert(0, listViewItem);
+                CommonCore.setListviewScrollToTop(this.window.LVDistinguishResult);
             }
         }
         #endregion
 
         #region 手动输入语音笔录文字
-        private sealed class az
+        private sealed class TypedVoiceTextHandler
         {
-            public VideoMeetingWindowTab lp;
+            public VideoMeetingWindowTab window;
 
             public string content;
 
-            internal void lq()
+            internal void Handle()
             {
                 ListViewItem listViewItem = new ListViewItem();
-                listViewItem.Style = (this.lp.Resources["ResultListViewItem"] as Style);
+                listViewItem.Style = (this.window.Resources["ResultListViewItem"] as Style);
 
-                VoiceRecognitionInfo dataContext = new VoiceRecognitionInfo(this.lp.mtgInfoManager.mtgInfo.currentTitle, this.lp.mtgInfoManager.mtgInfo.currentName, this.content, this.lp.mtgInfoManager.mtgInfo.currentGroup, this.lp.mtgInfoManager.mtgInfo.currentTitleNumber, false);
+                VoiceRecognitionInfo dataContext = new VoiceRecognitionInfo(this.window.mtgInfoManager.mtgInfo.currentTitle, this.window.mtgInfoManager.mtgInfo.currentName, this.content, this.window.mtgInfoManager.mtgInfo.currentGroup, this.window.mtgInfoManager.mtgInfo.currentTitleNumber, false);
                 // The width is fixed at 350 here, while the recognised-speech lines take the width
                 // of the result grid.
                 listViewItem.Width = 350;
                 listViewItem.DataContext = dataContext;
                 // The latest typed text is also kept in voicetext.
-                lp.voicetext = this.content;
-                this.lp.LVDistinguishResult.Items.Insert(0, listViewItem);
-                CommonCore.setListviewScrollToTop(this.lp.LVDistinguishResult);
+                window.voicetext = this.content;
+                this.window.LVDistinguishResult.Items.Insert(0, listViewItem);
+                CommonCore.setListviewScrollToTop(this.window.LVDistinguishResult);
             }
         }
 

@@ -48,19 +48,19 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 			// Three rules must all hold: the same group as the meeting's current group, a witness
 			// or other-identity title, and exactly the current mark. The mark is compared
 			// ordinally, so case and culture matter.
-			return o.@group.Equals(this.mtgInfoManager.mtgInfo.currentGroup) && (o.titleNumber == SelriLia.src.Models.User.UserConfig.Witness_Title || o.titleNumber == SelriLia.src.Models.User.UserConfig.OtherIdentify_Title) && string.CompareOrdinal(o.mark, this.mtgInfoManager.mtgInfo.currentMark) == 0;
+			return o.group.Equals(this.mtgInfoManager.mtgInfo.currentGroup) && (o.titleNumber == SelriLia.src.Models.User.UserConfig.Witness_Title || o.titleNumber == SelriLia.src.Models.User.UserConfig.OtherIdentify_Title) && string.CompareOrdinal(o.mark, this.mtgInfoManager.mtgInfo.currentMark) == 0;
 		}
 		private bool IsCurrentGroupNonWitness(SelriLia.User.RoomUser o)
 		{
 			// This is the complement by title within the current group. Witness and other-identity
 			// users are left out whatever their mark is.
-			return o.@group.Equals(this.mtgInfoManager.mtgInfo.currentGroup) && o.titleNumber != SelriLia.src.Models.User.UserConfig.Witness_Title && o.titleNumber != SelriLia.src.Models.User.UserConfig.OtherIdentify_Title;
+			return o.group.Equals(this.mtgInfoManager.mtgInfo.currentGroup) && o.titleNumber != SelriLia.src.Models.User.UserConfig.Witness_Title && o.titleNumber != SelriLia.src.Models.User.UserConfig.OtherIdentify_Title;
 		}
 		private bool IsCurrentGroupOrJurorOrRmpsy(SelriLia.User.RoomUser o)
 		{
 			// The current group, the juror group, the rmpsy group and group 1 all pass. Unlike the
 			// other filters this uses OR, so a single match is enough.
-			return o.@group.Equals(this.mtgInfoManager.mtgInfo.currentGroup) || o.@group == SelriLia.src.Models.User.UserConfig.JurorGroup || o.@group == SelriLia.src.Models.User.UserConfig.RmpsyGroup || o.@group == 1;
+			return o.group.Equals(this.mtgInfoManager.mtgInfo.currentGroup) || o.group == SelriLia.src.Models.User.UserConfig.JurorGroup || o.group == SelriLia.src.Models.User.UserConfig.RmpsyGroup || o.group == RoleGroup.Group_Host;
 		}
 		private void ResetMeetingState()
 		{
@@ -142,8 +142,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 			SelriLia.User.RoomUser roomUser = new SelriLia.User.RoomUser();
 			// The room user must be found by the current mark before anything changes. If no user
 			// has that mark, neither the mic nor the layout is touched.
-			bool roomUserByMark = this.userManager.GetRoomUserByMark(this.mtgInfoManager.mtgInfo.currentMark, ref roomUser);
-			if (roomUserByMark)
+			if (this.userManager.GetRoomUserByMark(this.mtgInfoManager.mtgInfo.currentMark, ref roomUser))
 			{
 				GalriRel.WriteLog("接收到法官退出消息，麦克风屏蔽");
 				this.IsMute = true;
@@ -173,8 +172,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 		{
 			// The window closes only on an explicit yes. Any other answer leaves the meeting open.
 			// ClosedEvent is copied before the null check and then called with false after OnClose.
-			MessageBoxResult messageBoxResult = this.ShowHintWindow("确定退出？");
-			if (messageBoxResult == MessageBoxResult.IDYES)
+			if (this.ShowHintWindow("确定退出？") == MessageBoxResult.IDYES)
 			{
 				this.OnClose();
 				VideoWindowClose action = this.ClosedEvent;
@@ -224,8 +222,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 		{
 			// The indicator is forced to level 5 only when video is not muted. While muted, the
 			// last reported level stays.
-			bool flag = !SelriLia.VideoMeeting.VideoMeetingStatus.isVideoMute;
-			if (flag)
+			if (!SelriLia.VideoMeeting.VideoMeetingStatus.isVideoMute)
 			{
 				this.OnNetworkIndicatorLevel(5);
 			}
@@ -243,8 +240,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 			// The instance buttons become usable only after both the YG and BG evidence lists have
 			// updated. If either is still pending, both buttons stay disabled and show the arrow
 			// cursor.
-			bool flag = this.YGEvidenceListUpdated && this.BGEvidenceListUpdated;
-			if (flag)
+			if (this.YGEvidenceListUpdated && this.BGEvidenceListUpdated)
 			{
 				this.FirstInstance.IsEnabled = true;
 				this.SecondInstance.IsEnabled = true;

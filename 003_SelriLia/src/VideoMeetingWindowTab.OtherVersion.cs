@@ -11,7 +11,6 @@ namespace SelriLia
 {
     public partial class VideoMeetingWindowTab
     {
-        // from VideoMeetingWindowTab.5.xaml.cs
         private void OnTimerAccountErrorHint(object sender, EventArgs e)
         {
             // A timer tick is reported the same way as an authentication failure at meeting entry.
@@ -186,7 +185,6 @@ namespace SelriLia
         }
         #endregion
 
-        // from VideoMeetingWindow.xaml.cs
         private void SetQrCodeVisvible(bool needHint)
         {
 
@@ -198,7 +196,6 @@ namespace SelriLia
             this.QrShow.Visibility = System.Windows.Visibility.Visible;
             this.QrHideBtn.Visibility = System.Windows.Visibility.Visible;
         }
-        // from VideoMeetingWindowTab.2.xaml.cs
         public void OnAddCalleeSate(NemoSDK.SDKAddCalleeSate state)
         {
         }
@@ -232,7 +229,6 @@ namespace SelriLia
             
         }
 
-        // from VideoMeetingWindowTab.6.xaml.cs
         /// <summary>
         /// Groups one toolbar's index, Border, VideoToolbar control and VideoToolbarInfo into a
         /// single record.

@@ -22,20 +22,20 @@ namespace SelriLia
             switch (args.msgType)
             {
                 case MessageType.MSG_Socket_NEW_FILE_UPLOAD:
-                    handle = new ag { kh = this, Data = (JsonEvidenceFileInfo)args.data }.ki;
+                    handle = new NewFileUploadHandler { window = this, Data = (JsonEvidenceFileInfo)args.data }.Handle;
                     break;
                 case MessageType.MSG_Socket_REPLY_MARK_APPLY:
-                    handle = new ai { kk = this, Data = (JsonSocketCommentResParam)args.data }.kl;
+                    handle = new MarkEmpowermentHandler { window = this, Data = (JsonSocketCommentResParam)args.data }.Handle;
                     break;
                 case MessageType.MSG_Socket_ORIENTATE_FILE:
                     JsonSocketFileMarkTarget target = (JsonSocketFileMarkTarget)args.data;
                     handle = () => ShowRemoteEvidence(target);
                     break;
                 case MessageType.MSG_Socket_POST_MARK:
-                    handle = new aj { km = this, PointData = (JsonSocketMarkPosParam)args.data }.kn;
+                    handle = new PostMarkHandler { window = this, PointData = (JsonSocketMarkPosParam)args.data }.Handle;
                     break;
                 case MessageType.MSG_Socket_POST_CLEAR_MARK:
-                    handle = new ak { ko = this, Data = (JsonSocketCommentClearParam)args.data }.kp;
+                    handle = new ClearMarkHandler { window = this, Data = (JsonSocketCommentClearParam)args.data }.Handle;
                     break;
                 case MessageType.MSG_Socket_VOICE_RECOGNIZE:
                     JsonSocketReceiveMessageInfo info = (JsonSocketReceiveMessageInfo)args.data;
@@ -43,7 +43,7 @@ namespace SelriLia
                     {
                         // 发言人按姓名与身份在与会人员中查找（颜色与排序取其分组）
                         RoomUser usr = userManager.listUsers?.FirstOrDefault(u => u.name == info.name && u.title == info.title) ?? new RoomUser();
-                        new ax { ll = this, title = info.title, name = info.name, content = info.content, usr = usr, judgeAssistant = info.JudgeAssistant }.lm();
+                        new VoiceRecognizeHandler { window = this, title = info.title, name = info.name, content = info.content, usr = usr, judgeAssistant = info.JudgeAssistant }.Handle();
                     };
                     break;
                 case MessageType.MSG_Socket_JUDGE_SIGNATURE_SIGN:
@@ -59,7 +59,7 @@ namespace SelriLia
                     handle = new JudgeCallAttestorHandler { window = this, mtgInfo = mtgInfoManager.mtgInfo, Data = (JsonJudgeCallAttestorParamObject)args.data }.Handle;
                     break;
                 case MessageType.MSG_Socket_END_SCREEN_SHARE:
-                    handle = new CommentClearHandler { window = this, Data = (JsonSocketCommentClearParam)args.data }.Handle;
+                    handle = new EndScreenShareHandler { window = this, Data = (JsonSocketCommentClearParam)args.data }.Handle;
                     break;
             }
             if (handle != null)
@@ -69,13 +69,13 @@ namespace SelriLia
         }
 
         /// <summary>
-        /// 对方定位到某份证据的某一页：在本方列表中找到该证据（aw）并显示同一页
+        /// 对方定位到某份证据的某一页：在本方列表中找到该证据（EvidenceStorageIdMatcher）并显示同一页
         /// </summary>
         private void ShowRemoteEvidence(JsonSocketFileMarkTarget target)
         {
             AscriptionType type = (AscriptionType)target.type;
             ObservableCollection<VideoMeetingWindow.EvidenceItem> list = type == AscriptionType.Plaintiff ? YgAllListData : BgAllListData;
-            VideoMeetingWindow.EvidenceItem item = list.FirstOrDefault(new aw { random = target.storageId }.lk);
+            VideoMeetingWindow.EvidenceItem item = list.FirstOrDefault(new EvidenceStorageIdMatcher { storageId = target.storageId }.IsMatch);
             if (item != null)
             {
                 SetSelectedItem(type, item.storageId, item.FileNo, item.FileName, target.imageIndex, target.angle, item.ChildCount);

@@ -265,7 +265,7 @@ namespace SelriLia
             if (args.type == HttpEvidenceFileEventType.FINISHTransfer)
             {
                 EvManager.SetFileState(storageId, index, true, evidenceArgs.FilePath);
-                Dispatcher.BeginInvoke(new Action(new av { li = this, Tmp = evidenceArgs, storageId = storageId, fileName = parts[2], index = index }.lj));
+                Dispatcher.BeginInvoke(new Action(new EvidencePagePresenter { window = this, evidenceArgs = evidenceArgs, storageId = storageId, fileName = parts[2], index = index }.Show));
             }
             else
             {
