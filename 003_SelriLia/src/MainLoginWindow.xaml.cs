@@ -387,7 +387,7 @@ namespace SelriLia
 		private void OnEnterMeetingError(SDKError error)
 		{
 			connectTimer?.Stop();
-			nemoManager?.Handup();
+			nemoManager?.Hangup();
 			string hint = error == SDKError.NetworkError ? "连接失败，请检查网络后重试" : "进入庭审失败（" + error + "）";
 			GalriRel.WriteLog(hint);
 			enterMtgWindow?.SetHint(true,hint);
@@ -408,7 +408,7 @@ namespace SelriLia
 			if (videoWindow != null)
 			{
 				// The call may still be connecting; the window's own teardown hangs up a connected one only.
-				nemoManager.Handup();
+				nemoManager.Hangup();
 				videoWindow.OnClose();
 				videoWindow = null;
 				MeetingInfo info = mtgInfoManager.GetMeetingInfo();
@@ -612,7 +612,7 @@ namespace SelriLia
 				// follow.
 				if (nemoManager != null && nemoManager.GetCallState() == SDKCallState.Connecting)
 				{
-					nemoManager.Handup();
+					nemoManager.Hangup();
 				}
 				ChechKillAsrExe();
 				nemoManager?.Logout();

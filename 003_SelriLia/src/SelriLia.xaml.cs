@@ -340,7 +340,7 @@ public partial class VideoMeetingWindowTab : Window, INotifyPropertyChanged, INe
                 // refreshed and the rest of the teardown is skipped.
                 if (window.mState == SDKCallState.Connected)
                 {
-                    window.nemoManager.Handup();
+                    window.nemoManager.Hangup();
                     GalriRel.WriteLog("接到屏蔽视频消息，挂断小鱼");
                 }
                 else

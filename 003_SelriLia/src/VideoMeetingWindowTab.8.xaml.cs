@@ -91,7 +91,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 			// call to end, so nothing is sent to the SDK.
 			if (this.mState == SDKCallState.Connected)
 			{
-				this.nemoManager.Handup();
+				this.nemoManager.Hangup();
 				GalriRel.WriteLog("Handup挂断小鱼");
 			}
 			this.isInVideoMeetingWindow = false;
@@ -128,7 +128,7 @@ using WriteableBitmap = System.Windows.Media.Imaging.WriteableBitmap;namespace S
 			}
 			if (this.mState == SDKCallState.Connected)
 			{
-				this.nemoManager.Handup();
+				this.nemoManager.Hangup();
 				GalriRel.WriteLog("Handup挂断小鱼");
 			}
 			this.isInVideoMeetingWindow = false;

@@ -29,7 +29,7 @@ namespace SelriLia.Meeting
         {
             // Returned as a fresh empty object when the call fails or throws, so callers never get
             // null from this method.
-            JsonTrialStateObjct disInterrupprojoin = new JsonTrialStateObjct();
+            JsonTrialStateObjct trialState = new JsonTrialStateObjct();
             try
             {
                 string state = CoreRestClient.Instance.GetTrialState(reserveId, reserveIdList);
@@ -39,13 +39,13 @@ namespace SelriLia.Meeting
                 if (state == Constant.faliureStateMark || state == null)
                 {
                     App.WriteLog.Warn("GetTrialState请求为空" + "@reserveId:" + reserveId);
-                    return disInterrupprojoin;
+                    return trialState;
                 }
                 else
                 {
                     // Deserialization errors fall through to the catch and return the object from
                     // before this line.
-                    disInterrupprojoin = JsonConvert.DeserializeObject<JsonTrialStateObjct>(state);
+                    trialState = JsonConvert.DeserializeObject<JsonTrialStateObjct>(state);
                     
                 }
 
@@ -56,7 +56,7 @@ namespace SelriLia.Meeting
             {
                 App.WriteLog.Error("GetTrialState has exception: msg = " + ex.Message);
             }
-            return disInterrupprojoin;
+            return trialState;
         }
         #endregion 
 

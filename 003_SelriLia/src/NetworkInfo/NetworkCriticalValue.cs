@@ -117,10 +117,9 @@ namespace SelriLia.NetworkInfo
             set
             {
                 networkJitter = value;
-                NetworkDetectionInfo ndInfo = this;
                 // The string must match the property name exactly, otherwise bound views will not
                 // refresh.
-                ndInfo.NotifyPropertyChanged("NetworkJitter");
+                NotifyPropertyChanged("NetworkJitter");
             }
         }
 

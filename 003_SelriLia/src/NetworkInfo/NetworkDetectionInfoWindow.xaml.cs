@@ -28,7 +28,6 @@ namespace SelriLia.NetworkInfo
         private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
             InitEventHandler();
-            NemoSdkManager sdkManager = NemoSdkManager.GetInstance();
             StartDetectionInfoTimer();
         }
 
@@ -92,8 +91,7 @@ namespace SelriLia.NetworkInfo
         /// </summary>
         private NemoSdkManager.NemoNetworkInfo GetDetectionNetworkInfo()
         {
-            NemoSdkManager sdkManager = NemoSdkManager.GetInstance();
-            return sdkManager.GetNetworkDetectionInfo();
+            return NemoSdkManager.GetInstance().GetNetworkDetectionInfo();
         }
     }
 }

@@ -238,8 +238,7 @@ namespace SelriLia.User
             }
             for (int i = 0; i < this.listUsers.Count; i++)
             {
-                string id = this.listUsers[i].id;
-                if (id == userId)
+                if (this.listUsers[i].id == userId)
                 {
                     disName = this.listUsers[i].name;
                     break;

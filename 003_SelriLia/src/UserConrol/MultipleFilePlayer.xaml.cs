@@ -86,8 +86,7 @@ namespace SelriLia.UserConrol
         {
             // Leaving Play first makes the later assignment of Play a real change. The recursive
             // call runs at most once, because LoadedBehavior is Stop by then.
-            bool use = MediaPanel.MediaElement.LoadedBehavior == MediaState.Play;
-            if (use)
+            if (MediaPanel.MediaElement.LoadedBehavior == MediaState.Play)
             {
                 MediaPanel.MediaElement.LoadedBehavior = MediaState.Stop;
                 SetCanvasWithMedia(Path);

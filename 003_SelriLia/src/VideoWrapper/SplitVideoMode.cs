@@ -6,8 +6,8 @@ namespace SelriLia.VideoWrapper
     public enum SplitVideoMode
     {
         Split_1,
-        Split_2s,
+        Split_2,
         Split_4,
-        Split_ss
+        Split_9
     }
 }

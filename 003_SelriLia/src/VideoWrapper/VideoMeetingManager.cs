@@ -20,14 +20,14 @@ namespace SelriLia.VideoWrapper
             {
                 lock (this)
                 {
-                    ev += value;
+                    tokenInvalidHandlers += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    ev -= value;
+                    tokenInvalidHandlers -= value;
                 }
             }
         }
@@ -41,7 +41,7 @@ namespace SelriLia.VideoWrapper
         static volatile VideoMeetingManager _instance;
         static readonly object _lockHelper = new object();
 
-        TokenInvalidEvent ev = null;
+        TokenInvalidEvent tokenInvalidHandlers = null;
 
         public VideoMeetingManager()
         {

@@ -89,11 +89,11 @@ namespace SelriLia.VideoWrapper
             label = new System.Windows.Controls.Label();
             label.Foreground = new SolidColorBrush(System.Windows.Media.Color.FromRgb(VideoMuteConfig.ContentColorR, VideoMuteConfig.ContentColorG, VideoMuteConfig.ContentColorB));
             label.FontFamily = new FontFamily("微软雅黑");
-            label.Height = 30;
-            label.Width = 220;
+            label.Height = VideoMuteConfig.ContentAreaHeight;
+            label.Width = VideoMuteConfig.ContentAreaWidth;
             label.HorizontalAlignment = HorizontalAlignment.Center;
             label.VerticalAlignment = VerticalAlignment.Top;
-            label.FontSize = 15;
+            label.FontSize = VideoMuteConfig.ContentFontSize;
             label.FontWeight = FontWeights.Bold;
             label.HorizontalContentAlignment = HorizontalAlignment.Center;
             label.VerticalContentAlignment = VerticalAlignment.Center;

@@ -137,10 +137,10 @@ namespace SelriLia.VideoWrapper
                         // alone.
                         if (!user.GetRoomUserByMark(mark, ref tmpUser))
                         {
-                            // clerkInfo is shared across iterations, but GetClerkById resets it on
+                            // clerkInfo is shared across iterations, but GetClerkByMark resets it on
                             // every call. A failed lookup therefore never leaves the previous
                             // clerk's data behind.
-                            if (GetClerkById(mark, ref clerkInfo))
+                            if (GetClerkByMark(mark, ref clerkInfo))
                             {
                                 tmpName = clerkInfo.juryTitle + " " + clerkInfo.juryName;
                             }
@@ -193,19 +193,19 @@ namespace SelriLia.VideoWrapper
         /// Looks the mark up in the meeting's clerk list. On a miss, refClerk is a fresh empty
         /// ClerkInfo and the method returns false.
         /// </summary>
-        public bool GetClerkById(string userId, ref ClerkInfo refClerk)
+        public bool GetClerkByMark(string mark, ref ClerkInfo refClerk)
         {
             refClerk = new ClerkInfo();
             //寻找准备被推送的评委
             MeetingInfo mtgInfo = MeetingInfoManager.GetInstance().mtgInfo;
             if (mtgInfo?.Clerks != null)
             {
-                foreach (ClerkInfo tkc in mtgInfo.Clerks)
+                foreach (ClerkInfo clerk in mtgInfo.Clerks)
                 {
                     // The caller passes a panel's mark, so the clerk's mark is compared.
-                    if (tkc.juryMark == userId)
+                    if (clerk.juryMark == mark)
                     {
-                        refClerk = tkc;
+                        refClerk = clerk;
                         return true;
                     }
                 }
@@ -254,7 +254,7 @@ namespace SelriLia.VideoWrapper
                 // matching panel is returned, or null when none matches.
                 if (videoWindow.Tag != null && videoWindow.Tag.Equals(tag))
                 {
-                    return videoWindow as VideoWindow;
+                    return videoWindow;
                 }
             }
             return null;
@@ -267,11 +267,11 @@ namespace SelriLia.VideoWrapper
             switch (number)
             {
                 case 2:
-                    return SplitVideoMode.Split_2s;
+                    return SplitVideoMode.Split_2;
                 case 4:
                     return SplitVideoMode.Split_4;
                 case 9:
-                    return SplitVideoMode.Split_ss;
+                    return SplitVideoMode.Split_9;
                 default:
                     return SplitVideoMode.Split_1;
             }

@@ -150,14 +150,11 @@ namespace SelriLia.VideoWrapper
             label.Foreground = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromRgb(VoiceMuteConfig.ContentColorR,
                     VoiceMuteConfig.ContentColorG, VoiceMuteConfig.ContentColorB));
             label.FontFamily = new System.Windows.Media.FontFamily("微软雅黑");
-            // Matches VoiceMuteConfig.ContentAreaWidth and ContentAreaHeight (220 by 30) and
-            // ContentFontSize 15, but is written as literals, so changing the config alone has no
-            // effect.
-            label.Height = 30;
-            label.Width = 220;
+            label.Height = VoiceMuteConfig.ContentAreaHeight;
+            label.Width = VoiceMuteConfig.ContentAreaWidth;
             label.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
             label.VerticalAlignment = System.Windows.VerticalAlignment.Top;
-            label.FontSize = 15;
+            label.FontSize = VoiceMuteConfig.ContentFontSize;
             label.HorizontalContentAlignment = System.Windows.HorizontalAlignment.Center;
             label.VerticalContentAlignment = System.Windows.VerticalAlignment.Center;
             label.FontWeight = FontWeights.Bold;

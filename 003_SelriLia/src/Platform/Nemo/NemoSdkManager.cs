@@ -378,7 +378,7 @@ namespace SelriLia.Platform.Nemo
         {
             return callState;
         }
-        public void Handup()
+        public void Hangup()
         {
             mSDK?.Hangup();
         }
@@ -390,7 +390,7 @@ namespace SelriLia.Platform.Nemo
         {
             if (callState == SDKCallState.Connected || callState == SDKCallState.Connecting)
             {
-                Handup();
+                Hangup();
             }
         }
 
