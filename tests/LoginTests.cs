@@ -73,7 +73,7 @@ namespace SelriLia.Tests
         {
             LoginManager login = IoContainer.Get<LoginManager>();
             string message = "";
-            if (!login.Login(account, password, login.GetNetType(), ref message))
+            if (!login.Login(account, password, login.GetMacAddress(), ref message))
             {
                 return message;
             }

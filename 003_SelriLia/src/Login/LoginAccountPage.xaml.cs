@@ -191,20 +191,20 @@ namespace SelriLia.Login
         private void OnBtnAccountLoginClicked(object sender, RoutedEventArgs e)
         {
             string account = TBAccoutNumber.Text;
-            string paw = PBPassword.Password;
+            string password = PBPassword.Password;
             SetAccountHint(true, StringList.Str_Logining);
             // Inputs stay disabled for the whole attempt and are re-enabled on either outcome.
             SetControlState(false);
 
             LoginManager login = IoContainer.Get<LoginManager>();
-            string netAddress = login.GetNetType();
+            string macAddress = login.GetMacAddress();
             string strMessage = "";
             // Login blocks, so it runs on its own thread to keep the page responsive; account and
             // password are read into locals first because controls must not be accessed from this
             // thread.
             Thread thread = new Thread(() =>
             {
-                bool res = login.Login(account, paw, netAddress, ref strMessage);
+                bool res = login.Login(account, password, macAddress, ref strMessage);
                 // The worker thread cannot touch controls, so the result is marshalled back to the
                 // UI thread; strMessage is read here after Login has filled it through the ref
                 // parameter.
@@ -218,8 +218,7 @@ namespace SelriLia.Login
                         PBPassword.Password = "";
                         // Inputs are cleared before navigating so the credentials are not still on
                         // the page if it is shown again.
-                        PageChangeEventArgs args = new PageChangeEventArgs(PageIndex.Page_AccountLogin_Skip_Guide);
-                        OnPageChange(args);
+                        OnPageChange(new PageChangeEventArgs(PageIndex.Page_AccountLogin_Skip_Guide));
                     }
                     else
                     {
@@ -247,10 +246,10 @@ namespace SelriLia.Login
         /// <summary>
         /// 设置控件可用与不可用
         /// </summary>
-        /// <param name="isClicked">设置状态：可用和不可用</param>
-        void SetControlState(bool isClicked)
+        /// <param name="isEnabled">设置状态：可用和不可用</param>
+        void SetControlState(bool isEnabled)
         {
-            if (isClicked)
+            if (isEnabled)
             {
                 TBAccoutNumber.IsEnabled = true;
                 PBPassword.IsEnabled = true;
@@ -344,8 +343,7 @@ namespace SelriLia.Login
         {
             // Reactivation re-requests this same page; the extra true argument marks the request
             // as coming from the listener.
-            PageChangeEventArgs args = new PageChangeEventArgs(PageIndex.Page_AccountLogin,true);
-            OnPageChange(args);
+            OnPageChange(new PageChangeEventArgs(PageIndex.Page_AccountLogin,true));
         }
 
         /// <summary>

@@ -88,7 +88,7 @@ namespace SelriLia.Login
         /// <summary>
         /// 本机网卡地址，登录时作为 physicalAddress 上送
         /// </summary>
-        public string GetNetType()
+        public string GetMacAddress()
         {
             return CommonCore.getLocalMacAddr();
         }

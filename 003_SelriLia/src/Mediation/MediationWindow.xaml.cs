@@ -115,7 +115,7 @@ namespace SelriLia.Mediation
             // Marks every confirm item with state 1 before the start info is sent.
             for (int i = 0; i < listMediationItemInfo.Count; i++)
             {
-                listMediationItemInfo[i].state = 1;
+                listMediationItemInfo[i].state = (int)MediationConfirmListItemInfo.State.CONFIRMING;
             }
             // List<T> raises no change notifications, and assigning the same instance again is
             // ignored. Clearing ItemsSource first makes the ListView re-read the items.
@@ -218,7 +218,7 @@ namespace SelriLia.Mediation
 
             for (int i = 0; i < listMediationItemInfo.Count; i++)
             {
-                listMediationItemInfo[i].state = 1;
+                listMediationItemInfo[i].state = (int)MediationConfirmListItemInfo.State.CONFIRMING;
             }
             listMediationConfirm.ItemsSource = null;
             listMediationConfirm.ItemsSource = listMediationItemInfo;
@@ -246,7 +246,7 @@ namespace SelriLia.Mediation
             // Uses the same state value as the start button before firing.
             for (int i = 0; i < listMediationItemInfo.Count; i++)
             {
-                listMediationItemInfo[i].state = 1;
+                listMediationItemInfo[i].state = (int)MediationConfirmListItemInfo.State.CONFIRMING;
             }
             listMediationConfirm.ItemsSource = null;
             listMediationConfirm.ItemsSource = listMediationItemInfo;

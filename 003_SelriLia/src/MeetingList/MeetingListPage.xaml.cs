@@ -198,8 +198,7 @@ namespace SelriLia.MeetingList
 
         private void LoadMeetingListInfo()
         {
-            MeetingListManager mtgListManager = MeetingListManager.GetInstance();
-            bool res = mtgListManager.InitMeetingListInfo();
+            bool res = MeetingListManager.GetInstance().InitMeetingListInfo();
             // The manager call runs on the calling thread; only LabelTip and listMonitor are
             // touched inside the dispatcher callback, because WPF controls may only be changed on
             // the UI thread that owns them.
@@ -241,12 +240,12 @@ namespace SelriLia.MeetingList
             // Order matters: SetHint above forces MeetingListBoxVisible to false, so the box is
             // shown after it.
             MeetingListBoxVisible = true;
-            foreach (var RowData in _allMeetingList)
+            foreach (var item in _allMeetingList)
             {
                 // 搜索框有内容时只显示案名或案号含该内容的卡片
-                if (string.IsNullOrEmpty(SearchText) || SearchMatches(RowData))
+                if (string.IsNullOrEmpty(SearchText) || SearchMatches(item))
                 {
-                    this.MeetingList.Add(RowData);
+                    this.MeetingList.Add(item);
                 }
             }
             if (this.MeetingList.Count == 0)

@@ -58,8 +58,7 @@ namespace SelriLia.Notes
 
                 BrowserNote.Children.Add(browser);
 
-                string asrConfig = CommonCore.GetAppSetting("AsrServer");
-                if (!string.IsNullOrWhiteSpace(asrConfig))
+                if (!string.IsNullOrWhiteSpace(CommonCore.GetAppSetting("AsrServer")))
                 {
                     InitAsrServer();
                 } else {
@@ -141,8 +140,7 @@ namespace SelriLia.Notes
                     }
                     // The timestamp becomes a script number literal, e.g. 12345 gives
                     // "handleOnAsrResult(12345)". Script errors are logged.
-                    string func = "handleOnAsrResult(" + timeStamp + ")";
-                    browser.ExecuteJS(func);
+                    browser.ExecuteJS("handleOnAsrResult(" + timeStamp + ")");
 
                 } catch (Exception ex)
                 {
@@ -326,19 +324,18 @@ namespace SelriLia.Notes
             }
 
                 // Tag holds the boxed TimeStamp set when the item was created.
-                long timeStamp = (long)item.Tag;
-            ExecuteInsertFunc(timeStamp);
+                ExecuteInsertFunc((long)item.Tag);
             }
             private void OnBtnInsert2Note(object sender, MouseButtonEventArgs e)
             {
                 // The sender is the insert panel from the item template. Its DataContext is
                 // inherited from the item.
-                Panel fatherItem = sender as Panel;
-                if (fatherItem == null)
+                Panel insertPanel = sender as Panel;
+                if (insertPanel == null)
                 {
                     return;
                 }
-                VoiceRecognitionInfo info = fatherItem.DataContext as VoiceRecognitionInfo;
+                VoiceRecognitionInfo info = insertPanel.DataContext as VoiceRecognitionInfo;
                 if (info == null)
                 {
                     return;

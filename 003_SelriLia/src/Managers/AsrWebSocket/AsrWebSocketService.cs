@@ -215,8 +215,7 @@ namespace SelriLia.src.Managers.AsrWebSocket
 
         private SelriLia.src.Models.WebSocket.WebSocketRequestHeader getWebSocketRequestHeader(SelriLia.src.Models.WebSocket.VoiceVerifyRequestType type)
         {
-            SelriLia.src.Models.WebSocket.WebSocketRequestHeader header = new Models.WebSocket.WebSocketRequestHeader(type);
-            return header;
+            return new Models.WebSocket.WebSocketRequestHeader(type);
         }
 
         void setTestMsg()

@@ -141,15 +141,13 @@ namespace SelriLia.src.Managers.AsrWebSocket
                 catch (Exception e)
                 {
                     // Send failures are logged and reported to isComplete as false.
-                    var str = "websocket 发送失败 " + e.ToString();
-                    GalriRel.WriteLog(str);
+                    GalriRel.WriteLog("websocket 发送失败 " + e.ToString());
                     isComplete?.Invoke(false);
                 }
             }
             else
             {
-                string text = "websocket 断开，不能发送消息";
-                GalriRel.WriteLog(text);
+                GalriRel.WriteLog("websocket 断开，不能发送消息");
                 isComplete?.Invoke(false);
             }
         }

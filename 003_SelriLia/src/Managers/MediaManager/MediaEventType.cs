@@ -17,6 +17,6 @@ namespace SelriLia.src.Managers.MediaManager
         /// <summary>
         /// libvlc 插件目录：程序目录下的 plugins
         /// </summary>
-        public static readonly string LIBVLC_PLUNGULS_PATH = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "plugins");
+        public static readonly string LIBVLC_PLUGINS_PATH = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "plugins");
     }
 }

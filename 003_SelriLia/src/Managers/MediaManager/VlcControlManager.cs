@@ -60,7 +60,7 @@ namespace SelriLia.src.Managers.MediaManager
             vlc_options.Add("--vout=directx");//修改输出格式为directx
             vlc_options.Add("--intf=globalhotkeys");
             vlc_options.Add("--no-embedded-video");
-            vlc_options.Add("--plugin-path=" + CommonValues.LIBVLC_PLUNGULS_PATH);
+            vlc_options.Add("--plugin-path=" + CommonValues.LIBVLC_PLUGINS_PATH);
             vlc_options.Add("-vvv");
             vlc_options.Add("--demux=h264");
             myVlcControl.EndInit(vlc_options.ToArray());//启动vlc

@@ -36,8 +36,8 @@ namespace SelriLia.Notes.AsrServer
         private int reconnectTimes = 0; //语音识别发起重启的总次数
         private int MaxReconnectTimes = 3;//语音识别重启的最大次数
 
-        public delegate void TestEventDelegate(TestEventArgs e);
-        public TestEventDelegate textEventHandler;
+        public delegate void TextEventDelegate(TextEventArgs e);
+        public TextEventDelegate textEventHandler;
         #region [ DLL Functions ]
         [System.Runtime.InteropServices.DllImport("kernel32")]
         //返回取得字符串缓冲区的长度
@@ -139,8 +139,7 @@ namespace SelriLia.Notes.AsrServer
             {
                 // With no activation parameters, recognition does not start and the only trace is
                 // this log line.
-                string logInfo = "获取的Ai参数为空值";
-                GalriRel.WriteLog(logInfo);
+                GalriRel.WriteLog("获取的Ai参数为空值");
             }
         }
 
@@ -185,7 +184,7 @@ namespace SelriLia.Notes.AsrServer
 
         private void OnAsrReceivedSuccess(AsrProvider.SucessModel successModel)
         {
-            textEventHandler?.Invoke(new TestEventArgs { text = successModel.CurrentWord });
+            textEventHandler?.Invoke(new TextEventArgs { text = successModel.CurrentWord });
         }
 
         #endregion

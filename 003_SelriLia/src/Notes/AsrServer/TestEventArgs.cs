@@ -7,7 +7,7 @@ namespace SelriLia.Notes.AsrServer
     /// <summary>
     /// Carries one text value to textEventHandler subscribers.
     /// </summary>
-    public class TestEventArgs : EventArgs
+    public class TextEventArgs : EventArgs
     {
         #region[ PROPERTIES ]
         private string _text;

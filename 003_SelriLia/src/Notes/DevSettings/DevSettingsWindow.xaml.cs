@@ -230,10 +230,10 @@ namespace SelriLia.Notes.DevSettings
                 this.ListViewDevSettings.ItemsSource = this.settingsItemList;
 
 
-                int zero = 0;
+                int micNumber = 0;
                 foreach (SettingsItem item in this.settingsItemList)
                 {
-                    item.DevName = "麦克风" + (++zero);
+                    item.DevName = "麦克风" + (++micNumber);
                 }
             }
         }
@@ -257,10 +257,10 @@ namespace SelriLia.Notes.DevSettings
             this.InitDevSettinsList();
             this.InitAntiCrosstalkDevSettinsList();
 
-            int zero = 0;
+            int micNumber = 0;
             foreach (SettingsItem item in this.settingsItemList)
             {
-                item.DevName = "麦克风" + (++zero);
+                item.DevName = "麦克风" + (++micNumber);
             }
         }
 
@@ -298,8 +298,8 @@ namespace SelriLia.Notes.DevSettings
                     continue;
                 }
                 
-                int num = ch - '0';
-                if (num > 9 || num < 0)
+                int digit = ch - '0';
+                if (digit > 9 || digit < 0)
                 {
                     e.Handled = true;
                     return;
@@ -311,7 +311,7 @@ namespace SelriLia.Notes.DevSettings
                         e.Handled = true;
                         return;
                     }
-                    else if (num % 2 == 1)
+                    else if (digit % 2 == 1)
                     {
                         e.Handled = true;
                         return;
@@ -331,8 +331,8 @@ namespace SelriLia.Notes.DevSettings
                 return;
             }
 
-            int num2 = c - '0';
-            if (num2 > 8)
+            int lastDigit = c - '0';
+            if (lastDigit > 8)
             {
                 e.Handled = true;
                 return;
@@ -349,10 +349,10 @@ namespace SelriLia.Notes.DevSettings
             if (this.TbMicNum is TextBox && this.TbMicNum != null)
             {
                 string content = this.TbMicNum.Text.ToString();
-                int num;
-                if (!int.TryParse(content, out num))
+                int micCount;
+                if (!int.TryParse(content, out micCount))
                     return;
-                while (this.SettingsGrid.ColumnDefinitions.Count - 5 < num)
+                while (this.SettingsGrid.ColumnDefinitions.Count - 5 < micCount)
                 {
                     if (this.SettingsGrid.ColumnDefinitions.Count == 10)
                         return;
@@ -385,9 +385,9 @@ namespace SelriLia.Notes.DevSettings
                     {
                         string content = (string)(cbi.Content);
                         ComboBoxItem emptyItem = cb.Items[cb.Items.Count - 1] as ComboBoxItem;
-                        string str = (string)(emptyItem.Content);
+                        string emptyText = (string)(emptyItem.Content);
 
-                        if (content.Equals(str))
+                        if (content.Equals(emptyText))
                         {
                             item.CompleteDevName = null;
                             item.DevName = null;
