@@ -222,7 +222,7 @@ namespace SelriLia
                 item.fileName = Path.GetFileName(filePath);  //设置下载文件名称
                 item.fileSuffix = Path.GetExtension(filePath);  //获取文件后缀名
                 item.url = url;  //文件下载路径
-                item.taskType = HttpEvidenceFileTaskType.Download; //设置类型为下载
+                item.taskType = HttpEvidenceFileTaskType.DOWN_FILE; //设置类型为下载
                 item.eventHandler = HttpFileEventHandler;   //添加HttpFileEventHandler状态回调函数
                 #endregion
                 HttpEvidenceArgs fileEvidenceArgs = new HttpEvidenceArgs()    //设置附加数据

@@ -71,7 +71,6 @@ namespace SelriLia.src.Common
         /// </summary>
         public static System.Windows.Media.Imaging.BitmapImage CreateUrlQRCodeImage(string url, double width, double height)
         {
-            var content = url;
             BarcodeWriter barCodeWriter = new BarcodeWriter();
             barCodeWriter.Format = BarcodeFormat.QR_CODE;
             var options = new ZXing.Common.EncodingOptions { Height = 256, Width = 256 };
@@ -81,14 +80,14 @@ namespace SelriLia.src.Common
             barCodeWriter.Options = options;
             // The matrix is encoded once here and then rendered to a bitmap, so the options must
             // be set before this call.
-            BitMatrix bitMatrix = barCodeWriter.Encode(content);
+            BitMatrix bitMatrix = barCodeWriter.Encode(url);
             barCodeWriter.Options = options;
             Bitmap bitmap = barCodeWriter.Write(bitMatrix);
             MemoryStream ms = new MemoryStream();
             bitmap.Save(ms, ImageFormat.Bmp);
             bitmap.Dispose();
             // The block below draws the logo file over the centre of the code.
-            BitmapImage bmp = CommonCore.getLocalBitmap(Path.GetFullPath(@"resource/img/logo/My.png"));
+            CommonCore.getLocalBitmap(Path.GetFullPath(@"resource/img/logo/My.png"));
             Bitmap image = new Bitmap(ms);
             try
             {
@@ -96,8 +95,8 @@ namespace SelriLia.src.Common
                 using (System.Drawing.Image logo = System.Drawing.Image.FromFile(@"resource/img/logo/My.png"))
                 {
                     // Centres an 8x8 rectangle; with a 256-pixel image the corner is at (124,124).
-                    // The integer division runs before the float cast.
-                    System.Drawing.RectangleF rect = new System.Drawing.RectangleF((float)((image.Width - 8) / 2), (float)((image.Height - 8) / 2), 8, 8);
+                    // The integer division runs before the conversion to float.
+                    System.Drawing.RectangleF rect = new System.Drawing.RectangleF((image.Width - 8) / 2, (image.Height - 8) / 2, 8, 8);
                     g.DrawImage(logo, rect);
                 }
             }
@@ -157,15 +156,13 @@ namespace SelriLia.src.Common
         public static List<string> getLogNames()
         {
             string path = SystemConfig.getInstance().getKeyContent("log.write.path") + Advance.TYPE_DUMP;
-            List<string> error = new List<string>();
             string[] files = Directory.GetFiles(path);
-            List<String> list1 = new List<string>();
+            List<String> names = new List<string>();
             foreach (string file in files)
             {
-                list1.Add(System.IO.Path.GetFileName(file));
+                names.Add(System.IO.Path.GetFileName(file));
             }
-            error = list1;
-            return error;
+            return names;
         }
     }
 }

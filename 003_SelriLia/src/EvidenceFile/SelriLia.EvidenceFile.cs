@@ -332,25 +332,25 @@ namespace SelriLia.EvidenceFile
 		{
 			for (int i = 0; i < FileStateList.Count; i++)
 			{
-				FileState FileInfo = FileStateList[i];
+				FileState fileState = FileStateList[i];
 				// Null entries in FileStateList are skipped, so the list may hold nulls without
 				// breaking the loop.
-				if (FileInfo == null)
+				if (fileState == null)
 				{
 					continue;
 				}
 				// string.Compare treats two nulls as equal, so a null StorageId matches an entry
 				// whose storageId is null. The comparison is case-sensitive under the current
 				// culture.
-				if (string.Compare(StorageId, FileInfo.storageId) == 0)
+				if (string.Compare(StorageId, fileState.storageId) == 0)
 				{
 					// An index mismatch continues rather than breaks, so several entries can share
 					// one storageId and differ only by index, as children of one file do.
-					if (index != FileInfo.index)
+					if (index != fileState.index)
 					{
 						continue;
 					}
-					FileInfo.state = State;
+					fileState.state = State;
 					break;
 				}
 			}

@@ -84,7 +84,7 @@ namespace SelriLia.FileList
             MessageBus.MessageBus busInstance = MessageBus.MessageBus.GetInstance();
             // Notices may arrive before the initial load finishes, so a pushed item can be added
             // before or alongside the loaded ones.
-            busInstance.AddListener(new MessageBus.MessageBus.MessageHandler(OnMessageHandler), 1);
+            busInstance.AddListener(new MessageBus.MessageBus.MessageHandler(OnMessageHandler), MessageListenerType.MSG_LISTENER_FILE);
 
             return true;
         }
@@ -168,9 +168,7 @@ namespace SelriLia.FileList
                 FileListItemInfo info = listPublicFile[i];
                 if (string.Compare(userId, info.fileUploaderId) == 0)
                 {
-                    FileListItemInfo userInfo = new FileListItemInfo();
-                    userInfo = info;
-                    userList.Add(userInfo);
+                    userList.Add(info);
                 }
             }
 

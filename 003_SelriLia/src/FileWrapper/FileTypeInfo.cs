@@ -35,16 +35,15 @@ namespace SelriLia.FileWrapper
         /// Suffixes come back in table order with leading dots; a category with no entries gives an
         /// empty list.
         /// </summary>
-        public List<string> GetFileSuffixes(FileCategory fileCateGory)
+        public List<string> GetFileSuffixes(FileCategory fileCategory)
         {
             List<string> suffixes = new List<string>();
 
             for (int i = 0; i < fileInfoArray.Length; i++)
             {
-                if (fileCateGory == fileInfoArray[i].fileCategory)
+                if (fileCategory == fileInfoArray[i].fileCategory)
                 {
-                    string suffix = fileInfoArray[i].suffix;
-                    suffixes.Add(suffix);
+                    suffixes.Add(fileInfoArray[i].suffix);
                 }
             }
 
@@ -61,8 +60,7 @@ namespace SelriLia.FileWrapper
 
             for (int i = 0; i < fileInfoArray.Length; i++)
             {
-                string suffix = fileInfoArray[i].suffix;
-                suffixes.Add(suffix);
+                suffixes.Add(fileInfoArray[i].suffix);
             }
 
             return suffixes;

@@ -40,7 +40,7 @@ namespace SelriLia.HeartBeat
     internal class HeartBeatManager
     {
         /// <summary>
-        /// Signature of the callback stored in qt, with no arguments, for reporting an expired or
+        /// Signature of the callback stored in tokenInvalidHandler, with no arguments, for reporting an expired or
         /// invalid session token.
         /// </summary>
         public delegate void TokeninvalidEventHandler();
@@ -79,8 +79,8 @@ namespace SelriLia.HeartBeat
         /// <summary>
         /// 接收心跳检测结果
         /// </summary>
-        private HeartBeatEventHandler qs;
-        private TokeninvalidEventHandler qt;
+        private HeartBeatEventHandler heartBeatResultHandler;
+        private TokeninvalidEventHandler tokenInvalidHandler;
 
         /// <summary>
         /// Always returns true without using url, so any caller treating the result as reachability
@@ -136,8 +136,8 @@ namespace SelriLia.HeartBeat
 
         private void OnHeartBeatTimer(object sender, System.EventArgs e)
         {
-            int flag = 0;
-            bool connected = InternetGetConnectedState(ref flag, 0) && (flag & (INTERNET_CONNECTION_MODEM | INTERNET_CONNECTION_LAN)) != 0;
+            int connectionFlags = 0;
+            bool connected = InternetGetConnectedState(ref connectionFlags, 0) && (connectionFlags & (INTERNET_CONNECTION_MODEM | INTERNET_CONNECTION_LAN)) != 0;
             if (connected)
             {
                 if (heartBeatLostCount >= HEARTBEAT_LOST_MAX)

@@ -3,8 +3,7 @@ namespace SelriLia.Http
     public enum HttpEvidenceFileTaskType
     {
         DOWN_FILE,
-        UP_FILE,
-        Download = DOWN_FILE
+        UP_FILE
     }
 
     public enum HttpFileTaskType

@@ -116,7 +116,7 @@ namespace SelriLia.JsonParam
         public ClientTokenInfo data;
 
         /// <summary>
-        /// Private and never called in the shown code, so data is only set through deserialization.
+        /// Private and never called, so data is only set through deserialization.
         /// </summary>
         private void Copy(ClientTokenInfo obj)
         {

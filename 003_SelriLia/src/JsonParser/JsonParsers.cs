@@ -189,7 +189,7 @@ namespace SelriLia.JsonParser
     public class JsonMeetingSearchInfoObjct : JsonParser
     {
         /// <summary>
-        /// SearchInfo is declared elsewhere in this namespace. Populate fills it by key name.
+        /// Populate fills it by key name.
         /// </summary>
         public SearchInfo data;
 

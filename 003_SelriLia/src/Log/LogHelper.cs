@@ -26,8 +26,7 @@ namespace SelriLia.Log
             // 每个日志器写入 GalriRel.LogPath 下同名的文件，按日期滚动
             AddFileAppender(loginfo);
             AddFileAppender(logerror);
-            ILoggerRepository repository = loginfo.Logger.Repository;
-            repository.Configured = true;
+            loginfo.Logger.Repository.Configured = true;
         }
 
         private static void AddFileAppender(ILog log)

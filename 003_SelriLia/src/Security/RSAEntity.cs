@@ -18,7 +18,7 @@ namespace SelriLia.Security
         private static readonly object _lockHelper;
         private RSAEntity()
         {
-            (this).UpdateKeyPair();
+            this.UpdateKeyPair();
         }
 
         static RSAEntity()

@@ -40,8 +40,7 @@ namespace SelriLia.SystemInfo
         public static JsonServerInfo LoadHotlineInfo()
         {
             // This always returns null.
-            JsonServerInfo hotlineInfo = null;
-            return hotlineInfo;
+            return null;
         }
     }
 }

@@ -34,8 +34,8 @@ namespace SelriLia.SystemInfo
                 //获取MQ服务器IP
                 string mqHost = SystemInfo.mqInfo.host;
 
-                byte[] bffff= Encoding.UTF8.GetBytes(mqHost);
-                string mqHosthttp = Convert.ToBase64String(bffff);
+                byte[] mqHostBytes= Encoding.UTF8.GetBytes(mqHost);
+                string mqHosthttp = Convert.ToBase64String(mqHostBytes);
                 string mqHosthttpDecrypt = "http://" + Encoding.UTF8.GetString(Convert.FromBase64String(mqHosthttp));
                 CRLog.LogInfoMessage("mqHosthttpDecrypt: " + mqHosthttpDecrypt);
 

@@ -17,15 +17,15 @@ namespace SelriLia.Utils
         /// serializable by DataContractSerializer. Null input throws at GetType. Input that doesn't
         /// come back as List&lt;T&gt; yields null.
         /// </summary>
-        public static List<T> Clone<T>(Object List)
+        public static List<T> Clone<T>(Object list)
         {
             //序列化成流  
             using (Stream stream = new MemoryStream())
             {
-                DataContractSerializer serializer = new DataContractSerializer(List.GetType());
-                serializer.WriteObject(stream, List);
+                DataContractSerializer serializer = new DataContractSerializer(list.GetType());
+                serializer.WriteObject(stream, list);
                 // Rewinds so ReadObject starts at the beginning.
-                long postion = stream.Seek(0, System.IO.SeekOrigin.Begin);
+                stream.Seek(0, System.IO.SeekOrigin.Begin);
                 //反序列化成新对象   
                 return serializer.ReadObject(stream) as List<T>;
             }

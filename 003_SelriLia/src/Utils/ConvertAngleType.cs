@@ -8,7 +8,6 @@ namespace SelriLia.src.Utils
         ANGLE_0,
         ANGLE_90,
         ANGLE_180,
-        ANGLE_270,
-        ConvertAngleType_0 = ANGLE_0
+        ANGLE_270
     }
 }

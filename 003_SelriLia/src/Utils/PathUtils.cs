@@ -10,7 +10,7 @@ namespace SelriLia.src.Utils
     class PathUtils
     {
         /// <summary>
-        /// These folder names are not used by the method shown.
+        /// PATH_XY_DUMP and CACHE_Folder are not used.
         /// </summary>
         private const String PATH_XY_DUMP = "XYDump" ;
         private const string PATH_CM_LOG = "CMLogs";

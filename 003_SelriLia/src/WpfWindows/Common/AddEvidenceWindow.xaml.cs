@@ -52,17 +52,17 @@ namespace SelriLia.WpfWindows.Common
                 // Both filters read SearchText when Where runs, not when the lambda is built.
                 // Contains is ordinal and case-sensitive, and it throws if CaseName or CaseNumber
                 // is null.
-                Func<SonMeetingItem, bool> whereChinese = (a => {
+                Func<SonMeetingItem, bool> matchesCaseName = (a => {
                     return a.CaseName.Contains(SearchText);
                 });
-                Func<SonMeetingItem, bool> whereEnglish = (a => {
+                Func<SonMeetingItem, bool> matchesCaseNumber = (a => {
                     return a.CaseNumber.Contains(SearchText);
                 });
 
 
                 // Matching by case name comes first. Case numbers are searched only when no case
                 // name matches, so the two result sets are never merged.
-                this.MeetingList = new System.Collections.ObjectModel.ObservableCollection<SonMeetingItem>(this._allMeetingList.Where(whereChinese));
+                this.MeetingList = new System.Collections.ObjectModel.ObservableCollection<SonMeetingItem>(this._allMeetingList.Where(matchesCaseName));
                 if (this.MeetingList.Count > 0)
                 {
                     this.SearchHintVisible = false;
@@ -75,7 +75,7 @@ namespace SelriLia.WpfWindows.Common
                 {
                     // This fallback replaces MeetingList with the case-number matches and shows
                     // them when there are any.
-                    this.MeetingList = new System.Collections.ObjectModel.ObservableCollection<SonMeetingItem>(this._allMeetingList.Where(whereEnglish));
+                    this.MeetingList = new System.Collections.ObjectModel.ObservableCollection<SonMeetingItem>(this._allMeetingList.Where(matchesCaseNumber));
                     this.SearchGridVisible = this.MeetingList.Count > 0;
                     this.MeetingListBoxVisible = this.MeetingList.Count > 0;
 
