@@ -138,7 +138,7 @@ namespace SelriLia.Tests
         public async Task ChatMessageIsRecorded()
         {
             long time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            Assert.True(await service.SengMessage("R1001", "P1", "张三", "P2", "李四", "请查看证据", time, "0", "P1", "张三"));
+            Assert.True(await service.SendMessage("R1001", "P1", "张三", "P2", "李四", "请查看证据", time, "0", "P1", "张三"));
             ChatRecordInfoData record = await service.GetChatRecord("R1001", "P2", "P1", "0");
             Assert.Equal("请查看证据", Assert.Single(record.MessageList).Content);
         }

@@ -194,21 +194,20 @@ namespace SelriLia.Service
         /// <param name="username">用户名</param>
         /// <param name="password">密码</param>
         /// <param name="idcard">身份证号</param>
-        /// <param name="name">手机号</param>
+        /// <param name="phone">手机号</param>
         /// <returns></returns>
-        public async Task<Response<JObject>> RegisterUser(String username, String password, String idcard = "", String name = "")
+        public async Task<Response<JObject>> RegisterUser(String username, String password, String idcard = "", String phone = "")
         {
             // Returns the whole Response so callers can read the server's code. Null means the
             // request threw.
             try
             {
-                // The phone field is filled from the name argument and the name field from
-                // username, so callers pass the phone number as name. idcard, phone and password
-                // are encrypted; name goes in plain.
+                // The name field is filled from username. idcard, phone and password are
+                // encrypted; name goes in plain.
                 var param = new JObject
                 {
                     { "idcard", CommonMethod.Encrypt(idcard) },
-                    { "phone", CommonMethod.Encrypt(name) },
+                    { "phone", CommonMethod.Encrypt(phone) },
                     { "password", CommonMethod.Encrypt(password) },
                     { "name", username }
                 };
@@ -799,7 +798,7 @@ namespace SelriLia.Service
         /// <param name="participantId"></param>
         /// <param name="participantName"></param>
         /// <returns></returns>
-        public async Task<Boolean> SengMessage(String reserveId, String senderId, String sender, String receiverId, String receiver, String content, Int64 time, String groupChat, String participantId, String participantName)
+        public async Task<Boolean> SendMessage(String reserveId, String senderId, String sender, String receiverId, String receiver, String content, Int64 time, String groupChat, String participantId, String participantName)
         {
             try
             {
@@ -1640,10 +1639,10 @@ namespace SelriLia.Service
         {
             try
             {
-                // Tls12 is ORed with a further numeric SecurityProtocolType value. If setting the
+                // Tls12 is ORed with Tls13. If setting the
                 // combination throws, Tls12 alone is tried. If that throws as well, the protocol
                 // setting is left as it was.
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | (SecurityProtocolType)12288;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12 | SecurityProtocolType.Tls13;
             }
             catch (System.Exception)
             {

@@ -60,9 +60,9 @@ namespace SelriLia.Service
         /// <param name="username"></param>
         /// <param name="password"></param>
         /// <param name="idcard"></param>
-        /// <param name="name"></param>
+        /// <param name="phone"></param>
         /// <returns></returns>
-        Task<Response<JObject>> RegisterUser(string username, string password, string idcard = "", string name = "");
+        Task<Response<JObject>> RegisterUser(string username, string password, string idcard = "", string phone = "");
 
         /// <summary>
         /// 发送验证码
@@ -239,7 +239,7 @@ namespace SelriLia.Service
         /// <param name="participantId"></param>
         /// <param name="participantName"></param>
         /// <returns></returns>
-        Task<bool> SengMessage(String reserveId, String senderId, String sender, String receiverId, String receiver, String content, Int64 time, String groupChat, String participantId, String participantName);
+        Task<bool> SendMessage(String reserveId, String senderId, String sender, String receiverId, String receiver, String content, Int64 time, String groupChat, String participantId, String participantName);
 
 
         /// <summary>
