@@ -36,8 +36,8 @@ namespace BelsaRia
             Process[] runningProcess = Process.GetProcessesByName("SelriLia");
             if (runningProcess == null)
                 return;
-            foreach (var get in runningProcess)
-                get.Kill();
+            foreach (var process in runningProcess)
+                process.Kill();
         }
 
         #region 属性 // Properties
@@ -140,7 +140,7 @@ namespace BelsaRia
                        EventLog.CreateEventSource(eventSourceName, "Application");
                    EventLog.WriteEntry(eventSourceName,
                        e.ToString(),
-                       EventLogEntryType.Error, 1, (short)1);  // 事件ID=1
+                       EventLogEntryType.Error, 1, 1);  // 事件ID=1
 
                }
            });
@@ -286,7 +286,7 @@ namespace BelsaRia
                     EventLog.CreateEventSource(eventSourceName, "Application");
                 EventLog.WriteEntry(eventSourceName,
                     e.ToString(),
-                    EventLogEntryType.Error, 1, (short)1);  // 事件ID=1
+                    EventLogEntryType.Error, 1, 1);  // 事件ID=1
             }
         }
         #endregion

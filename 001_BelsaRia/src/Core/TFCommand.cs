@@ -36,10 +36,10 @@ namespace BelsaRia.Core
                 throw new ArgumentNullException("execute");
             }
 
-            _execute = new Action<T>(execute);
+            _execute = execute;
             if (canExecute != null)
             {
-                _canExecute = new Func<T, bool>(canExecute);
+                _canExecute = canExecute;
             }
         }
 
@@ -87,10 +87,9 @@ namespace BelsaRia.Core
         /// </param>
         public void Execute(object parameter)
         {
-            var tfromParemeter = parameter;
-            if (CanExecute(tfromParemeter) && this._execute != null)
+            if (CanExecute(parameter) && this._execute != null)
             {
-                if (tfromParemeter == null)
+                if (parameter == null)
                 {
                     if (typeof(T).IsValueType)
                     {
@@ -98,12 +97,12 @@ namespace BelsaRia.Core
                     }
                     else
                     {
-                        this._execute((T)tfromParemeter);
+                        this._execute((T)parameter);
                     }
                 }
                 else
                 {
-                    this._execute((T)tfromParemeter);
+                    this._execute((T)parameter);
                 }
             }
         }
