@@ -23,9 +23,9 @@ namespace NemoSDK
     /// </summary>
     class NemoSDK : INemoServiceObserver, INativeMediaCallbacks, NemoFramework.Module.ContentMgr.IContentSenderCabllbacks, NemoFramework.Module.ContentRecv.IContentReceiverCallbacks, NemoFramework.Module.Log.ILogUploaderCallbacks, NemoFramework.Module.RestAPI.IRestAPICallBacks, NemoFramework.Module.DataCenter.IDatabaseMgrCallbacks, NemoFramework.Module.WebSocket.IAccessMgrCallbacks, IWinRTCSDKCallbacks, NemoFramework.Module.WebSocket.IWhiteboardMgrCallbacks, INemoSDK
     {
-        public NemoSDK(Dispatcher d, INemoSDKCallbacks cb, string extID)
+        public NemoSDK(Dispatcher dispatcher, INemoSDKCallbacks cb, string extID)
         {
-            mDispatcher = d;
+            mDispatcher = dispatcher;
             mCallbacks = cb;
             mExtId = extID;
             mSDKCallState = SDKCallState.Disconnected;
@@ -105,13 +105,13 @@ namespace NemoSDK
             if (config.httpProxy != null)
             {
                 mNemoService.setWebProxy(config.httpProxy.hostAddress,
-                    (int)config.httpProxy.port, 1024);
+                    config.httpProxy.port, 1024);
             }
 
             if (config.udpProxy != null)
             {
                 mNemoService.setMediaProxy(config.udpProxy.hostAddress,
-                    (int)config.udpProxy.port);
+                    config.udpProxy.port);
             }
 
             if (config.loginServer != null)
@@ -218,13 +218,13 @@ namespace NemoSDK
             restParam.meetingName = param.meetingName;
             restParam.requirePassword = param.requirePassword;
 
-            DateTime cur = new DateTime(1970, 1, 1, 0, 0, 0, 0);
-            TimeSpan tmp = DateTime.UtcNow - cur;
+            DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+            TimeSpan sinceEpoch = DateTime.UtcNow - epoch;
             // A start time earlier than the current clock is moved forward to now, in milliseconds
             // since 1970-01-01.
-            if (restParam.startTime < (long)tmp.TotalMilliseconds)
+            if (restParam.startTime < (long)sinceEpoch.TotalMilliseconds)
             {
-                restParam.startTime = (long)tmp.TotalMilliseconds;
+                restParam.startTime = (long)sinceEpoch.TotalMilliseconds;
             }
             mNemoService.restSDKGetConference(mExtId, restParam);
         }
@@ -394,9 +394,7 @@ namespace NemoSDK
 
         public SDKMediaDevInfo[] GetDevList(SDKMediaDevType t)
         {
-            MediaDevTypeManaged typeSDK = EnumConverter.SDK2NemoFramework(t);
-
-            MediaDevInfoManaged[] nativeList = mNemoService.GetMediaDevList(typeSDK);
+            MediaDevInfoManaged[] nativeList = mNemoService.GetMediaDevList(EnumConverter.SDK2NemoFramework(t));
             // Every native entry fills one slot, so count ends equal to the array length.
             SDKMediaDevInfo[] outList = new SDKMediaDevInfo[nativeList.Length];
 
@@ -509,11 +507,7 @@ namespace NemoSDK
 
         public SDKStatistics GetStatistics()
         {
-            StatisticsInfo info = mNemoService.getStatisticsInfo();
-
-            SDKStatistics stat = SDKTypeConverter.NemoFramework2SDK(info);
-
-            return stat;
+            return SDKTypeConverter.NemoFramework2SDK(mNemoService.getStatisticsInfo());
         }
 
         public void EnableCustomLayout(bool enabled)
@@ -524,8 +518,7 @@ namespace NemoSDK
 
         public void SetCustomLayout(SDKCustomLayoutInfo sdkInfo)
         {
-            CustomLayoutInfoManaged info = SDKTypeConverter.SDK2NemoFramework(sdkInfo);
-            mNemoService.customLayout(info);
+            mNemoService.customLayout(SDKTypeConverter.SDK2NemoFramework(sdkInfo));
         }
 
         public void EnableExternalMedia(bool externalPeopleVideo,
@@ -843,10 +836,10 @@ namespace NemoSDK
         public void onRestUserProfileChanged(NemoFramework.Module.RestAPI.UserProfile p, bool r, NemoFramework.Module.RestAPI.UserDevice n)
         {
         }
-        public void onRestRecordAuthResult(NemoFramework.Module.RestAPI.RecordAuthor r, NemoFramework.Module.RestAPI.RestAPIResults a)
+        public void onRestRecordAuthResult(NemoFramework.Module.RestAPI.RecordAuthor author, NemoFramework.Module.RestAPI.RestAPIResults result)
         {
         }
-        public void onRestChargeStorageResult(NemoFramework.Module.RestAPI.ChargeStorage c, NemoFramework.Module.RestAPI.RestAPIResults a)
+        public void onRestChargeStorageResult(NemoFramework.Module.RestAPI.ChargeStorage storage, NemoFramework.Module.RestAPI.RestAPIResults result)
         {
         }
         public void onRestLocalTimeError(NemoFramework.Module.RestAPI.RestAPIResults result)
@@ -952,23 +945,23 @@ namespace NemoSDK
 
             // Unknown call modes fall back to plain video with no extra tag. HideMode also uses
             // video, but is tagged "sdk".
-            CallModeManaged modeSDK = CallModeManaged.CALL_MODE_VIDEO;
+            CallModeManaged engineCallMode = CallModeManaged.CALL_MODE_VIDEO;
             String extra = "";
             switch (mCallMode)
             {
                 case SDKCallMode.AudioVideo:
                     {
-                        modeSDK = CallModeManaged.CALL_MODE_VIDEO;
+                        engineCallMode = CallModeManaged.CALL_MODE_VIDEO;
                         break;
                     }
                 case SDKCallMode.ContentOnly:
                     {
-                        modeSDK = CallModeManaged.CALL_MODE_DUAL_ONLY;
+                        engineCallMode = CallModeManaged.CALL_MODE_DUAL_ONLY;
                         break;
                     }
                 case SDKCallMode.HideMode:
                     {
-                        modeSDK = CallModeManaged.CALL_MODE_VIDEO;
+                        engineCallMode = CallModeManaged.CALL_MODE_VIDEO;
                         extra = "sdk";
                         break;
                     }
@@ -985,7 +978,7 @@ namespace NemoSDK
             }
 
             mNemoService.makeCall(numberStr,
-                                  modeSDK,
+                                  engineCallMode,
                                   "",
                                   "",
                                   extra,
@@ -1250,8 +1243,7 @@ namespace NemoSDK
                 // remoteName is Base64-encoded UTF-8. It is decoded without a byte-order mark. A
                 // value that is not valid Base64 throws here, and then no streams are posted.
                 byte[] nameInBytes = System.Convert.FromBase64String(info.layoutInfos[index].remoteName);
-                UTF8Encoding u = new UTF8Encoding(false);
-                streams[index].participantName = u.GetString(nameInBytes);
+                streams[index].participantName = new UTF8Encoding(false).GetString(nameInBytes);
 
             }
 

@@ -217,12 +217,12 @@ namespace NemoSDK
                 if ((object)sta.content != null)
                 {
                     dst.content = new SDKStatistics.MediaInfo();
-                    __statistics_copy_media_info(dst.content, sta.content);
+                    CopyMediaInfo(dst.content, sta.content);
                 }
                 if ((object)sta.people != null)
                 {
                     dst.people = new SDKStatistics.MediaInfo();
-                    __statistics_copy_media_info(dst.people, sta.people);
+                    CopyMediaInfo(dst.people, sta.people);
                 }
                 if((object)sta.networkInfo != null)
                 {
@@ -243,7 +243,7 @@ namespace NemoSDK
         /// Each array is copied only when it is non-null and non-empty, so an empty source array
         /// becomes null and not an empty array. Callers must check for null before reading Length.
         /// </summary>
-        static void __statistics_copy_media_info(SDKStatistics.MediaInfo sdkinfo, NemoFramework.Service.Types.StatisticsInfo.MediaInfo info)
+        static void CopyMediaInfo(SDKStatistics.MediaInfo sdkinfo, NemoFramework.Service.Types.StatisticsInfo.MediaInfo info)
         {
             int index = 0;
             if (info.audioRxInfo != null && info.audioRxInfo.Length > 0)
