@@ -84,7 +84,7 @@ namespace VisualCourt
             QueryPerformanceFrequency(out lpFrequency);
             // Converts counter ticks to milliseconds. For example, 30,000,000 ticks at 10,000,000
             // per second gives 3000.
-            return (ulong)((double)lpPerformanceCount / (double)lpFrequency * 1000);
+            return (ulong)((double)lpPerformanceCount / lpFrequency * 1000);
         }
         public delegate void OnErrorEventHandler(MsgType code, string msg);
         private event OnErrorEventHandler onError;
