@@ -1,6 +1,6 @@
 ///////////////////////////////////////////////////////////////////////////////
 //
-// JALBELIX_AuxiliaryFunctions.cs
+// JALBELIX_AuxiliaryRoutines.cs
 //  
 // C# wrapper of JALBELIX Dll, containing auxiliary functions
 //
